@@ -1,0 +1,6 @@
+namespace Ralroro.ManageAutoBackups
+{
+    public class App : System.Windows.Application
+    {
+    }
+}

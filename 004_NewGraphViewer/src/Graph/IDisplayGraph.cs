@@ -1,0 +1,11 @@
+using System.Diagnostics.Contracts;
+using System.Windows;
+
+namespace GraphViewer.Graph
+{
+    public interface IDisplayGraph
+    {
+        void DisplayGraph(Point physicalPoint);
+        bool HasGraph();
+    }
+}

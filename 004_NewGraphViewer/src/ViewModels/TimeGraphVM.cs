@@ -1,0 +1,21 @@
+using System.ComponentModel;
+
+namespace NewGraphViewer.ViewModels
+{
+    public class TimeGraphVM : INotifyPropertyChanged
+    {
+        public TimeGraphVM()
+        {
+        }
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        private void RaisePropertyChanged(string property)
+        {
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(property));
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GraphViewer.Graph.Results
+{
+    public class CubicGraphData : AbstractPolynomialGraphData
+    {
+        public CubicGraphData()
+            : base(3)
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace NewPrint.Annotations
+{
+using System;
+
+[Flags]
+public enum ImplicitUseTargetFlags {
+  Default = Itself,
+  Itself = 1,
+  Members = 2,
+  WithMembers = Itself | Members
+}
+}

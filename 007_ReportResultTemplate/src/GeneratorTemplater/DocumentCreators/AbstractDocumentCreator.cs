@@ -1,0 +1,11 @@
+using ReportGeneratorTemplate.Properties;
+
+namespace ReportGeneratorTemplate.DocumentCreators
+{
+    public abstract class AbstractDocumentCreator
+    {
+        protected AbstractDocumentCreator()
+        {
+        }
+    }
+}

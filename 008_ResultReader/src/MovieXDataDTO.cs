@@ -1,0 +1,101 @@
+using System;
+using System.ComponentModel;
+
+namespace ResultReader.DTO
+{
+    /// <summary>
+    /// DTO Class for MovieXData (MovieROIs assoicated with the Experiment and Pipe 
+    /// </summary>
+    public class MovieXDataDTO : INotifyPropertyChanged
+    {
+        #region fields
+        /// <summary>
+        /// Private property for primary key of the MovieROIs
+        /// </summary>
+        private int mMovieRoisPk = -1;
+
+        /// <summary>
+        /// private variable for the title of the x-data
+        /// </summary>
+        private string mTitle = "";
+
+        /// <summary>
+        /// private variable for the number of data items in the set.
+        /// </summary>
+        private int mNumberOfDataItemsInSet = -1;
+        /// <summary>
+        /// private variable for the length of the pipe
+        /// </summary>
+        private double mPipeLength = -1;
+
+        #endregion
+
+        #region "Pipe ROIs properties"
+
+        /// <summary>
+        /// Gets or sets the primary key property of the movieROIs
+        /// </summary>
+        public int MovieRoisPk
+        {
+            get { return mMovieRoisPk; }
+            set
+            {
+                this.OnPropertyChanged(new PropertyChangedEventArgs("MovieRoisPk"));
+                mMovieRoisPk = value;
+            }
+        }
+        /// <summary>
+        /// Gets or sets the title assoicated with the ROIs object. This is the title the will be displayed within the ROI selection TreeView
+        /// </summary>
+        public String Title
+        {
+            get { return mTitle; }
+            set
+            {
+                this.OnPropertyChanged(new PropertyChangedEventArgs("Title"));
+                mTitle = value;
+            }
+        }
+        /// <summary>
+        /// Gets or sets the number of data items in the set of x-data values
+        /// </summary>
+        public int NumberOfDataItemsInSet
+        {
+            get { return mNumberOfDataItemsInSet; }
+            set
+            {
+                this.OnPropertyChanged(new PropertyChangedEventArgs("NumberOfDataItemsInSet"));
+                mNumberOfDataItemsInSet = value;
+            }
+        }
+        /// <summary>
+        /// Gets or sets the original pipe length of X-Data values
+        /// </summary>
+        public double PipeLength
+        {
+            get { return mPipeLength; }
+            set
+            {
+                this.OnPropertyChanged(new PropertyChangedEventArgs("PipeLength"));
+                mPipeLength = value;
+            }
+        }
+        /// <summary>
+        /// event for PropertyChanged
+        /// </summary>
+        public event PropertyChangedEventHandler PropertyChanged;
+        /// <summary>
+        /// subscribes and triggers the event PropertyChanged
+        /// </summary>
+        /// <param name="e"></param> event property passed
+        public void OnPropertyChanged(PropertyChangedEventArgs e)
+        {
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, e);
+            }
+        }
+        #endregion
+    }
+#pragma warning restore CS1591
+}

@@ -1,0 +1,9 @@
+using System.ComponentModel;
+
+namespace ScenarioManager.Infrastructure.DialogService
+{
+  public interface IDialogViewModel:INotifyPropertyChanged
+  {
+    bool? DialogResult { get; }
+  }
+}

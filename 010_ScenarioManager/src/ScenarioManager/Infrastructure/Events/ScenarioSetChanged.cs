@@ -1,0 +1,9 @@
+using Prism.Events;
+using ScenarioManager.Infrastructure.Interfaces;
+
+namespace ScenarioManager.Infrastructure.Events
+{
+    public class ScenarioSetChanged : PubSubEvent<IScenarioSet>
+    {
+    }
+}

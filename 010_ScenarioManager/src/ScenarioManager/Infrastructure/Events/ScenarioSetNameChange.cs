@@ -1,0 +1,8 @@
+using Prism.Events;
+
+namespace ScenarioManager.Infrastructure.Events
+{
+    public class ScenarioSetNameChange : PubSubEvent<string>
+    {
+    }
+}

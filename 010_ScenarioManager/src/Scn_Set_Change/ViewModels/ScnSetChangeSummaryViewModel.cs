@@ -1,0 +1,10 @@
+namespace ScenarioManager.ViewModels
+{
+    public class ScnSetChangeSummaryViewModel
+    {
+        public ScnSetChangeSummaryViewModel()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace SprayDiagram
+{
+    public delegate void SetGeometryDelegate(int iterationsComplete);
+}

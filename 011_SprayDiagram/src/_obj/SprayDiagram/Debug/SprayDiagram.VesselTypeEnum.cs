@@ -1,0 +1,13 @@
+namespace SprayDiagram
+{
+    static class VesselTypeEnum
+    {
+        public enum Type
+        {
+            SPHERE,
+            VERTICAL_CYLINDER,
+            HORIZONTAL_CYLINDER,
+            RECTANGULAR_AREA
+        }
+    }
+}

@@ -1,0 +1,153 @@
+using System;
+using System.Linq;
+
+namespace NormeMex.Utility.InfraMath
+{
+    /// <summary>
+    /// 2次元テーブルデータを扱うクラス
+    /// </summary>
+    public class TabularData2D : TabularData
+    {
+        /// <summary>
+        /// データの点数
+        /// </summary>
+        private int nData;
+        /// <summary>
+        /// テーブルが持つ内部曲線タイプ
+        /// </summary>
+        private Interpolation1DType tCurv;
+
+        internal double Xmin;
+        internal double Xmax;
+        internal double Ymin;
+        internal double Ymax;
+        private double[,] vData;
+        private FunctionType2D tFunc;
+
+        /// <summary>
+        /// 補間を行うクラス
+        /// </summary>
+        private Interpolation1D Interpolation;
+
+        public TabularData2D(Interpolation1DType c_tCurv, double[,] c_vData)
+        {
+            if (c_tCurv == Interpolation1DType.Auto)
+            {
+                tCurv = GetTCurv(c_vData);
+            }
+            else
+            {
+                tCurv = c_tCurv;
+            }
+            vData = c_vData;
+            nData = vData.Length / 3;
+
+            //X,Yの上下限値の初期値
+            Xmin = Ymin = 1E+80;
+            Xmax = Ymax = -1E+80;
+
+            //線形纏め
+            for (int i = 0; i < nData; i++)
+            {
+                Xmin = Math.Min(Xmin, vData[i, 0]);
+                Xmax = Math.Max(Xmax, vData[i, 0]);
+                Ymin = Math.Min(Ymin, vData[i, 1]);
+                Ymax = Math.Max(Ymax, vData[i, 1]);
+            }
+            //曲線の性質を調査
+            CheckCurveFunction();
+
+            if (tFunc == FunctionType2D.SingleX || tFunc == FunctionType2D.SingleY)
+            {
+                Interpolation = new Interpolation1D(tCurv, vData, tFunc);
+                ErrorCode = Interpolation.Coef?.ErrorCode;
+            }
+        }
+
+        internal Interpolation1DType GetTCurv(double[,] c_vData)
+        {
+            var data = c_vData.Length / 3;
+            Interpolation1DType tCurv;
+            if (data <= 2)
+            {
+                tCurv = Interpolation1DType.Linear;
+            }
+            else if (data == 3)
+            {
+                tCurv = Interpolation1DType.Quadratic;
+            }
+            else
+            {
+                tCurv = Interpolation1DType.CubicSpline;
+            }
+            return tCurv;
+        }
+
+        /// <summary>
+        /// 曲線の性質（定数、1次元曲線、2次元曲線）をチェックする
+        /// </summary>
+        private void CheckCurveFunction()
+        {
+            var FX = true;
+            var FY = true;
+            var FZ = true;
+            for (int i = 1; i < nData; i++)
+            {
+                if (vData[0, 0] != vData[i, 0])
+                {
+                    FY = false;
+                }
+                if (vData[0, 1] != vData[i, 1])
+                {
+                    FZ = false;
+                }
+                if (vData[0, 2] != vData[i, 2])
+                {
+                    FX = false;
+                }
+            }
+            if (FX)
+            {
+                tFunc = FunctionType2D.Constant;
+            }
+            else if (FY)
+            {
+                tFunc = FunctionType2D.SingleY;
+            }
+            else if (FZ)
+            {
+                tFunc = FunctionType2D.SingleX;
+            }
+            else
+            {
+                tFunc = FunctionType2D.DoubleXy;
+            }
+        }
+
+        /// <summary>
+        /// 指定したX値から曲線上の値を推定する。
+        /// </summary>
+        /// <param name="x">独立変数1</param>
+        /// <returns>異常プロファイルの値</returns>
+        public double GetValue(double x, double y)
+        {
+            double l_val = 0;
+
+            //各プロファイルタイプの作成
+            switch (tFunc)
+            {
+                case FunctionType2D.Constant:
+                    l_val = vData[0, 2];
+                    break;
+                case FunctionType2D.SingleX:
+                    l_val = Interpolation.GetValue(x);
+                    break;
+                case FunctionType2D.SingleY:
+                    l_val = Interpolation.GetValue(y);
+                    break;
+            }
+
+            return l_val;
+        }
+    }
+}

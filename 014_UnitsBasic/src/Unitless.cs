@@ -1,0 +1,17 @@
+namespace NormeMex.Utility.UnitsBasic
+{
+    public class Unitless : Unit
+    {
+        #region "Constructor"
+
+        protected Unitless()
+        {
+            FullName = "unitless";
+            ShortName = "";
+            Factor = 1;
+        }
+
+        #endregion
+
+    }
+}
