@@ -15,11 +15,14 @@ namespace SimpleLogger
 
         public static void Init(string lf, bool doStimeStamp = true)
         {
+            SimpleLogger.logFile = lf;
+            SimpleLogger.addTimeStamp = doStimeStamp;
+            SimpleLogger.msgQ = Queue.Synchronized(new Queue());
+            new Thread(runner) { IsBackground = true }.Start();
         }
 
         private static void runner()
         {
-            SimpleLogger.msgQ = Queue.Synchronized(new Queue());
             while (true)
             {
                 using (StreamWriter streamWriter = File.AppendText(SimpleLogger.logFile))
@@ -35,6 +38,7 @@ namespace SimpleLogger
 
         public static void Log(string t)
         {
+            SimpleLogger.msgQ.Enqueue(SimpleLogger.addTimeStamp ? DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff ") + t : t);
         }
     }
 }
