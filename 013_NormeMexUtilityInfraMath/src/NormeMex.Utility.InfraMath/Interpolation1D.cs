@@ -75,8 +75,8 @@ namespace NormeMex.Utility.InfraMath
             }
             if (tFunc == FunctionType2D.SingleX || tFunc == FunctionType2D.SingleY)
             {
-                var coef = new Coefficient1D(tCurv, x, f);
-                vCoef = coef.vCoef;
+                Coef = new Coefficient1D(tCurv, x, f);
+                vCoef = Coef.vCoef;
             }
             else
             {
