@@ -2,9 +2,9 @@ using System;
 
 namespace StringResources
 {
-    public class StringUtils
+    public static class StringUtils
     {
-        public static String gls(String key)
+        public static String gls(this String key)
         {
             // prefix the key with the assembly name and the dictionary name
             key = "StringResources:Strings:" + key;
