@@ -17,6 +17,8 @@ namespace SimpleLogger
         {
             SimpleLogger.logFile = lf;
             SimpleLogger.addTimeStamp = doStimeStamp;
+            if (SimpleLogger.msgQ != null)
+                return;
             SimpleLogger.msgQ = Queue.Synchronized(new Queue());
             new Thread(runner) { IsBackground = true }.Start();
         }
