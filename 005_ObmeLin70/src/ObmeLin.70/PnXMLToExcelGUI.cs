@@ -168,7 +168,7 @@ private void butConvert_Click(object sender, System.EventArgs e)
     lblResults.Text = "Converting, please wait...";
     Application.DoEvents();
 
-    ProcessObj.StartInfo.FileName         = exeDir + @"\PnXMLToExcel.exe";
+    ProcessObj.StartInfo.FileName         = Path.Combine(exeDir, "PnXMLToExcel.exe");
     ProcessObj.StartInfo.Arguments        = "\"" +  m_ipfName + "\" \"" + m_opfName + "\"";
     ProcessObj.StartInfo.CreateNoWindow   = true;
     ProcessObj.StartInfo.WindowStyle      = ProcessWindowStyle.Hidden;
