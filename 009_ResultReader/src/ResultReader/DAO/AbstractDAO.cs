@@ -1,4 +1,5 @@
 using ResultReader.Managers;
+using System.Collections.Generic;
 using static ResultReader.DAO.DAOExtensions;
 
 namespace ResultReader.DAO
@@ -14,6 +15,11 @@ namespace ResultReader.DAO
         internal void ResetStream()
         {
             mStreamManager.SeekToBeginning();
+        }
+
+        internal static IEnumerable<string> Lines(BufferedStreamReader aReader)
+        {
+            return aReader.Lines();
         }
                
     }

@@ -1,4 +1,4 @@
-using ResultReader.BO.ResultReader;
+using static ResultReader.BO.ResultReader;
 using ResultReader.DAO.XMLDAO;
 using ResultReader.DTO;
 using ResultReader.Factories;
