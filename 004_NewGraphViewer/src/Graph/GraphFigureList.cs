@@ -1,3 +1,4 @@
+using GraphViewer.Graph.Annotation;
 using System;
 using System.Linq;
 

@@ -1,3 +1,4 @@
+using GraphViewer.Graph.Annotation;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;

@@ -1,3 +1,4 @@
+using GraphViewer.Axis;
 using GraphViewer.Graph.Results;
 using System;
 using System.Collections.Generic;

@@ -18,6 +18,11 @@ namespace GraphViewer.Axis
             }
         }
 
+        public static double ToDouble(object value)
+        {
+            return Convert.ToDouble(value, CultureInfo.InvariantCulture);
+        }
+
         public static Range<double> ToDoubleRange(this Range<IComparable> range)
         {
             if (!range.HasData)

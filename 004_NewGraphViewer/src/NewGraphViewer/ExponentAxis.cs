@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.DataVisualization;
 using System.Windows.Controls.DataVisualization.Charting;
 using System.Windows.Shapes;
+using GraphViewer.Axis;
 
 namespace GraphViewer.Graph
 {

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using NewGraphViewer.Graph;
+using NewGraphViewer.Graph.Annotation;
 
 #nullable enable
 

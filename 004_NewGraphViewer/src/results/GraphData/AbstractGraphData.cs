@@ -9,7 +9,7 @@ using System.Windows;
 
 namespace GraphViewer.Graph.Results
 {
-    public abstract class AbstractGraphData<T> : IGraphData
+    public abstract class AbstractGraphData<T> : IGraphData, IEnumerable<T>
     {
         public string? Key { get; set; }
 

@@ -66,7 +66,7 @@ namespace GraphViewer.Graph.Results
             get
             {
                 // phase shift doesn't change Y
-                return -(Math.Exp(this.DecayConstant * this.End) * this.Applitude) + this.AdditiveConstant;
+                return -(Math.Exp(this.DecayConstant * this.Start) * this.Applitude) + this.AdditiveConstant;
             }
             set
             {
@@ -78,7 +78,7 @@ namespace GraphViewer.Graph.Results
             get
             {
                 // phase shift doesn't change Y
-                return (Math.Exp(this.DecayConstant * this.End) * this.Applitude) + this.AdditiveConstant;
+                return (Math.Exp(this.DecayConstant * this.Start) * this.Applitude) + this.AdditiveConstant;
             }
             set
             {
