@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using NormeMex.UnitsBasic;
+using NormeMex.Utility.UnitsBasic;
 using ScenarioManager.Infrastructure.Interfaces;
 using ScenarioManager.Infrastructure.Models;
 using ScenarioManager.Infrastructure.TemplateSelectors;

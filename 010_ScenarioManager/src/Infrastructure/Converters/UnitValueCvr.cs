@@ -6,7 +6,7 @@ using ScenarioManager.Infrastructure.Utils;
 
 namespace ScenarioManager.Infrastructure.Converters
 {
-    class UnitValueCvr : IValueConverter
+    public class UnitValueCvr : IValueConverter
     {
         private SpecificationQuantity convQty = SpecificationQuantity.Unknown;
 

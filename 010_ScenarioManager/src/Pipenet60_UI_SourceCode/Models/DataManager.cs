@@ -6,7 +6,6 @@ using ScenarioManager.Infrastructure.Interfaces;
 using System.IO;
 using System.Linq;
 using System.Windows;
-using Prism.Unity;
 
 namespace ScenarioManager.Models
 {

@@ -255,7 +255,7 @@ namespace ScenarioManager.Models
         var spcDef = new SpecDef
         {
           NodeName = nodeSpcEle.Attribute("label")?.Value ?? "Unlabelled node",
-          NodeType = (hasAnlSpc && hasDesSpc) ? NodeType.Mixed : hasAnlSpc ? NodeType.Anal : NodeType.Des,
+          NodeType = (hasAnlSpc && hasDesSpc) ? NodeType.BothSpec : hasAnlSpc ? NodeType.AnalysisSpec : NodeType.DesignSpec,
           HasDesSpec = hasDesSpc,
           HasAnlSpec = hasAnlSpc,
           HasTmpSpec = hasTmpSpc

@@ -31,10 +31,10 @@ namespace ScenarioManager.Infrastructure.Utils
 			ScnMgrApplicationDataCommon = baseDir;
 			ScnMgrApplicationDataUser = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Path.Combine("Contoso Software", "Scenario Manager"));
 			var scenDir = AppDomain.CurrentDomain.BaseDirectory;
-			if (scenDir.EndsWith("\\"))
+			if (scenDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
 				scenDir = scenDir.Substring(0, scenDir.Length - 1);
 			var cdir = Path.GetDirectoryName(scenDir);
-			PipenetExecutable = Path.GetFullPath(string.Format("{0}\\Exec\\uic.exe", cdir));
+			PipenetExecutable = Path.GetFullPath(Path.Combine(cdir, "Exec", "uic.exe"));
 			if (!File.Exists(PipenetExecutable))
 			{
 				MessageBox.Show(String.Format("Unable to find PIPENET® Vision at \"{0}\".\n", PipenetExecutable) + "It will not be possible to run any scenarios.", "PIPENET® not found.", MessageBoxButton.OK, MessageBoxImage.Warning);

@@ -47,7 +47,7 @@ namespace ScenarioManager.Infrastructure.Utils
 			return rm.GetString(resourceName) ?? "";
 		}
 
-		public static string GetSafeFilePath(string filename)
+		public static string GetSafeFilePath(this string filename)
 		{
 			return string.Join("_", filename.Split(Path.GetInvalidFileNameChars()));
 		}
@@ -95,7 +95,7 @@ namespace ScenarioManager.Infrastructure.Utils
 			return !IsTrans(pm);
 		}
 
-		public static void SetEleAttributeSafe(XElement baseEle, string xpath, string attrName, string attrValue, string attrName1 = null, string attrValue1 = null)
+		public static void SetEleAttributeSafe(this XElement baseEle, string xpath, string attrName, string attrValue, string attrName1 = null, string attrValue1 = null)
 		{
 			var tgtEle = baseEle.XPathSelectElement(xpath);
 			if (tgtEle == null)
@@ -110,7 +110,7 @@ namespace ScenarioManager.Infrastructure.Utils
 			return double.TryParse( text,out _);
 		}
 		// not unit friendly!
-		public static double DblFromXEleAttr(XElement ele, string attrName, double deflt = 0)
+		public static double DblFromXEleAttr(this XElement ele, string attrName, double deflt = 0)
 		{
 			string sv = ele.Attribute(attrName)?.Value.ToString(CultureInfo.InvariantCulture);
 			if (sv == null)
@@ -118,7 +118,7 @@ namespace ScenarioManager.Infrastructure.Utils
 			return !string.Equals(sv, Utils.DoubleAsString(Globals.UnsetValue)) && double.TryParse(sv, out var v) ? v : Globals.UnsetValue;
 		}
 		// not unit friendly!
-		public static string StringFromXEleAttr(XElement ele, string attrName, string deflt = "")
+		public static string StringFromXEleAttr(this XElement ele, string attrName, string deflt = "")
 		{
 			return ele.Attribute(attrName)?.Value ?? deflt;
 		}
@@ -135,7 +135,7 @@ namespace ScenarioManager.Infrastructure.Utils
 		}
 
 		private static readonly List<string> trueValues = new List<string> { "true", "1", "yes", "on" };
-		public static bool BoolLiberalFromXEleAttr(XElement ele, string attrName, bool deflt = false)
+		public static bool BoolLiberalFromXEleAttr(this XElement ele, string attrName, bool deflt = false)
 		{
 			var s = ele.Attribute(attrName)?.Value;
 			return s != null && trueValues.Contains(s.Trim().ToLowerInvariant());

@@ -8,13 +8,12 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 
 using Unity;
-using NormeMex.UnitsBasic;
+using NormeMex.Utility.UnitsBasic;
 using ScenarioManager.Infrastructure.Interfaces;
 using ScenarioManager.Infrastructure.Models;
 using ScenarioManager.Infrastructure.TemplateSelectors;
 using ScenarioManager.Infrastructure.Utils;
 using ScenarioManager.ResultsMgr;
-using ScenarioManager.Utils;
 
 
 namespace ScenarioManager.Models
@@ -219,7 +218,7 @@ namespace ScenarioManager.Models
                 case SpecProfileTimeFunction.AsymmetricPulse:
                     specChildEle.SetAttributeValue("start-value", spcProf.Value1);
                     specChildEle.SetAttributeValue("stop-value", spcProf.Value2);
-                    specChildEle.SetAttributeValue("exponent", spcProf.Exponent);
+                    specChildEle.SetAttributeValue("value", spcProf.Exponent);
                     specChildEle.SetAttributeValue("start-time", spcProf.StartTime);
                     specChildEle.SetAttributeValue("stop-time", spcProf.StopTime);
                     break;

@@ -280,11 +280,11 @@ namespace ScenarioManager.Persistence
         {
             var result = (ISpecProfile) Activator.CreateInstance(spcPrfType, specDef);
             var pis = from pi in typeof(ISpecProfile).GetProperties(BindingFlags.Instance | BindingFlags.Public)
-                where pi.PropertyType == typeof(double) || pi.PropertyType == typeof(int) // Excludes Points and Type
+                where pi.CanWrite && (pi.PropertyType == typeof(double) || pi.PropertyType == typeof(int) || pi.PropertyType == typeof(bool)) // Excludes Points and Type
                 select pi;
             foreach (var pr in pis)
             {
-                var value = Utils.Utils.DblFromXEleAttr(xele, pr.Name, 0d);
+                object value = pr.PropertyType == typeof(bool) ? (object)Utils.Utils.BoolLiberalFromXEleAttr(xele, pr.Name) : Utils.Utils.DblFromXEleAttr(xele, pr.Name, 0d);
                 pr.SetValue(result, value);
             }
 
