@@ -111,6 +111,11 @@ namespace SprayDiagram
             }
         }
 
+        public void ApplyGradFilter()
+        {
+            ApplyGradFilter(0, null);
+        }
+
         public void ApplyGradFilter(int option, Bitmap targetBitmap)
         {
             absGradient = new double[yLength, xLength];
