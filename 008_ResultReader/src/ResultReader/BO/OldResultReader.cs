@@ -24,7 +24,7 @@ namespace ResultReader.BO
         {
             ResultsDTO rDto = new ResultsDTO();
             rDto.FilePath = mFilePath;
-            ObservableCollection<RoisDTO> lRoisDtoList = new ObservableCollection<ResultReader.DTO.RoisDTO>();
+            ObservableCollection<RoisDTO> lRoisDtoList = new ObservableCollection<global::ResultReader.DTO.RoisDTO>();
             using (StreamManger sm = new StreamManger(mFilePath))
             {
                 RoisDAO rDao = new RoisDAO(sm);
