@@ -12,14 +12,18 @@ namespace ScientificComputing.Tests
         {
             for (int i = 0; i < 200; i++)
             {
-                if (File.Exists(file))
-                {
-                    var lines = File.ReadAllLines(file);
-                    if (lines.Length >= count) return lines;
-                }
+                var lines = ReadShared(file);
+                if (lines.Length >= count) return lines;
                 Thread.Sleep(20);
             }
-            return File.Exists(file) ? File.ReadAllLines(file) : new string[0];
+            return ReadShared(file);
+        }
+
+        // reads without locking the logger out of the file
+        private static string[] ReadShared(string file)
+        {
+            using (var reader = new StreamReader(new FileStream(file, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite)))
+                return reader.ReadToEnd().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         [Fact]
