@@ -11,6 +11,7 @@ namespace ScenarioManager.Infrastructure.Interfaces
   public interface IPersistenceControl
   {
     IScenarioSet Open(out bool asLoaded);
+    IScenarioSet Open(string scnSetFullPath, out bool asLoaded);
     void Save(IScenarioSet scnSet);
     string SaveAs(IScenarioSet scnSet);
     void Close(IScenarioSet scnSet);

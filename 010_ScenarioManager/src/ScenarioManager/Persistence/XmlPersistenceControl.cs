@@ -108,6 +108,13 @@ namespace ScenarioManager.Persistence
             return scnSet;
         }
 
+        public IScenarioSet Open(string scnSetFullPath, out bool asLoaded)
+        {
+            asLoaded = true;
+            var scnSet = createScenarioSetFromFile(scnSetFullPath, ref asLoaded, false);
+            return scnSet != null && scnSet.ReconcileOpenedScnSet(ref asLoaded) ? scnSet : null;
+        }
+
         /// <summary>
         /// Saves scenario set to file.
         /// </summary>
