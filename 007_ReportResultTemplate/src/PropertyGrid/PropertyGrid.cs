@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Media;
 using ReportGeneratorTemplate.DTOs;
 using ReportGeneratorTemplate.PageCreators;
-using ReportGeneratorTemplate.Exceptions;
 
 namespace ReportGeneratorTemplate.PropertyGrid
 {

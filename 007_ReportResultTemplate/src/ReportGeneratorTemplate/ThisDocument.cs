@@ -38,6 +38,12 @@ namespace ReportGeneratorTemplate
 
         # region VSTO designer generated code
 
+        private void InternalStartup()
+        {
+            this.Startup += new System.EventHandler(ThisDocument_Startup);
+            this.Shutdown += new System.EventHandler(ThisDocument_Shutdown);
+        }
+
         internal string AddCustomXmlPartToDictionary(string xmlData)
         {
             string xmlId = "";
@@ -136,7 +142,7 @@ namespace ReportGeneratorTemplate
             return cCntrl;
         }
 
-        internal void AddTwoBoundTextControls(string xpathName, string xpathValue)
+        internal void AddHeaderTextControl(string xpathName, string xpathValue)
         {
             Microsoft.Office.Interop.Word.Range range = NewParagraph();
 
@@ -301,7 +307,7 @@ namespace ReportGeneratorTemplate
             this.Application.Selection.Move(ref moveUnit, ref moveCount);
             this.Application.Selection.TypeParagraph();
         }
-        internal List<Microsoft.Office.Interop.Word.ContentControl> AddBoundTextControlsAtCursor(params string[] xpaths)
+        internal List<Microsoft.Office.Interop.Word.ContentControl> AddBoundTextControls(params string[] xpaths)
         {
             Microsoft.Office.Interop.Word.Range range = NewParagraphAtCursor();
 
@@ -379,6 +385,32 @@ namespace ReportGeneratorTemplate
 
             Microsoft.Office.Interop.Word.Range range = this.Paragraphs.Last.Range;
             return range;
+        }
+
+        internal Microsoft.Office.Interop.Word.Table NewTable(int rows, int columns)
+        {
+            object collapse = Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseEnd;
+
+            Microsoft.Office.Interop.Word.Range range = NewParagraphAtCursor();
+            range.InsertParagraphAfter();
+            range.Collapse(ref collapse);
+
+            return this.Tables.Add(range, rows, columns);
+        }
+
+        internal void AddTablesOfContents()
+        {
+            this.TablesOfContents.Add(NewParagraph());
+        }
+
+        internal void AddTitleText(string text)
+        {
+            NewParagraph().Text = text;
+        }
+
+        internal void AddSubTitleText(string text)
+        {
+            NewParagraph().Text = text;
         }
 
         internal bool isContentControlSelected()

@@ -71,7 +71,7 @@ namespace ReportGeneratorTemplate.DTOs
             set
             {
                 mDescription = value;
-                UpdateCustomNode(value, XPath + "/description");
+                UpdateCustomNode(value, XPath + "/DESCRIPTION");
                 OnPropertyChanged(new PropertyChangedEventArgs("Description"));
             }
         }

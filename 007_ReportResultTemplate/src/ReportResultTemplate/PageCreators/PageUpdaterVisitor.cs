@@ -27,7 +27,7 @@ namespace ReportGeneratorTemplate.PageCreators
             XElement node = XMLManager.SelectFromXPath(parm.XPath);
             if (node != null)
             {
-                XElement descrNode = XMLManager.SelectFromXPath(parm.XPath + "/Description");
+                XElement descrNode = XMLManager.SelectFromXPath(parm.XPath + "/DESCRIPTION");
                 if (node.Attribute("name") != null)
                     parm.Name = node.Attribute("name").Value;
                 if (node.Attribute("value") != null)
@@ -52,7 +52,7 @@ namespace ReportGeneratorTemplate.PageCreators
             XElement node = XMLManager.SelectFromXPath(resource.XPath);
             if (node != null)
             {
-                XElement descrNode = XMLManager.SelectFromXPath(resource.XPath + "/Description");
+                XElement descrNode = XMLManager.SelectFromXPath(resource.XPath + "/DESCRIPTION");
                 if (descrNode != null)
                     resource.Description = descrNode.Value;
                 if (node.Attribute("name") != null)
@@ -78,7 +78,7 @@ namespace ReportGeneratorTemplate.PageCreators
             XElement node = XMLManager.SelectFromXPath(table.XPath);
             if (node != null)
             {
-                XElement descrNode = XMLManager.SelectFromXPath(table.XPath + "/Description");
+                XElement descrNode = XMLManager.SelectFromXPath(table.XPath + "/DESCRIPTION");
                 if (descrNode != null)
                     table.Description = descrNode.Value;
                 if (node.Attribute("name") != null)
@@ -141,7 +141,7 @@ namespace ReportGeneratorTemplate.PageCreators
             XElement node = XMLManager.SelectFromXPath(field.XPath);
             if (node != null)
             {
-                XElement descrNode = XMLManager.SelectFromXPath(field.XPath + "/Description");
+                XElement descrNode = XMLManager.SelectFromXPath(field.XPath + "/DESCRIPTION");
                 if (node.Attribute("name") != null)
                     field.Name = node.Attribute("name").Value;
                 if (node.Attribute("value") != null)

@@ -117,7 +117,7 @@ namespace ReportGeneratorTemplate.Factories
         {
             var tr = new TR
             {
-                XPath = element.GetAbsoluteXPath(),
+                XPath = trEle.GetAbsoluteXPath(),
                 TDs = GetTdsForTable(trEle, xdset, fields),
                 Root = xdset
             };
