@@ -23,31 +23,19 @@ namespace ReportGeneratorTemplate.PageCreators
         public bool visitTABLE(TABLE table)
         {
             XElement element = XMLManager.SelectFromXPath(table.XPath);
-            if (element == null)
+            if (element != null)
             {
-                return false;
+                table.Fields = GetFieldsFromElement(element, table.Fields, table.Root);
             }
-            table.Fields = GetFieldsFromElement(element, table.Fields, table.Root);
-            table.Groups = GetGroupsFromElement(element, table.Groups, table.Root);
-
-            return true;
+            return element != null;
         }
 
+        // GROUP, INFO, PARAM, FIELD, TR and TD come whole with their table or parent: nothing is added below them.
         public bool visitGROUP(GROUP group)
         {
-            XElement element = XMLManager.SelectFromXPath(group.XPath);
-            if (element == null)
-            {
-                return false;
-            }
-            group.Parameters = GetParametersFromElement(element, group.Parameters, group.Root);
-            group.Fields = GetFieldsFromElement(element, group.Fields, group.Root);
-            group.Groups = GetGroupsFromElement(element, group.Groups, group.Root);
-
             return true;
         }
 
-        // INFO, PARAM, FIELD, TR and TD come whole with their parent: nothing is added below them.
         public bool visitINFO(INFO info)
         {
             return true;
