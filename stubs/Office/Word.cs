@@ -114,8 +114,6 @@ namespace Microsoft.Office.Interop.Word
 
         public string Tag { get; set; }
 
-        public Range Range { get; internal set; }
-
         public XMLMapping XMLMapping { get; } = new XMLMapping();
 
         public void Delete(bool deleteContents)
@@ -135,7 +133,7 @@ namespace Microsoft.Office.Interop.Word
 
         public ContentControl Add(WdContentControlType type, ref object range)
         {
-            var control = new ContentControl { Owner = this, Range = range as Range ?? new Range() };
+            var control = new ContentControl { Owner = this };
             controls.Add(control);
             return control;
         }
@@ -218,8 +216,6 @@ namespace Microsoft.Office.Interop.Word
 
     public class TableOfContents
     {
-        public Range Range { get; internal set; }
-
         public int Update()
         {
             return 0;
@@ -237,7 +233,7 @@ namespace Microsoft.Office.Interop.Word
 
         public TableOfContents Add(Range range)
         {
-            var toc = new TableOfContents { Range = range };
+            var toc = new TableOfContents();
             items.Add(toc);
             return toc;
         }
