@@ -32,7 +32,7 @@ namespace ScientificComputing.Tests
             File.WriteAllText(file,
                 "<XDSET version=\"1.0\"><DESCRIPTION> Ring main </DESCRIPTION>" +
                 "<INFO name=\"Title-1\" value=\"" + title + "\"/>" + otherInfo +
-                "<RESOURCE name=\"Units\"><INFO name=\"m3/h\" value=\"m³/h\"/></RESOURCE>" +
+                "<RESOURCE name=\"Units\"><INFO name=\"m3/h\" value=\"m³/h\"/><TABLE name=\"Legend\"/></RESOURCE>" +
                 "<RESOURCE name=\"Pipes\"><INFO name=\"Count\" value=\"2\"/>" +
                 "<PARAM name=\"Flow\" value=\"12.5\" unit=\"m3/h\"><DESCRIPTION>" + flowDescription + "</DESCRIPTION></PARAM>" +
                 "<TABLE name=\"Results\"><DESCRIPTION>Pipe results</DESCRIPTION><FIELD name=\"Pipe\"/><FIELD name=\"Flow\" unit=\"m3/h\"/>" +
@@ -115,6 +115,7 @@ namespace ScientificComputing.Tests
             PARAM flow = report.Resources[1].Parameters.Single();
             Assert.Equal("Outlet flow", flow.Description);
             Assert.Equal("Outlet flow", PartText(report, flow.XPath + "/DESCRIPTION"));
+            Assert.Single(report.Resources[0].Tables); // a table without a description is replaced, not added again
             TABLE table = report.Resources[1].Tables.Single();
             Assert.Equal("3.5", table.TRs[1].TDs[1].Value);
             Assert.Equal("3.5", PartText(report, table.TRs[1].TDs[1].XPath));

@@ -122,7 +122,7 @@ namespace ReportGeneratorTemplate.PageCreators
             {
                 TABLE table = null;
                 IEnumerable<TABLE> items = from a in tables where 
-                                               a.Description == XMLManager.SelectDescriptionFrom(element) &&
+                                               (a.Description == XMLManager.SelectDescriptionFrom(element) || a.Description == a.Name) &&
                                                a.Name == XMLManager.SelectNameFromElement(element)
                                            select a;
                 
