@@ -1,6 +1,6 @@
 // Stand-in for the WPF Toolkit's charting types (System.Windows.Controls.DataVisualization.Charting).
 // A plain replacement with only the members the suite calls: it keeps the chart's series and axes,
-// computes axis ranges, ticks and the series' points, and draws nothing itself.
+// the axis ranges and the series' points, and draws nothing itself.
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -38,15 +38,6 @@ namespace System.Windows.Controls.DataVisualization.Charting
     [ContentProperty("Series")]
     public class Chart : Control
     {
-        public static readonly DependencyProperty TitleProperty =
-            DependencyProperty.Register("Title", typeof(object), typeof(Chart), null);
-
-        public object Title
-        {
-            get { return GetValue(TitleProperty); }
-            set { SetValue(TitleProperty, value); }
-        }
-
         public Collection<ISeries> Series { get; } = new ObservableCollection<ISeries>();
 
         public Collection<Axis> Axes { get; } = new ObservableCollection<Axis>();
@@ -73,11 +64,8 @@ namespace System.Windows.Controls.DataVisualization.Charting
             set { SetValue(OrientationProperty, value); }
         }
 
-        public event RoutedEventHandler Invalidated;
-
         protected virtual void OnInvalidated(RoutedEventArgs args)
         {
-            Invalidated?.Invoke(this, args);
             InvalidateMeasure();
         }
     }
@@ -142,7 +130,10 @@ namespace System.Windows.Controls.DataVisualization.Charting
             return Orientation == AxisOrientation.Y ? availableSize.Height : availableSize.Width;
         }
 
-        protected abstract IEnumerable<IComparable> GetMajorTickMarkValues(Size availableSize);
+        protected virtual IEnumerable<IComparable> GetMajorTickMarkValues(Size availableSize)
+        {
+            return Enumerable.Empty<IComparable>();
+        }
 
         protected virtual IEnumerable<IComparable> GetMinorTickMarkValues(Size availableSize)
         {
@@ -200,15 +191,10 @@ namespace System.Windows.Controls.DataVisualization.Charting
             OnInvalidated(new RoutedEventArgs());
         }
 
-        /// <summary>The position of a value on an axis of the given length, for the given range.</summary>
+        /// <summary>The position of a value on the axis; nothing is plotted here.</summary>
         protected virtual UnitValue GetPlotAreaCoordinate(object value, Range<IComparable> range, double length)
         {
-            if (!range.HasData)
-                return UnitValue.NaN();
-            var min = Convert.ToDouble(range.Minimum, CultureInfo.InvariantCulture);
-            var max = Convert.ToDouble(range.Maximum, CultureInfo.InvariantCulture);
-            var x = Convert.ToDouble(value, CultureInfo.InvariantCulture);
-            return new UnitValue(max == min ? 0 : (x - min) * Math.Max(length - 1, 0) / (max - min), Unit.Pixels);
+            return UnitValue.NaN();
         }
 
         protected virtual UnitValue GetPlotAreaCoordinate(object value, double length)
@@ -216,14 +202,10 @@ namespace System.Windows.Controls.DataVisualization.Charting
             return GetPlotAreaCoordinate(value, ActualRange, length);
         }
 
-        /// <summary>The value at a position on the axis.</summary>
+        /// <summary>The value at a position on the axis; nothing is plotted here.</summary>
         protected virtual IComparable GetValueAtPosition(UnitValue value)
         {
-            if (!ActualRange.HasData || ActualLength == 0 || value.Unit != Unit.Pixels)
-                return null;
-            var min = Convert.ToDouble(ActualRange.Minimum, CultureInfo.InvariantCulture);
-            var max = Convert.ToDouble(ActualRange.Maximum, CultureInfo.InvariantCulture);
-            return min + value.Value * (max - min) / ActualLength;
+            return null;
         }
     }
 
@@ -247,30 +229,10 @@ namespace System.Windows.Controls.DataVisualization.Charting
             get { return (double)GetValue(ActualIntervalProperty); }
         }
 
-        /// <summary>The interval set, else a 1, 2 or 5 times a power of ten giving about one tick per 100 pixels.</summary>
+        /// <summary>The interval set; no ticks are laid out here.</summary>
         protected virtual double CalculateActualInterval(Size availableSize)
         {
-            if (Interval.HasValue && Interval.Value > 0)
-                return Interval.Value;
-            var span = (double)ActualRange.Maximum - (double)ActualRange.Minimum;
-            var raw = span / Math.Max(GetLength(availableSize) / 100, 1);
-            var power = Math.Pow(10, Math.Floor(Math.Log10(raw)));
-            var step = new[] { 1.0, 2.0, 5.0, 10.0 }.First(f => f * power >= raw);
-            return step * power;
-        }
-
-        protected override IEnumerable<IComparable> GetMajorTickMarkValues(Size availableSize)
-        {
-            if (!ActualRange.HasData || GetLength(availableSize) == 0)
-                yield break;
-            var min = (double)ActualRange.Minimum;
-            var max = (double)ActualRange.Maximum;
-            var interval = CalculateActualInterval(availableSize);
-            if (!(interval > 0))
-                yield break;
-            SetValue(ActualIntervalProperty, interval);
-            for (var value = Math.Ceiling(min / interval) * interval; value <= max; value += interval)
-                yield return value;
+            return Interval ?? double.NaN;
         }
     }
 

@@ -43,8 +43,7 @@ namespace System.Windows.Controls.DataVisualization
 
     public enum Unit
     {
-        Pixels,
-        Degrees
+        Pixels
     }
 
     /// <summary>A value with its unit on the plot area.</summary>

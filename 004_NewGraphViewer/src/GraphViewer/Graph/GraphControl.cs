@@ -141,7 +141,6 @@ namespace GraphViewer.Graph
         {
             if (guid != null && mSeries.TryGetValue(guid, out var series))
             {
-                series.GraphData.LineSeriesTitle = title;
                 ((LineSeries)series.Series).Title = title;
             }
         }

@@ -64,7 +64,8 @@ namespace NewGraphViewer
         public GraphViewerVM GraphViewerVM { get; private set; }
 
         /// <summary>
-        /// Loads a results file into the trees and hooks its titles to the graph controller.
+        /// Loads a results file into the trees, gives each title the guid its graph is known by, and hooks the
+        /// titles (with each distance graph a DDE command can ask for) to the graph controller.
         /// </summary>
         public void LoadFile(string path)
         {
@@ -76,15 +77,23 @@ namespace NewGraphViewer
             results.PropertyChanged += GraphViewerVM.res_PropertyChanged;
             foreach (var title in (results.RoisCollection ?? Enumerable.Empty<RoisDTO>()).SelectMany(r => r.Titles))
             {
+                title.Guid = Guid.NewGuid().ToString();
                 title.PropertyChanged += mController.lTdto_PropertyChanged;
             }
             foreach (var title in (results.EnvelopeCollection ?? Enumerable.Empty<RoisDTO>()).SelectMany(r => r.Titles))
             {
+                title.Guid = Guid.NewGuid().ToString();
                 title.PropertyChanged += mController.lTdtoEnvelope_PropertyChanged;
             }
             foreach (var title in (results.MovieRoisCollection ?? Enumerable.Empty<MovieRoisDTO>()).SelectMany(r => r.Titles))
             {
+                title.Guid = Guid.NewGuid().ToString();
                 title.PropertyChanged += mController.lTdto_MoviePropertyChanged;
+                foreach (var frame in title.DistanceGraphDTOs)
+                {
+                    frame.Guid = Guid.NewGuid().ToString();
+                    frame.PropertyChanged += mController.lTdto_PropertyChanged;
+                }
             }
         }
 
