@@ -46,7 +46,7 @@ namespace SprayDiagram
             // receives it per unit area in proportion to the cosine of the angle of incidence over d squared.
             double flowPerSteradian = Nozzle.FlowPerNozzle / (2 * Math.PI * (1 - Nozzle.CosAlpha));
             double maxDensity = 0, totalDistance = 0;
-            int hits = 0;
+            int hits = 0, start = iterationsComplete;
             int rows = Vessel.pixels.Count;
             for (int i = 0; i < rows; i++)
             {
@@ -66,7 +66,7 @@ namespace SprayDiagram
                     maxDensity = Math.Max(maxDensity, pixel.FlowDensity);
                 }
 
-                int done = iterationsComplete + (100 - iterationsComplete) * (i + 1) / rows;
+                int done = start + (100 - start) * (i + 1) / rows;
                 while (iterationsComplete < done)
                 {
                     iterationsComplete++;
