@@ -1,7 +1,8 @@
 // Example host of the Scenario Manager module (the host's part only): opens a master model (.sdf) or a saved
 // scenario set (.sns) named on the command line, shows the scenario grid, generates and runs the scenarios,
-// shows their results and saves the set. Runs on Windows (WPF), from the application folder of an installed
-// PIPENET (<root>\<app dir>, with the calculator in <root>\Exec and the viewers in <root>\Viewers).
+// shows their results and the set's changes, exports a scenario's model and saves the set. Runs on Windows (WPF),
+// from the application folder of an installed PIPENET (<root>\<app dir>, with the calculator in <root>\Exec and the
+// viewers in <root>\Viewers).
 // Usage: ScenarioManagerHost.exe [-l <log file>] <model.sdf | set.sns>
 using System;
 using System.IO;
@@ -11,6 +12,7 @@ using System.Windows.Controls;
 using ScenarioManager;
 using ScenarioManager.Infrastructure.Interfaces;
 using ScenarioManager.Infrastructure.Utils;
+using ScenarioManager.ViewModels;
 using ScenarioManager.Views;
 using Unity;
 
@@ -47,6 +49,15 @@ namespace ScenarioManagerHost
             {
                 if (module.ResultsManager != null && module.ResultsManager.MartialResultsFiles())
                     module.ResultsManager.ShowCompareResults();
+            });
+            IDataManager dataMgr() => module.Container.Resolve<IDataManager>(scnSet.ModelType.ToString());
+            addButton(toolBar, "Changes", () => module.Container.Resolve<IDialogService>()
+                .Raise(new ShowScnSetChangesViewModel(dataMgr()) { ScenarioSet = scnSet }));
+            addButton(toolBar, "Export", () =>
+            {
+                if (scnSet.Scenarios.Count > 2) // rows other than the master values and "Add scenario..."
+                    module.Container.Resolve<IDialogService>()
+                        .Raise(new ExportScenarioModelViewModel { DataMgr = dataMgr(), ScenarioSet = scnSet });
             });
             addButton(toolBar, "Save", () => module.Container.Resolve<IPersistenceControl>().Save(scnSet));
 

@@ -1,5 +1,5 @@
 // Stand-in for WindowsAPICodePack-Shell's CommonOpenFileDialog, a Windows shell dialog:
-// a plain replacement that shows the Windows Forms folder or file dialog.
+// a plain replacement that shows the Windows Forms folder dialog.
 using System.Windows.Forms;
 
 namespace Microsoft.WindowsAPICodePack.Dialogs
@@ -25,23 +25,14 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         public bool ShowPlacesList { get; set; }
         public string FileName { get; private set; }
 
+        // Its one caller picks a folder (IsFolderPicker).
         public CommonFileDialogResult ShowDialog()
         {
-            if (IsFolderPicker)
+            using (var fbd = new FolderBrowserDialog { Description = Title, ShowNewFolderButton = true })
             {
-                using (var fbd = new FolderBrowserDialog { Description = Title, ShowNewFolderButton = true })
-                {
-                    if (fbd.ShowDialog() != DialogResult.OK)
-                        return CommonFileDialogResult.Cancel;
-                    FileName = fbd.SelectedPath;
-                    return CommonFileDialogResult.Ok;
-                }
-            }
-            using (var ofd = new OpenFileDialog { Title = Title, CheckFileExists = EnsureFileExists, CheckPathExists = EnsurePathExists, Multiselect = Multiselect })
-            {
-                if (ofd.ShowDialog() != DialogResult.OK)
+                if (fbd.ShowDialog() != DialogResult.OK)
                     return CommonFileDialogResult.Cancel;
-                FileName = ofd.FileName;
+                FileName = fbd.SelectedPath;
                 return CommonFileDialogResult.Ok;
             }
         }

@@ -4,6 +4,7 @@ using Prism.Events;
 using ScenarioManager.Infrastructure.Events;
 using ScenarioManager.Infrastructure.Interfaces;
 using ScenarioManager.Infrastructure.Utils;
+using ScenarioManager.Models;
 using ScenarioManager.ViewModels;
 using Xunit;
 
@@ -50,6 +51,23 @@ namespace ScientificComputing.Tests
             Assert.Equal("s.xml", (string)e.Element("Spec").Attribute("results-file"));
             Assert.Equal("Unset", Utils.DoubleAsString(Globals.UnsetValue));
             Assert.Equal("a_b", "a/b".GetSafeFilePath());
+        }
+
+        [Fact]
+        public void TransientSpecReader_TakesEachTimeFunctionsAttributes()
+        {
+            var pulse = new SpecDef();
+            DataMgrTransSpec.GetTransProfileFromSpecEle(pulse, XElement.Parse(
+                "<Specification><Asymmetric start-value='1' stop-value='2' value='5' start-time='3' stop-time='4'/></Specification>"));
+            Assert.Equal(SpecProfileTimeFunction.AsymmetricPulse, pulse.ProfileTimeFunction);
+            Assert.Equal(new[] { 1d, 2, 5, 3, 4 }, new[] { pulse.Profile.Value1, pulse.Profile.Value2, pulse.Profile.Exponent, pulse.Profile.StartTime, pulse.Profile.StopTime });
+
+            var steps = new SpecDef();
+            DataMgrTransSpec.GetTransProfileFromSpecEle(steps, XElement.Parse(
+                "<Specification><Profile repeat='1' type='step'><Point x='0' y='7'/><Point x='10' y='8'/></Profile></Specification>"));
+            Assert.Equal(SpecProfileTimeFunction.StepX, steps.ProfileTimeFunction);
+            Assert.True(steps.Profile.Repeat);
+            Assert.Equal(8, steps.Profile.Points[1].Y);
         }
 
         [Fact]

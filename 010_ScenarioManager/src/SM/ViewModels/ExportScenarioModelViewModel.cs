@@ -11,7 +11,7 @@ using System.Windows;
 
 namespace ScenarioManager.ViewModels
 {
-    internal class ExportScenarioModelViewModel : BindableBase, IDialogViewModel
+    public class ExportScenarioModelViewModel : BindableBase, IDialogViewModel
     {
         private IScenarioSet _ScenarioSet;
         private IDataManager _DataMgr;
