@@ -1,7 +1,11 @@
 extern alias RS2CSV;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Xml;
+using RS2CSV::ResultReader.BO;
+using RS2CSV::ResultReader.DTO;
 using RS2CSV::ResultReader.XMLDAO;
 using Xunit;
 
@@ -36,6 +40,18 @@ namespace ScientificComputing.Tests
                 var points = new XYXMLDAO(reader, units).GetResults("RESULT");
                 Assert.Equal(new[] { 0.0, 1.0, 0.5, 1.5 }, points.SelectMany(p => new[] { p.X, p.Y }));
             }
+        }
+
+        // The data of the distance CSVs of a text file (a movie title can't be constructed on Mono, see ResultReaderTests).
+        [Fact]
+        public void TextMovieData_OneSeriesPerTimeStep_ForItsPipeAndTitle()
+        {
+            var title = (MovieTitlesDTO)FormatterServices.GetUninitializedObject(typeof(MovieTitlesDTO));
+            title.MovieRois = new MovieRoisDTO { PK = 2, XData = new ObservableCollection<MovieXDataDTO> { new MovieXDataDTO { NumberOfDataItemsInSet = 3, PipeLength = 100 } } };
+            title.Pk = 1;
+            var series = new OldResultReader(ResultReaderTests.Write(ResultReaderTests.MovieText)).GetMovieDataForTitle(title);
+            Assert.Equal(2, series.Count);
+            Assert.Equal(new[] { 0, 1, 50, 2, 100, 3, 0, 1.1, 50, 2.1, 100, 3.1 }, series.SelectMany(s => s.SelectMany(p => new[] { p.X, p.Y })));
         }
     }
 }

@@ -1,4 +1,7 @@
+using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
 using ResultReader.DTO;
 using Xunit;
 using RR = ResultReader.BO.ResultReader;
@@ -15,7 +18,7 @@ namespace ScientificComputing.Tests
         }
 
         // Title and movie objects carry WPF brushes, which Mono lacks: only the XML
-        // header and the axis rules run here.
+        // header, the movie data and the axis rules run here.
         [Fact]
         public void XmlHeaderIsRead_UpToMusValidity()
         {
@@ -39,6 +42,21 @@ namespace ScientificComputing.Tests
             Assert.Equal("s", dto.UnitDic["Time"]);
             Assert.Empty(dto.RoisCollection);
         }
+
+        // The distance data of a text file: the values of "#pipe, title", one series per time step along the pipe.
+        // A movie title can't be constructed on Mono (its graph list holds brushes): its keys are set as MovieDAO sets them.
+        [Fact]
+        public void MovieData_OneSeriesPerTimeStep_ForItsPipeAndTitle()
+        {
+            var title = (MovieTitlesDTO)FormatterServices.GetUninitializedObject(typeof(MovieTitlesDTO));
+            title.MovieRois = new MovieRoisDTO { PK = 2, XData = new ObservableCollection<MovieXDataDTO> { new MovieXDataDTO { NumberOfDataItemsInSet = 3, PipeLength = 100 } } };
+            title.Pk = 1;
+            var series = new RR(Write(MovieText)).GetMovieDataForTitle(title);
+            Assert.Equal(2, series.Count);
+            Assert.Equal(new[] { 0, 1, 50, 2, 100, 3, 0, 1.1, 50, 2.1, 100, 3.1 }, series.SelectMany(s => s.SelectMany(p => new[] { p.X, p.Y })));
+        }
+
+        internal const string MovieText = "-995\n@YDATA-MOVIE:\n#1, 1\nPressure / bar\n9 9 9\n#2, 1\nPressure / bar\n1.0 2.0 3.0\n1.1 2.1 3.1\n";
 
         [Fact]
         public void AxisRange_CoversAllSeries_AndIntervalMustBePositive()
