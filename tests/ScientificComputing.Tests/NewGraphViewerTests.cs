@@ -121,6 +121,23 @@ namespace ScientificComputing.Tests
             Assert.Throws<FormatException>(() => parser.Initialise("PIPE t 12 1 half".Split(' '), false));
         }
 
+        // MainWindow's DDE loop asks each loaded file in turn and goes on to the next while the parser gives null.
+        // (A title can't be constructed on Mono, so the file that has the pipe isn't built here.)
+        [Fact]
+        public void PipeCommand_GivesNullForAFileWithoutThePipe_SoTheNextFileIsAsked()
+        {
+            var other = new ResultsDTO
+            {
+                RoisCollection = new ObservableCollection<RoisDTO> { new RoisDTO { Title = "Z01 Results of PIPE 11" } },
+                MovieRoisCollection = new ObservableCollection<MovieRoisDTO> { new MovieRoisDTO { PipeNumber = "11" }, new MovieRoisDTO() }, // an XML file's: no pipe number
+            };
+            var parser = ParserFactory.GetParser("PIPE");
+            parser.Initialise("PIPE t 12 1 0.5".Split(' '), false);
+            Assert.Null(parser.GetGraphTitle(other));
+            parser.Initialise("PIPE x 12 1 0".Split(' '), true);
+            Assert.Null(parser.GetGraphTitle(other));
+        }
+
         [Fact]
         public void GetRois_NeedsExactlyOneResultGroupEndingWithTheCategory()
         {

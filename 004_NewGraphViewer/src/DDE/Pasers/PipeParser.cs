@@ -64,10 +64,10 @@ namespace GraphViewer.DDE.Pasers
          var split = Category.Split( ' ' );
          var pipeLabel = split[ 2 ];
 
-         var movieRoisDTO = lDto.MovieRoisCollection.Where( rDto => rDto.PipeNumber.Equals( pipeLabel, StringComparison.CurrentCultureIgnoreCase ) ).Single();
+         var movieRoisDTO = lDto.MovieRoisCollection.Where( rDto => string.Equals( rDto.PipeNumber, pipeLabel, StringComparison.CurrentCultureIgnoreCase ) ).SingleOrDefault();
          if( movieRoisDTO != null )
          {
-            var movieTitlesDto = movieRoisDTO.Titles.Where( tDto => tDto.Title.StartsWith( this.Title, StringComparison.CurrentCultureIgnoreCase ) ).Single();
+            var movieTitlesDto = movieRoisDTO.Titles.Where( tDto => tDto.Title.StartsWith( this.Title, StringComparison.CurrentCultureIgnoreCase ) ).SingleOrDefault();
             if( movieTitlesDto != null )
             {
                dto = movieTitlesDto.DistanceGraphDTOs.Where( aDto => double.Parse( aDto.Title.Split( ' ' )[ 0 ] ) >= mValue ).First();
@@ -80,7 +80,7 @@ namespace GraphViewer.DDE.Pasers
       private TitlesDTO findTimeGraph( ResultsDTO lDto )
       {
          TitlesDTO dto = null;
-         RoisDTO lRoisDTO = lDto.RoisCollection.Where( rDto => rDto.Title.EndsWith( Category, StringComparison.CurrentCultureIgnoreCase ) ).Single();
+         RoisDTO lRoisDTO = lDto.RoisCollection.Where( rDto => rDto.Title.EndsWith( Category, StringComparison.CurrentCultureIgnoreCase ) ).SingleOrDefault();
          if( lRoisDTO != null )
          {
             List<TitlesDTO> lTitlesDTOList = lRoisDTO.Titles.Where( tDto => tDto.Title.StartsWith( Title, StringComparison.CurrentCultureIgnoreCase ) ).ToList();

@@ -137,6 +137,20 @@ namespace GraphViewer.Graph
             }
         }
 
+        /// <summary>
+        /// Puts a line (a graph's high or low line) on the chart against the axes of the graph keyed by guid, or takes it off.
+        /// </summary>
+        public void ShowOnAxesOf(string guid, LineSeries line, bool show)
+        {
+            Chart.Series.Remove(line);
+            if (show && guid != null && mSeries.TryGetValue(guid, out var graph))
+            {
+                line.IndependentAxis = ((LineSeries)graph.Series).IndependentAxis;
+                line.DependentRangeAxis = ((LineSeries)graph.Series).DependentRangeAxis;
+                Chart.Series.Add(line);
+            }
+        }
+
         public void SetSeriesTitle(string guid, string title)
         {
             if (guid != null && mSeries.TryGetValue(guid, out var series))

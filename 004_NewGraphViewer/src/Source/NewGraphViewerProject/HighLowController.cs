@@ -47,6 +47,7 @@ namespace GraphViewer.Controllers
                 mHighLineSeries.Title = lTitlesDto.Title + " (high)";
                 mHighLineSeries.ItemsSource = lTitlesDto.XYHighData;
             }
+            mWindow.GraphControl.ShowOnAxesOf(lTitlesDto.Guid, mHighLineSeries, lTitlesDto.ShowHigh);
         }
 
         private void showLow(TitlesDTO lTitlesDto)
@@ -57,6 +58,7 @@ namespace GraphViewer.Controllers
                 mLowLineSeries.Title = lTitlesDto.Title + " (low)";
                 mLowLineSeries.ItemsSource = lTitlesDto.XYLowData;
             }
+            mWindow.GraphControl.ShowOnAxesOf(lTitlesDto.Guid, mLowLineSeries, lTitlesDto.ShowLow);
         }
 
         private LineSeries CreateSeries(TitlesDTO lTitlesDto)
