@@ -26,7 +26,7 @@ namespace ScientificComputing.Tests
 
         private const string Pipes = "/XDSET/RESOURCE[@name = \"Pipes\"]";
 
-        private static string WriteResults(string title, string flowDescription, string otherInfo, string lastCell)
+        private static string WriteResults(string title, string flowDescription, string otherInfo, string lastCell, string nested = "")
         {
             string file = Path.GetTempFileName();
             File.WriteAllText(file,
@@ -36,7 +36,7 @@ namespace ScientificComputing.Tests
                 "<RESOURCE name=\"Pipes\"><INFO name=\"Count\" value=\"2\"/>" +
                 "<PARAM name=\"Flow\" value=\"12.5\" unit=\"m3/h\"><DESCRIPTION>" + flowDescription + "</DESCRIPTION></PARAM>" +
                 "<TABLE name=\"Results\"><DESCRIPTION>Pipe results</DESCRIPTION><FIELD name=\"Pipe\"/><FIELD name=\"Flow\" unit=\"m3/h\"/>" +
-                "<TR><TD>P1</TD><TD>1.5</TD></TR><TR><TD>P2</TD><TD>" + lastCell + "</TD></TR></TABLE></RESOURCE></XDSET>");
+                "<TR><TD>P1</TD><TD>1.5</TD></TR><TR><TD>P2</TD><TD>" + lastCell + "</TD></TR></TABLE>" + nested + "</RESOURCE></XDSET>");
             return file;
         }
 
@@ -102,8 +102,9 @@ namespace ScientificComputing.Tests
         [Fact]
         public void UpdateReport_RefreshesValuesRemovesWhatIsGoneAndAddsWhatIsNew()
         {
-            XDSET report = Open(WriteResults("Plant A", "Inlet flow", "<INFO name=\"Date\" value=\"2024\"/>", "2.5"));
-            string newer = WriteResults("Plant B", "Outlet flow", "<INFO name=\"Author\" value=\"QA\"/>", "3.5");
+            const string Pumps = "<RESOURCE name=\"Pumps\"><INFO name=\"PumpCount\" value=\"{0}\"/><PARAM name=\"Head\" value=\"{1}\"/></RESOURCE>";
+            XDSET report = Open(WriteResults("Plant A", "Inlet flow", "<INFO name=\"Date\" value=\"2024\"/>", "2.5", string.Format(Pumps, 1, 10)));
+            string newer = WriteResults("Plant B", "\n    Outlet flow\n  ", "<INFO name=\"Author\" value=\"QA\"/>", "3.5", string.Format(Pumps, 2, 20));
 
             new SimpleReportCreator().UpdateReport(report, newer);
 
@@ -114,11 +115,18 @@ namespace ScientificComputing.Tests
             Assert.Equal("QA", PartText(report, "/XDSET/INFO[@name = \"Author\"]/@value"));
             PARAM flow = report.Resources[1].Parameters.Single();
             Assert.Equal("Outlet flow", flow.Description);
-            Assert.Equal("Outlet flow", PartText(report, flow.XPath + "/DESCRIPTION"));
+            Assert.Equal("Outlet flow", PartText(report, flow.XPath + "/DESCRIPTION").Trim());
             Assert.Single(report.Resources[0].Tables); // a table without a description is replaced, not added again
             TABLE table = report.Resources[1].Tables.Single();
             Assert.Equal("3.5", table.TRs[1].TDs[1].Value);
             Assert.Equal("3.5", PartText(report, table.TRs[1].TDs[1].XPath));
+            RESOURCE pumps = report.Resources[1].Resources.Single();
+            Assert.Equal(new[] { "2", "20" }, new[] { pumps.Informations.Single().Value, pumps.Parameters.Single().Value });
+            Assert.Equal("2", PartText(report, pumps.Informations[0].XPath + "/@value"));
+
+            new SimpleReportCreator().UpdateReport(report, WriteResults("Plant B", "Outlet flow", "", "3.5"));
+            Assert.Empty(report.Resources[1].Resources);
+            Assert.Null(PartText(report, Pipes + "/RESOURCE[@name = \"Pumps\"]"));
         }
 
         [Fact]

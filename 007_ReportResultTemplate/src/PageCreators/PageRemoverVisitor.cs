@@ -61,6 +61,14 @@ namespace ReportGeneratorTemplate.PageCreators
                     resource.Tables.Remove(table);
                 }
             }
+
+            foreach (RESOURCE nested in resource.Resources.Reverse())
+            {
+                if (visitRESOURCE(nested))
+                {
+                    resource.Resources.Remove(nested);
+                }
+            }
             deleted = resource.DeleteNodeAndControls();
             return deleted;
         }

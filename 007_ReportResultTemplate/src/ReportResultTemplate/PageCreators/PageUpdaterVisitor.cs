@@ -41,7 +41,7 @@ namespace ReportGeneratorTemplate.PageCreators
                 if (node.Attribute("width") != null)
                     parm.Width = node.Attribute("width").Value;
                 if (descrNode != null)
-                    parm.Description = descrNode.Value;
+                    parm.Description = descrNode.Value.Trim();
 
             }
             return true;
@@ -68,6 +68,10 @@ namespace ReportGeneratorTemplate.PageCreators
                 foreach (ReportGeneratorTemplate.DTOs.TABLE t in resource.Tables)
                 {
                     visitTABLE(t);
+                }
+                foreach (ReportGeneratorTemplate.DTOs.RESOURCE r in resource.Resources)
+                {
+                    visitRESOURCE(r);
                 }
             }
             return true;

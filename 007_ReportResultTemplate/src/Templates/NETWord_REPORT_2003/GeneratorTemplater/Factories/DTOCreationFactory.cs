@@ -148,7 +148,8 @@ namespace ReportGeneratorTemplate.Factories
                 Description = GetDescriptionFormElement(element),
                 Fields = GetFieldsFromElement(element, xdset),
                 Groups = GetGroupsFromElement(element, xdset),
-                Parameters = GetParametersFromElement(element, xdset)
+                Parameters = GetParametersFromElement(element, xdset),
+                Root = xdset
             };
 
             return group;
