@@ -1,9 +1,10 @@
 // Example host of the Scenario Manager module (the host's part only): opens a master model (.sdf) or a saved
-// scenario set (.sns) named on the command line, shows the scenario grid, generates and runs the scenarios,
-// shows their results and the set's changes, exports a scenario's model and saves the set. Runs on Windows (WPF),
+// scenario set (.sns) named on the command line (with none, asks for the master model in the New Scenario Set
+// dialog), shows the scenario grid, generates and runs the scenarios (with the count still running beside the grid),
+// pauses and resumes them, shows their results and the set's changes, exports a scenario's model and saves the set. Runs on Windows (WPF),
 // from the application folder of an installed PIPENET (<root>\<app dir>, with the calculator in <root>\Exec and the
 // viewers in <root>\Viewers).
-// Usage: ScenarioManagerHost.exe [-l <log file>] <model.sdf | set.sns>
+// Usage: ScenarioManagerHost.exe [-l <log file>] [<model.sdf | set.sns>]
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -32,18 +33,24 @@ namespace ScenarioManagerHost
                 else
                     path = args[i];
             }
-            if (path == null)
-            {
-                Console.Error.WriteLine("Usage: ScenarioManagerHost [-l <log file>] <model.sdf | set.sns>");
-                return 1;
-            }
-
             var module = new ScnSetMgrModule();
             IScenarioSet scnSet = null;
             var toolBar = new ToolBar();
             addButton(toolBar, "Generate", () => module.Engine?.Generate());
-            addButton(toolBar, "Run", () => Task.Run(() => module.Engine?.Run()));
+            addButton(toolBar, "Run", () =>
+            {
+                var count = module.Container.Resolve<IDialogService>()
+                    .GetViewForViewModel(module.Container.Resolve<ExecutingCountDisplayViewModel>());
+                count.Owner = app.MainWindow;
+                count.Show();
+                Task.Run(() => module.Engine?.Run()).ContinueWith(t => count.Dispatcher.Invoke(count.Close));
+            });
             addButton(toolBar, "Pause", () => module.Engine?.Pause());
+            addButton(toolBar, "Resume", () =>
+            {
+                if (module.Engine?.State == EngineState.Paused)
+                    module.Engine.State = EngineState.Running;
+            });
             addButton(toolBar, "Stop", () => module.Engine?.Stop());
             addButton(toolBar, "Results", () =>
             {
@@ -71,6 +78,16 @@ namespace ScenarioManagerHost
             {
                 if (scnSet != null)
                     return;
+                if (path == null)
+                {
+                    var newSet = new NewScenarioSetViewModel();
+                    if (module.Container.Resolve<IDialogService>().Raise(newSet) != true || !newSet.SelectedModelExists)
+                    {
+                        window.Close();
+                        return;
+                    }
+                    path = newSet.MasterModelPath;
+                }
                 scnSet = string.Equals(Path.GetExtension(path), ".sns", StringComparison.OrdinalIgnoreCase)
                     ? module.LoadFromFile(path)
                     : module.CreateFromMasterFile(path);

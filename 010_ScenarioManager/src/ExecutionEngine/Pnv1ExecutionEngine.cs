@@ -258,6 +258,10 @@ namespace ScenarioManager.Engine
           return;
         }
       }
+      if (State == EngineState.Cancelled)
+      {
+        return;
+      }
 
       // Guarantee tmp folder exists.
       Directory.CreateDirectory(scn.ScenarioTmpFolder);

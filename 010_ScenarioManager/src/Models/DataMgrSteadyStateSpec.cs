@@ -104,7 +104,7 @@ namespace ScenarioManager.Models {
         }
 
         private static void setOrRemoveDblAttribute(XElement ele, string attrName, double attrValue) {
-            if(Utils.IsUnset(attrValue) && ele.Attribute(attrName) != null) {
+            if(Utils.IsUnset(attrValue)) {
                 ele.Attribute(attrName)?.Remove();
             }
             else {

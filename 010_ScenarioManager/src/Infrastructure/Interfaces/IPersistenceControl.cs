@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using ScenarioManager.Annotations;
 using ScenarioManager.Infrastructure.Utils;
 using ScenarioManager.Models;
-using NaturalOrderComparer = ScenarioManager.Infrastructure.Models.NaturalOrderComparer;
 
 namespace ScenarioManager.Infrastructure.Interfaces
 {

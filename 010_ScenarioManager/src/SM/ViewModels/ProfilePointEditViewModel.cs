@@ -102,7 +102,7 @@ namespace ScenarioManager.ViewModels
         #region POPULATE POINTS
         public void SetPoints(IEnumerable<BindablePoint> pts)
         {
-            Points = new ObservableCollection<BindablePoint>(pts.Select(p => p));
+            Points = new ObservableCollection<BindablePoint>(pts.Select(p => new BindablePoint(p.X, p.Y)));
         }
 
         public List<BindablePoint> GetPoints()

@@ -251,6 +251,7 @@ namespace ScenarioManager.Models
                 case SpecProfileTimeFunction.LinearX:
                 case SpecProfileTimeFunction.StepX:
                 case SpecProfileTimeFunction.CubicX:
+                    specChildEle.SetAttributeValue("repeat", spcProf.Repeat ? 1 : 0);
                     specChildEle.Descendants("Point").Remove();
 
                     foreach (var pt in spcProf.Points)
