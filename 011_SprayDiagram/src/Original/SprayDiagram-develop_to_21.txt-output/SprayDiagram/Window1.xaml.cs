@@ -69,6 +69,11 @@ namespace SprayDiagram
 		// Start button click event handler to run code for spray drawing
 		private void start_Click(object sender, RoutedEventArgs e)
 		{
+			// A user defined density is typed in the unit the diagram shows; a text that isn't a number is invalid
+			if ((bool)UserDefinedRadio.IsChecked)
+				Settings.GetSettings.CriticalFlowDensity = new FlowDensity(
+					double.TryParse(critFlow.Text, out double typed) ? typed / XMLFile.Instance.ToUnitFactor : double.NaN);
+
 			// Start the spray calculation
 			if (Settings.CheckSettings())
 				Generate();
