@@ -242,11 +242,6 @@ namespace ScenarioManager.Engine
     private void executeScenario(IScenario scn)
     {
       // If cancelled or paused waiting around before starting
-      if (State == EngineState.Cancelled)
-      {
-        return;
-      }
-
       int totalWaited = 0;
       while (State == EngineState.Paused)
       {
