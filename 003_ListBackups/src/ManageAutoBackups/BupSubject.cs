@@ -144,18 +144,29 @@ namespace Ralroro.ManageAutoBackups
                     resolved = true;
                 } while (!resolved);
 
-                if (resolved) copyBackupTo(toRestore, lastRestorePath);
+                if (resolved) resolved = copyBackupTo(toRestore, lastRestorePath);
             }
 
             return (resolved);
         }
 
-        private void copyBackupTo(BupDateTime bupDt, string dest)
+        private bool copyBackupTo(BupDateTime bupDt, string dest)
         {
             var bupPath = Path.Combine(BupContainer, bupDt.FolderValue, OrgFileName);
             var toPath = Path.Combine(dest, OrgFileName);
-            File.Copy(bupPath + ".sdf", toPath + ".sdf", true);
-            File.Copy(bupPath + ".slf", toPath + ".slf", true);
+            try
+            {
+                File.Copy(bupPath + ".sdf", toPath + ".sdf", true);
+                File.Copy(bupPath + ".slf", toPath + ".slf", true);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show($"Failed to restore the backup to '{dest}':-\n{ex.Message}", "Restore error",
+                    MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                return false;
+            }
+
+            return true;
         }
 
         #endregion
