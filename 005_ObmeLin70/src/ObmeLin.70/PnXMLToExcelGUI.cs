@@ -206,6 +206,8 @@ private void butViewExcelFile_Click(object sender, System.EventArgs e)
   {
     Microsoft.Office.Interop.Excel.Application appExcel = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
     string excelFilePath = appExcel.Path + @"\Excel.exe";
+    appExcel.Quit();
+    System.Runtime.InteropServices.Marshal.ReleaseComObject(appExcel);
 
     Process ProcessObj  = new Process();
 
