@@ -16,7 +16,7 @@ namespace NormeMex.Utility.UnitsBasic
         {
             FullName = "relative";
             ShortName = "relative";
-            Factor = Kilo;
+            Factor = Centi;
         }
 
         #endregion

@@ -22,5 +22,12 @@ namespace ScientificComputing.Tests
             Assert.Equal(FundamentalType.Unset, pressure.ConvertToSI(-2.0));
             Assert.Equal("bar-abs", XmlNameAttribute.GetXmlName(typeof(BarAbs)));
         }
+
+        [Fact]
+        public void RelativePercentage_ConvertsToFraction()
+        {
+            Unit relative = UnitFactory.GetUnit(typeof(Relative));
+            Assert.Equal(0.95, 95.0 * relative.Factor + relative.Offset, 9);
+        }
     }
 }
