@@ -60,6 +60,14 @@ namespace ScientificComputing.Tests
         }
 
         [Fact]
+        public void TwoDimensionalTables_WhereXAndYVary_InterpolateAlongYThenX()
+        {
+            var grid = new TabularData2D(Interpolation1DType.Auto, new double[,] { { 0, 0, 0 }, { 0, 1, 1 }, { 1, 0, 2 }, { 1, 1, 3 } });
+            Assert.Equal(1.25, grid.GetValue(0.5, 0.25), 9);
+            Assert.Equal(5.0, grid.GetValue(2, 1), 9);
+        }
+
+        [Fact]
         public void SingularFits_AreReportedThroughErrorCode()
         {
             Assert.Equal(WarnErrsFixed.ERR0101, new TabularData1D(Interpolation1DType.Linear, new double[,] { { 2, 1 }, { 2, 3 } }).ErrorCode);

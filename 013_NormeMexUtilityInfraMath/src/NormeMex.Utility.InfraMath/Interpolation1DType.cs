@@ -34,7 +34,7 @@ namespace NormeMex.Utility.InfraMath
         /// </summary>
         SingleY,
         /// <summary>
-        /// 2変数関数(非対応)
+        /// 2変数関数(X毎のY方向の曲線をX方向に補間)
         /// </summary>
         DoubleXy
     }

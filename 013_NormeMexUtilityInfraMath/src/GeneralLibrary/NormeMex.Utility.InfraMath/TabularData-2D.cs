@@ -145,6 +145,24 @@ namespace NormeMex.Utility.InfraMath
                 case FunctionType2D.SingleY:
                     l_val = Interpolation.GetValue(y);
                     break;
+                case FunctionType2D.DoubleXy:
+                    //X毎にY方向の曲線でyの値を求め、その値をX方向の曲線で補間する
+                    var vX = Enumerable.Range(0, nData).Select(i => vData[i, 0]).Distinct().ToArray();
+                    var vXf = new double[vX.Length, 2];
+                    for (int j = 0; j < vX.Length; j++)
+                    {
+                        var rows = Enumerable.Range(0, nData).Where(i => vData[i, 0] == vX[j]).ToArray();
+                        var vYf = new double[rows.Length, 2];
+                        for (int k = 0; k < rows.Length; k++)
+                        {
+                            vYf[k, 0] = vData[rows[k], 1];
+                            vYf[k, 1] = vData[rows[k], 2];
+                        }
+                        vXf[j, 0] = vX[j];
+                        vXf[j, 1] = new Interpolation1D(tCurv, vYf).GetValue(y);
+                    }
+                    l_val = new Interpolation1D(tCurv, vXf).GetValue(x);
+                    break;
             }
 
             return l_val;
