@@ -86,5 +86,17 @@ namespace ScientificComputing.Tests
             Assert.Equal(upper[49][0].FlowDensity + upper[50][0].FlowDensity, both[49][0].FlowDensity, 12);
             Assert.Equal(0, both[49][100].FlowDensity);
         }
+
+        [Fact]
+        public void SobelFilter2_MarksPixelsBesideAStep()
+        {
+            // Density 0 left of column 5 and 1 from it on: the gradient of the Sobel magnitude is non-zero either side of the step.
+            var pixels = Enumerable.Range(0, 10).Select(y => Enumerable.Range(0, 10).Select(x =>
+                new CoordinatePixel(new c3(x, y, 0), new c3(0, 0, 1)) { FlowDensity = x >= 5 ? 1 : 0 }).ToList()).ToList();
+            var sobel = new SobelFilter(pixels, 1);
+            sobel.ApplyFilter2();
+            Assert.Equal(Color.Black.ToArgb(), sobel.Result.GetPixel(3, 1).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), sobel.Result.GetPixel(1, 5).ToArgb());
+        }
     }
 }

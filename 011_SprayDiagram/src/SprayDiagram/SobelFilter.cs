@@ -263,6 +263,8 @@ namespace SprayDiagram
             {
                 for (int j = 0; j < yLength; j++)
                 {
+                    secondGrad[j, i] = new Vector(ConvolveGradX(i, j), ConvolveGradY(i, j)).Length;
+
                     if (secondGrad[j, i] > maxGradient)
                     {
                         maxGradient = secondGrad[j, i];
@@ -458,7 +460,7 @@ namespace SprayDiagram
             {
                 for (int j = -1; j <= 1; j++)
                 {
-                    temp += Gy[i + 1, j + 1] * this.absGradient[y + j, x + i];
+                    temp += Gy[j + 1, i + 1] * this.absGradient[y + j, x + i];
                 }
             }
             return temp;
