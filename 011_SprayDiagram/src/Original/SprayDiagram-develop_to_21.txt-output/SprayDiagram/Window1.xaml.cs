@@ -108,6 +108,8 @@ namespace SprayDiagram
 			if ((bool)densityRadio.IsChecked)
 			{
 				diagram.Bitmap = this.diagram.Density;
+				// Outlines of an earlier pattern are worked out again when their view is chosen
+				diagram.Outline = diagram.DensityOutline = null;
 			}
 			// Perform the Sobel algorithm, to detect edges in the image, on either the original
 			// spray pattern or on the outlined version, depending on which radial box was last
