@@ -98,7 +98,8 @@ namespace SprayDiagram
                 if (quality != value)
                 {
                     quality = value;
-                    QualityControl = (Math.Log(value, 2)/3)-1;
+                    qualityControl = (Math.Log(value, 2)/3)-1;
+                    OnPropertyChanged(new PropertyChangedEventArgs("QualityControl"));
                     OnPropertyChanged(new PropertyChangedEventArgs("Quality"));
                 }
             }
@@ -116,7 +117,8 @@ namespace SprayDiagram
                 if(Math.Abs(qualityControl - value) > Double.Epsilon)
                 {
                     qualityControl = value;
-                    Quality = (int)Math.Pow(2, (3*(value + 1)));
+                    quality = (int)Math.Pow(2, (3*(value + 1)));
+                    OnPropertyChanged(new PropertyChangedEventArgs("Quality"));
                     OnPropertyChanged(new PropertyChangedEventArgs("QualityControl"));
                 }
             }
@@ -175,7 +177,7 @@ namespace SprayDiagram
 
             set
             {
-                if(value != sensitivity)
+                if(value != SensitivityControl)
                 {
                     sensitivity = ((Math.Pow(100, value)-1)/99);
                     OnPropertyChanged(new PropertyChangedEventArgs("SensitivityControl"));
