@@ -80,6 +80,18 @@ namespace ScientificComputing.Tests
         }
 
         [Fact]
+        public void SimpleGraph_YRangeIsZeroWhileThereAreNoPoints()
+        {
+            var data = new SimpleGraphData();
+            Assert.Equal(0, data.YStart);
+            Assert.Equal(0, data.YEnd);
+            data.AddPoints(new[] { new Point(0, 5) });
+            data.ReplacePoints(new Point[0]);
+            Assert.Equal(0, data.YStart);
+            Assert.Equal(0, data.YEnd);
+        }
+
+        [Fact]
         public void ParserFactory_MapsElementCodes_CaseSensitively()
         {
             Assert.IsType<PipeParser>(ParserFactory.GetParser("PIPE"));

@@ -36,13 +36,13 @@ namespace GraphViewer.Graph.Results
         }
         public virtual double YStart
         {
-            get => Series.Select(p => p.Y).Min();
+            get => Series.Select(p => p.Y).DefaultIfEmpty().Min();
             set { }
         }
 
         public virtual double YEnd
         {
-            get => Series.Select(p => p.Y).Max();
+            get => Series.Select(p => p.Y).DefaultIfEmpty().Max();
             set { }
         }
 
