@@ -70,7 +70,7 @@ namespace GraphViewer.DDE.Pasers
             var movieTitlesDto = movieRoisDTO.Titles.Where( tDto => tDto.Title.StartsWith( this.Title, StringComparison.CurrentCultureIgnoreCase ) ).SingleOrDefault();
             if( movieTitlesDto != null )
             {
-               dto = movieTitlesDto.DistanceGraphDTOs.Where( aDto => double.Parse( aDto.Title.Split( ' ' )[ 0 ] ) >= mValue ).First();
+               dto = movieTitlesDto.DistanceGraphDTOs.Where( aDto => double.Parse( aDto.Title.Split( ' ' )[ 0 ] ) >= mValue ).FirstOrDefault();
             }
          }
 
