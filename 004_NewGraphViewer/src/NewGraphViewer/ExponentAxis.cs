@@ -52,11 +52,11 @@ namespace GraphViewer.Graph
         {
             if (currentRange.HasData)
             {
-                var valueDouble = Math.Pow(ValueHelper.ToDouble(value), exponent);
+                var valueDouble = Math.Pow(ValueHelper.ToDouble(value) - currentRange.Minimum, exponent);
                 var plotLength = Math.Max(length - 1, 0);
                 var currentRangeDelta = currentRange.Maximum - currentRange.Minimum;
                 currentRangeDelta = Math.Pow(currentRangeDelta, exponent);
-                return new UnitValue((valueDouble - currentRange.Minimum) * (plotLength / currentRangeDelta), Unit.Pixels);
+                return new UnitValue(valueDouble * (plotLength / currentRangeDelta), Unit.Pixels);
             }
             else
             {
@@ -73,10 +73,10 @@ namespace GraphViewer.Graph
                 {
                     var pixels = value.Value;
 
-                    var difference = ActualDoubleRange.Maximum - ActualDoubleRange.Minimum;
+                    var difference = Math.Pow(ActualDoubleRange.Maximum - ActualDoubleRange.Minimum, Exponent);
 
-                    var proportionalPosition = (pixels * (difference / ActualLength)) + ActualDoubleRange.Minimum;
-                    return Math.Pow(proportionalPosition, 1 / Exponent);
+                    var proportionalPosition = pixels * (difference / Math.Max(ActualLength - 1, 0));
+                    return Math.Pow(proportionalPosition, 1 / Exponent) + ActualDoubleRange.Minimum;
                 }
                 else
                 {
