@@ -10,7 +10,7 @@ namespace GraphViewer.Graph
         {
             AxisLocation location = AxisLocation.Auto;
 
-            string locationString = value as string;
+            string locationString = value as string ?? "";
 
             if (locationString.Equals("Left"))
             {

@@ -457,7 +457,7 @@ namespace GraphViewer.Graph
                     {
                         percentDiff = 0;
                     }
-                    else if (max == 0.1M)
+                    else if (max == 0)
                     {
                         percentDiff = (dSE * 100) / Math.Abs(min);
                     }
