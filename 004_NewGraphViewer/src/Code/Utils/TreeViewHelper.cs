@@ -97,6 +97,8 @@ namespace NewGraphViewer
 
                     if ( virtualizingPanel != null )
                     {
+                        virtualizingPanel.BringIndexIntoViewPublic( i );
+
                         subItem = (TreeViewItem)container.ItemContainerGenerator.ContainerFromIndex( i );
                     }
                     else
@@ -165,6 +167,8 @@ namespace NewGraphViewer
 
                     if ( virtualizingPanel != null )
                     {
+                        virtualizingPanel.BringIndexIntoViewPublic( i );
+
                         subItem = (TreeViewItem)container.ItemContainerGenerator.ContainerFromIndex( i );
                     }
                     else
