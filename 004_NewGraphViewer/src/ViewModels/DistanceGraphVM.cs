@@ -128,7 +128,7 @@ namespace NewGraphViewer.ViewModels
 
         internal void SelectionChanged(object p)
         {
-            if (p is MovieTitlesDTO)
+            if (p is MovieTitlesDTO && !ShowingMovie)
             {
                 this.CanShowGraph = true;
                 this.SelectedGraph = p as MovieTitlesDTO;

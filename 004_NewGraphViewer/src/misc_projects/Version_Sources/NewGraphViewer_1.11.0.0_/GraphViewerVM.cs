@@ -401,7 +401,7 @@ namespace NewGraphViewer
             set
             {
                 this.titleFontWeight = value;
-                this.RaisePropertyChanged("GraphTitle");
+                this.RaisePropertyChanged("TitleFontWeight");
             }
         }
         public string TitleFontFamily
@@ -410,7 +410,7 @@ namespace NewGraphViewer
             set
             {
                 this.titleFontFamily = value;
-                this.RaisePropertyChanged("GraphTitle");
+                this.RaisePropertyChanged("TitleFontFamily");
             }
         }
         public string TitleFontStyle
@@ -419,7 +419,7 @@ namespace NewGraphViewer
             set
             {
                 this.titleFontStyle = value;
-                this.RaisePropertyChanged("GraphTitle");
+                this.RaisePropertyChanged("TitleFontStyle");
             }
         }
         public double FontST
@@ -670,7 +670,8 @@ namespace NewGraphViewer
             this.CanShowGraph = false;
             this.CanCloseFile = false;
             this.CanRemoveGraph = false;
-            this.distanceGraphVM.SelectedGraph = null;
+            if (!this.distanceGraphVM.ShowingMovie)
+                this.distanceGraphVM.SelectedGraph = null;
             this.distanceGraphVM.CanShowGraph = false;
             if (p is TitlesDTO)
             {
@@ -681,7 +682,7 @@ namespace NewGraphViewer
                 this.CanRemoveGraph = this.SelectedGraph.IsDrawn;
                 this.CanShowGraph = !this.CanRemoveGraph;
             }
-            else if (p is MovieTitlesDTO)
+            else if (p is MovieTitlesDTO && !this.distanceGraphVM.ShowingMovie)
             {
                 this.distanceGraphVM.SelectedGraph = p as MovieTitlesDTO;
                 this.distanceGraphVM.CanShowGraph = true;
@@ -1030,7 +1031,9 @@ namespace NewGraphViewer
             if (SelectedGraph == null || SelectedGraph.FilePath == this.SelectedResults.FilePath)
             {
                 this.CanRemoveGraph = false;
-                this.SelectedGraph = null;
+                this.CanShowGraph = false;
+                this.selectedGraph = null;
+                this.RaisePropertyChanged("SelectedGraph");
             }
 
             this.RaisePropertyChanged("GraphTree");
@@ -1206,6 +1209,7 @@ namespace NewGraphViewer
                                 Size orgSize = gc.RenderSize;
                                 Size sz = new Size(980.0, 640.0);
                                 gc.RenderSize = sz;
+                                Directory.CreateDirectory(@"c:\Temp\imgs");
                                 foreach (ResultsDTO r in GraphTree)
                                 {
                                     foreach (RoisDTO rt in r.RoisCollection)
@@ -1217,7 +1221,7 @@ namespace NewGraphViewer
                                           RenderTargetBitmap rtb = gc.CopyGraphToClipboard();
                                           PngBitmapEncoder png = new PngBitmapEncoder();
                                           png.Frames.Add(BitmapFrame.Create(rtb));
-                                          using (Stream stm = File.Create(@"c:\Temp\imgs\" + td.DisplayTitle + ".png"))
+                                          using (Stream stm = File.Create(@"c:\Temp\imgs\" + string.Join("_", td.DisplayTitle.Split(Path.GetInvalidFileNameChars())) + ".png"))
                                           {
                                             png.Save(stm);
                                           }
