@@ -197,7 +197,8 @@ namespace NewGraphViewer
             var dialog = new SaveFileDialog { Filter = "XPS (*.xps)|*.xps" };
             if (dialog.ShowDialog(this) == true)
             {
-                using (var document = new XpsDocument(dialog.FileName, FileAccess.Write))
+                File.Delete(dialog.FileName);
+                using (var document = new XpsDocument(dialog.FileName, FileAccess.ReadWrite))
                 {
                     XpsDocument.CreateXpsDocumentWriter(document).Write(GraphControl);
                 }
