@@ -102,7 +102,7 @@ namespace NewGraphViewer
         {
             WPFLocalizeExtension.Engine.LocalizeDictionary.Instance.Culture = System.Globalization.CultureInfo.CurrentCulture;
             
-            if ( e.Args != null  &&  e.Args.Length > 0 )
+            if ( e.Args != null )
             {
                 string opt = "";
 
@@ -115,7 +115,7 @@ namespace NewGraphViewer
                          actArg.StartsWith("/")
                        )
                     {
-                        opt = arg.Substring(1,1).ToLowerInvariant();
+                        opt = actArg.Substring(1, Math.Min(1, actArg.Length - 1)).ToLowerInvariant();
 
                         if ( !procArgs.ContainsKey(opt) )
                         {
