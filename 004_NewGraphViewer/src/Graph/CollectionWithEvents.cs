@@ -76,6 +76,18 @@ namespace NewGraphViewer.Graph
         }
 
         /// <summary>
+        /// Remove all items
+        /// </summary>
+        protected override void ClearItems()
+        {
+            foreach (T item in this)
+            {
+                OnItemRemoved(item);
+            }
+            base.ClearItems();
+        }
+
+        /// <summary>
         /// Make sure index is valid
         /// </summary>
         /// <param name="index">index to check</param>

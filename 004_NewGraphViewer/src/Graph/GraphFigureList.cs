@@ -38,7 +38,7 @@ namespace NewGraphViewer.Graph
             IGraphFigure foundFigure = null;
             foreach (var figure in this.Where(f => f is GraphFigureList || filter(f)))
             {
-                var hit = figure.HitTest(point);
+                var hit = figure is GraphFigureList list ? list.HitTest(point, filter) : figure.HitTest(point);
                 if (hit != null)
                 {
                     if (foundFigure == null || foundFigure.ZIndex <= hit.ZIndex)
