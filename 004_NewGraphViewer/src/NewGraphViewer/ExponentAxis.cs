@@ -170,11 +170,11 @@ namespace GraphViewer.Graph
             {
                 for (int i = 1; i < MinorTickFrequency; i++)
                 {
-                    if (currentValue + minorTickValue < typedActualRange.Maximum)
+                    if (currentValue + minorTickValue < typedActualRange.Maximum && currentValue + minorTickValue > typedActualRange.Minimum)
                     {
                         yield return (currentValue + minorTickValue);
-                        currentValue = nextValue + i * minorTickValue;
                     }
+                    currentValue = nextValue + i * minorTickValue;
                 }
 
                 nextValue = startValue + (counter * ActualInterval);

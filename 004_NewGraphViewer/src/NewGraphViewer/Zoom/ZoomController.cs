@@ -80,7 +80,7 @@ namespace GraphViewer.Zoom
             XYDto startPoint = peekList[startIndex];
             XYDto endPoint = peekList[endIndex];
 
-            ObservableCollection<XYDto> collection = new ObservableCollection<XYDto>(from xy in peekList.Where(xy => xy.X > startPoint.X && xy.X < endPoint.X)
+            ObservableCollection<XYDto> collection = new ObservableCollection<XYDto>(from xy in peekList.Where(xy => xy.X >= startPoint.X && xy.X <= endPoint.X)
                               select xy);
             mZoomStack.Push(collection);
             fixHighLowLines(collection);

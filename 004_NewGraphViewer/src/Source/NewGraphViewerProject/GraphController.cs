@@ -73,6 +73,11 @@ namespace GraphViewer.Controllers
 
         private void mWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Cancelled && lMovieTitlesDTO.IsDrawn)
+            {
+                mWorker.RunWorkerAsync(lMovieTitlesDTO);
+                return;
+            }
             mWindow.GraphViewerVM.DistanceGraphVM.ShowingMovie = false;
             mWindow.GraphViewerVM.DistanceGraphVM.CanShowGraph = true;
             lMovieTitlesDTO.IsDrawn = false;

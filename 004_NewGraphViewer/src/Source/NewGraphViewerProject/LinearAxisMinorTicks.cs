@@ -88,11 +88,11 @@ namespace GraphViewer.Axis
             {
                 for (int iMinor = 1; iMinor < MinorTickFrequency; iMinor++)
                 {
-                    if (value + minorInterval < actualRange.Maximum)
+                    if (value + minorInterval < actualRange.Maximum && value + minorInterval > actualRange.Minimum)
                     {
                         yield return value + minorInterval;
-                        value = i + iMinor * minorInterval;
                     }
+                    value = i + iMinor * minorInterval;
                 }
                 i = alignedMin + iMajor * ActualInterval;
                 value = i;

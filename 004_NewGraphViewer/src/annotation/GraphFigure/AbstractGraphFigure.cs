@@ -52,7 +52,7 @@ namespace GraphViewer.Graph.Annotation
 
         public virtual void OnAddingToCanvas(Canvas newContainer)
         {
-            Panel.SetZIndex(newContainer, this.ZIndex);
+            Panel.SetZIndex(this.Shape, this.ZIndex);
             newContainer.Children.Add(this.Shape);
         }
 

@@ -90,7 +90,7 @@ namespace GraphViewer.Graph.Annotation
                     return;
                 }
 
-                double lLength = this.P1.Distance(this.P2);
+                double lLength = Math.Max(this.P1.Distance(this.P2), double.Epsilon);
                 double lArrowLength = 12;
                 double lArrowWidth = 12.0 / 36;
 
