@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
 using ResultReader.DTO;
 using Xunit;
 using RR = ResultReader.BO.ResultReader;
@@ -57,6 +58,36 @@ namespace ScientificComputing.Tests
         }
 
         internal const string MovieText = "-995\n@YDATA-MOVIE:\n#1, 1\nPressure / bar\n9 9 9\n#2, 1\nPressure / bar\n1.0 2.0 3.0\n1.1 2.1 3.1\n";
+
+        // Each change names its own property, and a listener reading it sees the new value.
+        [Fact]
+        public void MovieDtos_AnnounceTheirPropertyWithTheNewValue()
+        {
+            var seen = new System.Collections.Generic.List<string>();
+            System.ComponentModel.PropertyChangedEventHandler log = (s, e) => seen.Add(e.PropertyName + "=" + s.GetType().GetProperty(e.PropertyName)?.GetValue(s));
+            var time = new MovieTimeDTO();
+            time.PropertyChanged += log;
+            time.Start = 2;
+            time.MovieTimeUnit = "hours";
+            var title = (MovieTitlesDTO)FormatterServices.GetUninitializedObject(typeof(MovieTitlesDTO));
+            title.PropertyChanged += log;
+            title.Title = "Pressure / bar";
+            var x = new MovieXDataDTO();
+            x.PropertyChanged += log;
+            x.PipeLength = 100;
+            x.InterDataDistance = 5;
+            Assert.Equal(new[] { "Start=2", "MovieTimeUnit=hours", "Title=Pressure / bar", "PipeLength=100", "InterDataDistance=5" }, seen);
+        }
+
+        // The number patterns take a whole negative or one-digit value, not its sign alone.
+        [Theory]
+        [InlineData("Single")]
+        [InlineData("Decimal")]
+        public void NumberPattern_TakesNegativeAndOneDigitValues(string name)
+        {
+            var pattern = (string)typeof(RR).Assembly.GetType("ResultReader.Patterns.RegexPatterns").GetField(name).GetRawConstantValue();
+            Assert.Equal(new[] { "-12.5", "7", "-3", "0.25" }, new[] { "-12.5", "7", "-3", "0.25" }.Select(v => Regex.Match(v, pattern).Value));
+        }
 
         [Fact]
         public void AxisRange_CoversAllSeries_AndIntervalMustBePositive()

@@ -116,8 +116,8 @@ namespace ResultReader.DTO
             get { return mTitle; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("Title"));
                 mTitle = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("Title"));
             }
         }
 
@@ -126,8 +126,8 @@ namespace ResultReader.DTO
             get { return mStart; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("Start"));
                 mStart = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("Start"));
             }
         }
 
@@ -136,8 +136,8 @@ namespace ResultReader.DTO
             get { return mEnd; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("End"));
                 mEnd = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("End"));
             }
         }
 
@@ -146,8 +146,8 @@ namespace ResultReader.DTO
             get { return mInterval; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("Interval"));
                 mInterval = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("Interval"));
             }
         }
 
@@ -156,8 +156,8 @@ namespace ResultReader.DTO
             get { return movieTimeUnit; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("movieTimeUnit"));
                 movieTimeUnit = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("MovieTimeUnit"));
             }
         }
 
@@ -196,8 +196,8 @@ namespace ResultReader.DTO
             get { return mPk; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("Pk"));
                 mPk = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("Pk"));
             }
         }
 
@@ -212,8 +212,8 @@ namespace ResultReader.DTO
             get { return mMovieRoisPk; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("MovieRoisPk"));
                 mMovieRoisPk = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("MovieRoisPk"));
             }
         }
 
@@ -222,8 +222,8 @@ namespace ResultReader.DTO
             get { return mTitle; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("Title"));
                 mTitle = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("Title"));
             }
         }
 
@@ -277,8 +277,8 @@ namespace ResultReader.DTO
             get { return mMovieRoisPk; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("MovieRoisPk"));
                 mMovieRoisPk = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("MovieRoisPk"));
             }
         }
 
@@ -287,8 +287,8 @@ namespace ResultReader.DTO
             get { return mTitle; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("Title"));
                 mTitle = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("Title"));
             }
         }
 
@@ -297,8 +297,8 @@ namespace ResultReader.DTO
             get { return mNumberOfDataItemsInSet; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("NumberOfDataItemsInSet"));
                 mNumberOfDataItemsInSet = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("NumberOfDataItemsInSet"));
             }
         }
 
@@ -307,8 +307,8 @@ namespace ResultReader.DTO
             get { return mPipeLength; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("PipeLength"));
                 mPipeLength = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("PipeLength"));
             }
         }
 
@@ -317,8 +317,8 @@ namespace ResultReader.DTO
             get { return mInterDataDistance; }
             set
             {
-                OnPropertyChanged(new PropertyChangedEventArgs("Interval"));
                 mInterDataDistance = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("InterDataDistance"));
             }
         }
 
