@@ -32,7 +32,7 @@ namespace ResultReader.DAO
                 {
                     if (str.IndexOf(':') > 0)
                     {
-                        string[] strArr = str.Split(':');
+                        string[] strArr = str.Split(new[] { ':' }, 2);
 
                         if (strArr.Count() == 2)
                         {

@@ -23,7 +23,7 @@ namespace ResultReader.DAO
 
             int num = 1;
             var data = xLines.ToList();
-            if (data.Count >= 3)
+            if (data.Count >= 4)
             {
                 RoisDTO lFdto = new RoisDTO();
                 lFdto.PK = num++;

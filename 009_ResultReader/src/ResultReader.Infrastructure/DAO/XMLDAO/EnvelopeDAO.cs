@@ -97,8 +97,12 @@ namespace ResultReader.DAO.XMLDAO
                         r2.Titles = titlers2;
                         // Calculating the interval
                         var interval = XYData11.Count > 0 ? (XYData11.Last().X - XYData11.First().X) / XYData11.Count : 1;
-                        r1.setGraphLimits(XYData11.First().X, XYData11.Last().X, interval);
-                        r2.setGraphLimits(XYData11.First().X, XYData11.Last().X, interval);
+                        var interval2 = XYData21.Count > 0 ? (XYData21.Last().X - XYData21.First().X) / XYData21.Count : 1;
+                        if (XYData11.Count > 0)
+                        {
+                            r1.setGraphLimits(XYData11.First().X, XYData11.Last().X, interval);
+                            r2.setGraphLimits(XYData21.First().X, XYData21.Last().X, interval2);
+                        }
                     }
                 }
             }
@@ -134,7 +138,8 @@ namespace ResultReader.DAO.XMLDAO
             xyData21 = new ObservableCollection<XYDto>();
             xyData22 = new ObservableCollection<XYDto>();
             xyData23 = new ObservableCollection<XYDto>();
-            while (reader.Read())
+            var isEmpty = reader.IsEmptyElement;
+            while (!isEmpty && reader.Read())
             {
                 if (reader.NodeType == XmlNodeType.Element && reader.Name == "DATA")
                 {
@@ -144,6 +149,10 @@ namespace ResultReader.DAO.XMLDAO
                     getXYPoints(xyData21, "x2", "y1");
                     getXYPoints(xyData22, "x2", "y2");
                     getXYPoints(xyData23, "x2", "y3");
+                }
+                else if (reader.NodeType == XmlNodeType.EndElement && reader.Name == "ENVELOPE")
+                {
+                    break;
                 }
             }
             xyData11.makeXIncrement();

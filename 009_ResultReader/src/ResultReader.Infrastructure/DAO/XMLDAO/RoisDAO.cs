@@ -127,7 +127,7 @@ namespace ResultReader.DAO.XMLDAO
                             b.FilePath = rDto.FilePath;
 
                             mtDto.DistanceGraphDTOs.Add(b);
-                            reader.Skip();
+                            reader.ReadSubtree().Close();
                         }
                         else if (reader.NodeType == XmlNodeType.EndElement && reader.Name == "COMPONENT")
                         {
@@ -196,7 +196,7 @@ namespace ResultReader.DAO.XMLDAO
                             b.RoisKey = r1.PK;
                             b.RoisDTO = r1;
                             titlers.Add(b);
-                            reader.Skip(); //<POINT x="560.00" y="820.83"/>
+                            reader.ReadSubtree().Close(); //<POINT x="560.00" y="820.83"/>
                         }
                         else if (reader.NodeType == XmlNodeType.EndElement && reader.Name == "COMPONENT")
                         {

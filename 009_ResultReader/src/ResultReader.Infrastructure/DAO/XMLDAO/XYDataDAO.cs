@@ -15,7 +15,7 @@ namespace ResultReader.DAO.XMLDAO
 
         public AxisDTO SelectPointsFor(TitlesDTO aDto)
         {
-            var reader = XmlReader.Create(aDto.FilePath); // this assumes we'll read in all the values.
+            using var reader = XmlReader.Create(aDto.FilePath); // this assumes we'll read in all the values.
             ObservableCollection<XYDto> XYValues = new ObservableCollection<XYDto>();
             AxisDTO toReturn = null;
             while (reader.Read())
@@ -70,7 +70,7 @@ namespace ResultReader.DAO.XMLDAO
                                         }
                                         else
                                         {
-                                            reader.Skip();
+                                            reader.ReadSubtree().Close();
                                         }
                                         resultCounter++;
                                     }
@@ -82,7 +82,7 @@ namespace ResultReader.DAO.XMLDAO
                             }
                             else
                             {
-                                reader.Skip();
+                                reader.ReadSubtree().Close();
                             }
                             componentCounter++;
                         }
@@ -101,7 +101,7 @@ namespace ResultReader.DAO.XMLDAO
 
         internal AxisDTO SelectMoviePointsFor(TitlesDTO aDto)
         {
-            var reader = XmlReader.Create(aDto.FilePath); // this assumes we'll read in all the values.
+            using var reader = XmlReader.Create(aDto.FilePath); // this assumes we'll read in all the values.
             var finished = false;
             AxisDTO toReturn = null;
             while (reader.Read())
@@ -161,7 +161,7 @@ namespace ResultReader.DAO.XMLDAO
                                         }
                                         else
                                         {
-                                            reader.Skip();
+                                            reader.ReadSubtree().Close();
                                         }
                                     }
                                     else if (reader.NodeType == XmlNodeType.EndElement && reader.Name == "COMPONENT")
