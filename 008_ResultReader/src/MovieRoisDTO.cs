@@ -204,7 +204,7 @@ namespace ResultReader.DTO
             set
             {
                 mPK = value;
-                this.OnPropertyChanged(new PropertyChangedEventArgs("mPK"));
+                this.OnPropertyChanged(new PropertyChangedEventArgs("PK"));
             }
         }
         /// <summary>

@@ -32,8 +32,8 @@ namespace ResultReader.DTO
             get { return mTitle; }
             set
             {
-                this.OnPropertyChanged(new PropertyChangedEventArgs("Title"));
                 mTitle = value;
+                this.OnPropertyChanged(new PropertyChangedEventArgs("Title"));
             }
         }
         
@@ -46,8 +46,8 @@ namespace ResultReader.DTO
             get { return mStart; }
             set
             {
-                this.OnPropertyChanged(new PropertyChangedEventArgs("Start"));
                 mStart = value;
+                this.OnPropertyChanged(new PropertyChangedEventArgs("Start"));
             }
         }
 
@@ -59,8 +59,8 @@ namespace ResultReader.DTO
             get { return mEnd; }
             set
             {
-                this.OnPropertyChanged(new PropertyChangedEventArgs("End"));
                 mEnd = value;
+                this.OnPropertyChanged(new PropertyChangedEventArgs("End"));
             }
         }
 
@@ -72,8 +72,8 @@ namespace ResultReader.DTO
             get { return mInterval; }
             set
             {
-                this.OnPropertyChanged(new PropertyChangedEventArgs("Interval"));
                 mInterval = value;
+                this.OnPropertyChanged(new PropertyChangedEventArgs("Interval"));
             }
         }
         #endregion

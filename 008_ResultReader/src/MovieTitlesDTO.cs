@@ -44,7 +44,16 @@ namespace ResultReader.DTO
         {
             mDistanceGraphDTO.Add(title);
             title.PropertyChanged += e_PropertyChanged; //detects if its properties change
-            numberSelected++;
+            if (title.IsDrawn)
+            {
+                numberSelected++;
+            }
+            previous = allSelected;
+            allSelected = numberSelected == DistanceGraphDTOs.Count ? true : numberSelected == 0 ? false : (Boolean?)null;
+            if (allSelected != previous)
+            {
+                this.OnPropertyChanged(new PropertyChangedEventArgs("AllSelected"));
+            }
             this.OnPropertyChanged(new PropertyChangedEventArgs("NumberSelected"));
         }
         /// <summary>
@@ -95,8 +104,8 @@ namespace ResultReader.DTO
             get { return mPk; }
             set
             {
-                this.OnPropertyChanged(new PropertyChangedEventArgs("Pk"));
                 mPk = value;
+                this.OnPropertyChanged(new PropertyChangedEventArgs("Pk"));
             }
         }
 
@@ -117,8 +126,8 @@ namespace ResultReader.DTO
             get { return mMovieRoisPk; }
             set
             {
-                this.OnPropertyChanged(new PropertyChangedEventArgs("MovieRoisPk"));
                 mMovieRoisPk = value;
+                this.OnPropertyChanged(new PropertyChangedEventArgs("MovieRoisPk"));
             }
         }
         #region PropertyChanged functions
@@ -130,8 +139,8 @@ namespace ResultReader.DTO
             get { return mTitle; }
             set
             {
-                this.OnPropertyChanged(new PropertyChangedEventArgs("Title"));
                 mTitle = value;
+                this.OnPropertyChanged(new PropertyChangedEventArgs("Title"));
             }
         }
         #endregion

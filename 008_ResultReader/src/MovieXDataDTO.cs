@@ -40,8 +40,8 @@ namespace ResultReader.DTO
             get { return mMovieRoisPk; }
             set
             {
-                this.OnPropertyChanged(new PropertyChangedEventArgs("MovieRoisPk"));
                 mMovieRoisPk = value;
+                this.OnPropertyChanged(new PropertyChangedEventArgs("MovieRoisPk"));
             }
         }
         /// <summary>
@@ -52,8 +52,8 @@ namespace ResultReader.DTO
             get { return mTitle; }
             set
             {
-                this.OnPropertyChanged(new PropertyChangedEventArgs("Title"));
                 mTitle = value;
+                this.OnPropertyChanged(new PropertyChangedEventArgs("Title"));
             }
         }
         /// <summary>
@@ -64,8 +64,8 @@ namespace ResultReader.DTO
             get { return mNumberOfDataItemsInSet; }
             set
             {
-                this.OnPropertyChanged(new PropertyChangedEventArgs("NumberOfDataItemsInSet"));
                 mNumberOfDataItemsInSet = value;
+                this.OnPropertyChanged(new PropertyChangedEventArgs("NumberOfDataItemsInSet"));
             }
         }
         /// <summary>
@@ -76,8 +76,8 @@ namespace ResultReader.DTO
             get { return mPipeLength; }
             set
             {
-                this.OnPropertyChanged(new PropertyChangedEventArgs("PipeLength"));
                 mPipeLength = value;
+                this.OnPropertyChanged(new PropertyChangedEventArgs("PipeLength"));
             }
         }
         /// <summary>

@@ -1,5 +1,7 @@
 extern alias RS2CSV;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
@@ -52,6 +54,27 @@ namespace ScientificComputing.Tests
             var series = new OldResultReader(ResultReaderTests.Write(ResultReaderTests.MovieText)).GetMovieDataForTitle(title);
             Assert.Equal(2, series.Count);
             Assert.Equal(new[] { 0, 1, 50, 2, 100, 3, 0, 1.1, 50, 2.1, 100, 3.1 }, series.SelectMany(s => s.SelectMany(p => new[] { p.X, p.Y })));
+        }
+
+        // A listener of a movie DTO reads the new value when it is told of a change.
+        [Fact]
+        public void MovieDTOs_StoreTheValueBeforeRaisingPropertyChanged()
+        {
+            var seen = new List<string>();
+            PropertyChangedEventHandler read = (s, e) => seen.Add(e.PropertyName + "=" + s.GetType().GetProperty(e.PropertyName).GetValue(s));
+            var title = (MovieTitlesDTO)FormatterServices.GetUninitializedObject(typeof(MovieTitlesDTO));
+            var time = new MovieTimeDTO();
+            var xData = new MovieXDataDTO();
+            title.PropertyChanged += read;
+            time.PropertyChanged += read;
+            xData.PropertyChanged += read;
+
+            title.Pk = 3; title.MovieRoisPk = 2; title.Title = "Pressure / bar";
+            time.Title = "Time / s"; time.Start = 1; time.End = 9; time.Interval = 2;
+            xData.MovieRoisPk = 2; xData.Title = "Distance / m"; xData.NumberOfDataItemsInSet = 3; xData.PipeLength = 100;
+
+            Assert.Equal(new[] { "Pk=3", "MovieRoisPk=2", "Title=Pressure / bar", "Title=Time / s", "Start=1", "End=9", "Interval=2",
+                "MovieRoisPk=2", "Title=Distance / m", "NumberOfDataItemsInSet=3", "PipeLength=100" }, seen);
         }
     }
 }

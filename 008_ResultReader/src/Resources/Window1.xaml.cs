@@ -434,7 +434,7 @@ namespace ExcelResultsReaderStandalone{
         }
         private void GenerateCSV(string filename, ObservableCollection<TitlesDTO> selectedTitles){
             List<string> forExcelList = new List<string>();
-            StreamWriter f = new StreamWriter(filename);
+            using (StreamWriter f = new StreamWriter(filename)){
             string header = "";
             //Write the results titles to the CSV
             foreach (TitlesDTO title in selectedTitles){
@@ -481,12 +481,13 @@ namespace ExcelResultsReaderStandalone{
                 forExcelList.Add(csvLine); 
             }
             f.Close();
+            }
             //This message lets user know csv file has been created.
             var mbResult = MessageBox.Show("CSV file generation complete: '" + filename + "'", "CSV file generation complete", MessageBoxButton.OK, MessageBoxImage.Information);
 
             using (ExcelPackage p = new ExcelPackage()){
                 //Set the name of the first worksheet                  
-                ExcelWorksheet sheet = p.Workbook.Worksheets.Add(filename);
+                ExcelWorksheet sheet = p.Workbook.Worksheets.Add(Path.GetFileNameWithoutExtension(filename));
                 //Create the headers
                 sheet.Cells[1,1].Value = " ";
                 int iIndex = 2;

@@ -20,7 +20,7 @@ namespace ResultReader.DAO
 
         internal string ReadLine()
         {
-            return (mStreamManager.Reader.ReadLine()).Trim();
+            return mStreamManager.Reader.ReadLine()?.Trim();
         }
 
         internal string SeekTo(String p)
