@@ -54,14 +54,14 @@ namespace ReportGeneratorTemplate
                 
         internal static IEnumerable<XElement> SelectAllRootResources()
         {
-            IEnumerable<XElement> resources = from a in Document.XPathSelectElements("/XDSET/RESOURCE")
+            IEnumerable<XElement> resources = from a in Document.Elements(schema_ns + "XDSET").Elements(schema_ns + "RESOURCE")
                                               select a;
             return resources;
         }
 
         internal static IEnumerable<string> SelectAllRootResourceNames()
         {
-            IEnumerable<string> resourceNames = from b in Document.XPathSelectElements("/XDSET/RESOURCE")
+            IEnumerable<string> resourceNames = from b in Document.Elements(schema_ns + "XDSET").Elements(schema_ns + "RESOURCE")
                                                 select
                                                 b.Attribute("name").Value;
             return resourceNames;
@@ -71,7 +71,7 @@ namespace ReportGeneratorTemplate
         {
             string description;            
                         
-            description = (from b in Document.XPathSelectElements("/XDSET/DESCRIPTION")
+            description = (from b in Document.Elements(schema_ns + "XDSET").Elements(schema_ns + "DESCRIPTION")
                            select
                            b.Value).Single<string>();                        
             return description;
@@ -180,7 +180,7 @@ namespace ReportGeneratorTemplate
 
         internal static XElement SelectRootResourceByName(string resourceName)
         {
-            XElement xel = (from a in Document.XPathSelectElements("/XDSET/RESOURCE")
+            XElement xel = (from a in Document.Elements(schema_ns + "XDSET").Elements(schema_ns + "RESOURCE")
                                                where (string)a.Attribute("name") == resourceName
                                                select a).Single<XElement>();
             return xel;
@@ -268,7 +268,7 @@ namespace ReportGeneratorTemplate
 
         internal static IEnumerable<XElement> SelectAllGroupsFrom(XElement parent)
         {
-            IEnumerable<XElement> groups = from a in parent.Elements("GROUP")
+            IEnumerable<XElement> groups = from a in parent.Elements(schema_ns + "GROUP")
                                            select a;
             return groups;
         }

@@ -144,6 +144,33 @@ namespace ScientificComputing.Tests
         }
 
         [Fact]
+        public void XMLManager_FindsRootResourcesDescriptionAndGroups_OfADocumentWithADefaultNamespace()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "<XDSET xmlns=\"http://www.reportschema.example/XmlSchema\"><DESCRIPTION>Ring main</DESCRIPTION>" +
+                "<RESOURCE name=\"Pipes\"><TABLE name=\"Results\"><GROUP name=\"Inlet\"/></TABLE></RESOURCE></XDSET>");
+            XMLManager.Initialise(file);
+
+            Assert.Equal(new[] { "Pipes" }, XMLManager.SelectAllRootResourceNames());
+            Assert.Single(XMLManager.SelectAllRootResources());
+            Assert.Equal("Ring main", XMLManager.SelectXDSETDescription());
+            XElement table = XMLManager.SelectAllTablesFrom(XMLManager.SelectRootResourceByName("Pipes")).Single();
+            Assert.Equal("Inlet", XMLManager.SelectAllGroupsFrom(table).Single().Attribute("name").Value);
+        }
+
+        [Fact]
+        public void AddThreeBoundTextControls_AddsControlsForNameValueAndUnit()
+        {
+            Open(WriteResults("Plant A", "Inlet flow", "", "2.5"));
+            int before = Host.Value.ContentControls.Count;
+            string flow = Pipes + "/PARAM[@name = \"Flow\"]";
+
+            Host.Value.AddThreeBoundTextControls(flow + "/@name", flow + "/@value", flow + "/@unit");
+
+            Assert.Equal(before + 3, Host.Value.ContentControls.Count);
+        }
+
+        [Fact]
         public void GetAbsoluteXPath_NamesElementsByNameElsePosition()
         {
             XElement root = XElement.Parse(

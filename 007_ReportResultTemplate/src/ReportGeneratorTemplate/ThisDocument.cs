@@ -184,13 +184,15 @@ namespace ReportGeneratorTemplate
         {
             Microsoft.Office.Interop.Word.Range range = NewParagraph();
 
-            range.Text = "title value";
+            range.Text = "title value unit";
 
             int rangeStart = range.Start;
             rangeStart = rangeStart + 1;//for margin 
             int rangeNameEnd = rangeStart + 4;
             int rangeValueStart = rangeNameEnd + 1;
             int rangeValueEnd = rangeValueStart + 5;
+            int rangeUnitStart = rangeValueEnd + 1;
+            int rangeUnitEnd = rangeUnitStart + 4;
 
             object start1 = rangeStart;
             object end1 = rangeNameEnd;
@@ -198,11 +200,16 @@ namespace ReportGeneratorTemplate
             object start2 = rangeValueStart;
             object end2 = rangeValueEnd;
 
+            object start3 = rangeUnitStart;
+            object end3 = rangeUnitEnd;
+
             Microsoft.Office.Interop.Word.Range nameRange = this.Range(ref start1, ref end1);
             Microsoft.Office.Interop.Word.Range valueRange = this.Range(ref start2, ref end2);
+            Microsoft.Office.Interop.Word.Range unitRange = this.Range(ref start3, ref end3);
 
             object name = nameRange;
             object value = valueRange;
+            object unit = unitRange;
 
             Microsoft.Office.Interop.Word.ContentControl cCntrl =
                 this.ContentControls.Add(Microsoft.Office.Interop.Word.WdContentControlType.wdContentControlText, ref name);
@@ -216,6 +223,13 @@ namespace ReportGeneratorTemplate
             cCntrl.Title = "Plain Text Control";
 
             cCntrl.XMLMapping.SetMapping(xpathValue,
+                "", resultsXMLPart);
+
+            cCntrl = this.ContentControls.Add(Microsoft.Office.Interop.Word.WdContentControlType.wdContentControlText, ref unit);
+
+            cCntrl.Title = "Plain Text Control";
+
+            cCntrl.XMLMapping.SetMapping(xpathUnit,
                 "", resultsXMLPart);
         }
 

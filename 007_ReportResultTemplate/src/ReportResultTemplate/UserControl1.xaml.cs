@@ -78,9 +78,15 @@ namespace ReportGeneratorTemplate
             if (!string.IsNullOrEmpty(pathFile))
             {
                 Mouse.OverrideCursor = Cursors.Wait;
-                SimpleReportCreator creator = new SimpleReportCreator();
-                creator.OpenReport(pathFile);                
-                Mouse.OverrideCursor = null;
+                try
+                {
+                    SimpleReportCreator creator = new SimpleReportCreator();
+                    creator.OpenReport(pathFile);
+                }
+                finally
+                {
+                    Mouse.OverrideCursor = null;
+                }
             }
         }
 
@@ -101,9 +107,15 @@ namespace ReportGeneratorTemplate
             if (!string.IsNullOrEmpty(pathFile))
             {
                 Mouse.OverrideCursor = Cursors.Wait;
-                SimpleReportCreator creator = new SimpleReportCreator();
-                creator.UpdateReport(element, pathFile);                
-                Mouse.OverrideCursor = null;
+                try
+                {
+                    SimpleReportCreator creator = new SimpleReportCreator();
+                    creator.UpdateReport(element, pathFile);
+                }
+                finally
+                {
+                    Mouse.OverrideCursor = null;
+                }
             }
         }
 

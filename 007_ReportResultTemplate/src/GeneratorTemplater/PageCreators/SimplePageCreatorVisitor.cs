@@ -54,7 +54,7 @@ namespace ReportGeneratorTemplate.PageCreators
 
             // absolute xpath
             string xpath = param.XPath;
-            if (String.IsNullOrEmpty(param.Unit))
+            if (String.IsNullOrEmpty(param.Unit) || XMLManager.SelectUnitAttrtibuteFromName(param.Unit) == null)
             {
                 Globals.ThisDocument.AddBoundTextControls(
                     xpath + "/@name",
