@@ -96,5 +96,28 @@ namespace ScientificComputing.Tests
             Assert.Equal("There are 3 scenarios still executing.", vm.CountText);
             Assert.Equal(nameof(vm.CountText), changed);
         }
+
+        [Fact]
+        public void XmlBoolReader_MissingAttributeGivesTheCallersDefault()
+        {
+            var e = XElement.Parse("<n b='no'/>");
+            Assert.True(e.BoolLiberalFromXEleAttr("missing", true));
+            Assert.False(e.BoolLiberalFromXEleAttr("b", true));
+        }
+
+        private class UnitsOnlyTransientSet : ScenarioSetTransient
+        {
+            public void LoadUnits(string network) { networkElement = XElement.Parse(network); setupUnitsFromModel(); }
+        }
+
+        [Fact]
+        public void TransientSetUnits_ModelWithoutUnitsLoads_FlowRateTakesTheFlowTypesUnit()
+        {
+            var set = new UnitsOnlyTransientSet();
+            set.LoadUnits("<Network-transient/>");
+            Assert.Empty(set.UnitXmlForSpcQty);
+            set.LoadUnits("<Network-transient><Attributes><Units flowtype='mass'><Mass-flow-unit unit='kg/s'/></Units></Attributes></Network-transient>");
+            Assert.Equal("kg/s", set.UnitXmlForSpcQty[SpecificationQuantity.FlowRate]);
+        }
     }
 }

@@ -143,11 +143,12 @@ namespace ScenarioManager.Engine
                                File.Copy(mstSlf, scn.ScenarioLibraryFullPath, true);
                                copyAndEditModel(scn, scn.Name.GetSafeFilePath(), scn.ScenarioModelFullPath);
                          }
-                         catch (Exception)
+                         catch (Exception ex)
                          {
+                           runMessages.Enqueue(new Tuple<IScenario, string>(scn, ex.Message));
                          }
                        });
-      State = EngineState.GenerationComplete;
+      setInitialState();
     }
 
     public void Run()

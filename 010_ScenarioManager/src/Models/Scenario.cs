@@ -24,7 +24,7 @@ namespace ScenarioManager.Models
             Message = "";
             IsADummy = toCopy.IsADummy;
             IsReadOnly = toCopy.IsReadOnly;
-            ScenarioFolder = toCopy.ScenarioFolder;
+            ParentFolder = toCopy.ParentFolder;
             ScenarioSet = toCopy.ScenarioSet; // Share this!
             SpecProfiles = new List<ISpecProfile>(
                  toCopy.SpecProfiles.Select(tcp => new SpecProfile(tcp))

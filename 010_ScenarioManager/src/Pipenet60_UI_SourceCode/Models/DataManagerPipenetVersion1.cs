@@ -55,7 +55,8 @@ namespace ScenarioManager.Models
       }
       // flow-rate unit so far hasn't been treated as a variable unit within the editor so
       // a specific XML wrapper of that units-value was used to create a single specification rather than with an x-path as above
-      this.unitXmlForSpcQty[SpecificationQuantity.FlowRate] = this.unitXmlForSpcQty[this.FlowType];
+      if (this.unitXmlForSpcQty.TryGetValue(this.FlowType, out string flowUnitTxt))
+        this.unitXmlForSpcQty[SpecificationQuantity.FlowRate] = flowUnitTxt;
     }
   }
   public class SpecProfile : Infrastructure.Models.ISpecProfile, Infrastructure.Utils.ICheckedNotifyPropertyChanged, INotifyPropertyChanged

@@ -138,7 +138,7 @@ namespace ScenarioManager.Infrastructure.Utils
 		public static bool BoolLiberalFromXEleAttr(this XElement ele, string attrName, bool deflt = false)
 		{
 			var s = ele.Attribute(attrName)?.Value;
-			return s != null && trueValues.Contains(s.Trim().ToLowerInvariant());
+			return s == null ? deflt : trueValues.Contains(s.Trim().ToLowerInvariant());
 		}
 		public static InvertableBool InvertableBoolFromXEleAttr(XElement ele, string attrName, bool deflt = false)
 		{

@@ -359,7 +359,7 @@ namespace ScenarioManager.Persistence
         private static Type resolvePersistedType(string typeName, Type expected)
         {
             var t = Type.GetType(typeName);
-            return t != null && !t.IsAbstract && expected.IsAssignableFrom(t) ? t : typeof(object);
+            return t != null && !t.IsAbstract && expected.IsAssignableFrom(t) ? t : null;
         }
 
         private IScenarioSet createScnSetFromDir(string scnSetDir, bool quiet=true)
@@ -419,9 +419,17 @@ namespace ScenarioManager.Persistence
             scnType = resolvePersistedType(typeStr, typeof(IScenario));
             typeStr = Utils.Utils.StringFromXEleAttr(testEle, tagScnSetTypeName, "");
             scnSetType = resolvePersistedType(typeStr, typeof(IScenarioSet));
+            if (spcPrfType == null || spcDefType == null || scnType == null || scnSetType == null)
+            {
+                if (!quiet)
+                    MessageBox.Show($"This Scenario Set file names types that cannot be found.\n'{scnSetFullPath}", "Wrong file type",
+                        MessageBoxButton.OK, MessageBoxImage.Warning);
+                return null;
+            }
 
             var result        = (IScenarioSet) Activator.CreateInstance(scnSetType);
             result.ModelType  = modelType;
+            result.FlowType   = Utils.Utils.EnumValFromXEleAttr(tag_identity, tagFlowTypeAttr, result.FlowType);
             result.Name       = XmlConvert.DecodeName(Utils.Utils.StringFromXEleAttr(tag_identity, tagName, "Name not known"));
             result.Description= XmlConvert.DecodeName(Utils.Utils.StringFromXEleAttr(tag_identity, tagDesc, "Not described"));
             result.MasterModelPath = Utils.Utils.StringFromXEleAttr(tag_identity, tagMasterFile, "Master file not known");
