@@ -35,7 +35,7 @@ namespace ScenarioManager.Infrastructure.Converters
             getConversionQty (parameter);
             double    newValue;
 
-            newValue = double.TryParse ( (string) value, out newValue ) ? newValue : 0;
+            newValue = double.TryParse ( (string) value, NumberStyles.Float | NumberStyles.AllowThousands, culture, out newValue ) ? newValue : 0;
 			return UnitConversionFactory.ConvertToSI (convQty, newValue);
         }
     }

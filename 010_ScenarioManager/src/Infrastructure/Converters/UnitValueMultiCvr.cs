@@ -21,7 +21,7 @@ namespace ScenarioManager.Infrastructure.Converters
         {
             double newValue;
 
-            newValue = double.TryParse ((string)value, out newValue) ? newValue : 0;
+            newValue = double.TryParse ((string)value, NumberStyles.Float | NumberStyles.AllowThousands, culture, out newValue) ? newValue : 0;
             return new object[] {UnitConversionFactory.ConvertToSI (convQty, newValue) , null};
         }
     }

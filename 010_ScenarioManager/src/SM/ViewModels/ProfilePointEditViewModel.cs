@@ -91,7 +91,7 @@ namespace ScenarioManager.ViewModels
             }
 
             if (null == fEle)
-                return int.MinValue + 1;
+                return -1;
 
             ListViewItem item = fEle as ListViewItem;
             ListView iCntrl = (ListView)ItemsControl.ItemsControlFromItemContainer(item);

@@ -42,8 +42,8 @@ namespace ScenarioManager.Infrastructure.Utils
 			}
 		}
 
-		public static string GraphViewerExecutable => Regex.Replace(PipenetExecutable, @"Exec\\uic.exe", @"Viewers\NewGraphViewer.exe", RegexOptions.IgnoreCase);
-		public static string OutReportExecutable => Regex.Replace(PipenetExecutable, @"Exec\\uic.exe", @"Viewers\Print.exe", RegexOptions.IgnoreCase);
+		public static string GraphViewerExecutable => Regex.Replace(PipenetExecutable ?? "", @"Exec\\uic.exe", @"Viewers\NewGraphViewer.exe", RegexOptions.IgnoreCase);
+		public static string OutReportExecutable => Regex.Replace(PipenetExecutable ?? "", @"Exec\\uic.exe", @"Viewers\Print.exe", RegexOptions.IgnoreCase);
 	}
 
 	/// <summary>

@@ -260,6 +260,9 @@ namespace ScenarioManager.ViewModels
         public void OnLoaded(object sender, ScnMgrCtrlStateArgs e)
         {
             theDataGrid = sender as DataGrid;
+            clearDataGrid();
+            if (_ScenarioSet != null)
+                setupDataGrid(_ScenarioSet);
         }
 
         public void OnLayout(object sender, ScnMgrCtrlStateArgs e)

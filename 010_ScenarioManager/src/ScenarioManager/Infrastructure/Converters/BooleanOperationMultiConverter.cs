@@ -23,7 +23,7 @@ namespace ScenarioManager.Infrastructure.Converters
         #region IMultiValueConverter Members
 
         public object Convert (object[] values, Type targetType, object parameter, CultureInfo culture) {
-            if ( values == null ) { return false; }
+            if ( values == null || values.Any (v => !(v is bool)) ) { return false; }
             List<bool> bools = values.Select (b => (bool) b).ToList ();
             string op = (parameter as string ?? defaultOp).ToLowerInvariant ();
             op = actions.ContainsKey (op) ? op : defaultOp;

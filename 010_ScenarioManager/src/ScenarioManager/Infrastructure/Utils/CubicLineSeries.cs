@@ -48,6 +48,7 @@ namespace ScenarioManager.Infrastructure.Utils
 		private void spline(IReadOnlyList<Point> s, double yp1, double ypn, double[] y2)
 		{
 			var n = s.Count;
+			if (n < 2) return; // a single point has no curvature
 			var u = new double[n - 1];
 
 			if (yp1 == double.MinValue)
