@@ -43,7 +43,12 @@ namespace ScenarioManagerHost
                     .GetViewForViewModel(module.Container.Resolve<ExecutingCountDisplayViewModel>());
                 count.Owner = app.MainWindow;
                 count.Show();
-                Task.Run(() => module.Engine?.Run()).ContinueWith(t => count.Dispatcher.Invoke(count.Close));
+                Task.Run(() => module.Engine?.Run()).ContinueWith(t => count.Dispatcher.Invoke(() =>
+                {
+                    count.Close();
+                    if (t.IsFaulted)
+                        MessageBox.Show(t.Exception.GetBaseException().Message, "Run failed", MessageBoxButton.OK, MessageBoxImage.Error);
+                }));
             });
             addButton(toolBar, "Pause", () => module.Engine?.Pause());
             addButton(toolBar, "Resume", () =>

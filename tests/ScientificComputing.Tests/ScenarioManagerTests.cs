@@ -96,5 +96,42 @@ namespace ScientificComputing.Tests
             Assert.Equal("There are 3 scenarios still executing.", vm.CountText);
             Assert.Equal(nameof(vm.CountText), changed);
         }
+
+        [Fact]
+        public void DblFromXEleAttr_ReadsInvariantNumbersUnderACommaDecimalCulture()
+        {
+            var old = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(1.5, XElement.Parse("<n a='1.5'/>").DblFromXEleAttr("a"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = old;
+            }
+        }
+
+        private class SavingPersistence : ScenarioManager.Persistence.XmlPersistenceControl
+        {
+            public SavingPersistence() : base(null, null) { }
+            public void SaveSet(IScenarioSet s) => save(s);
+        }
+
+        [Fact]
+        public void SaveOfASetWithNoSpecDefs_WritesTheFile()
+        {
+            var dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
+            try
+            {
+                var set = new ScenarioSetSteadyState { ScnSetFolder = dir, ScnSetFileFullPath = System.IO.Path.Combine(dir, "s.sns") };
+                new SavingPersistence().SaveSet(set);
+                Assert.Equal("Unknown", (string)XDocument.Load(set.ScnSetFileFullPath).Root.Element("type-list").Attribute("spcdef-type-name"));
+            }
+            finally
+            {
+                if (System.IO.Directory.Exists(dir)) System.IO.Directory.Delete(dir, true);
+            }
+        }
     }
 }

@@ -22,8 +22,8 @@ namespace ScenarioManager.Infrastructure.Converters
 
         private static object      getSuitableValue ( Type targetType, object v )
         {
-            if ( targetType == v.GetType ()) { return v; }
-            if ( targetType == typeof ( string )) { return v.ToString (); }
+            if ( targetType == v?.GetType ()) { return v; }
+            if ( targetType == typeof ( string )) { return v?.ToString (); }
             if (targetType == typeof (double) && v is string)
             {
                 double result;

@@ -101,7 +101,7 @@ namespace ScenarioManager.Models
 
       // Modify User-lib element's file attribute
       usrLibEles[0].SetAttributeValue("file", dstSlfPath);
-      File.Copy(scnSlfPath, dstSlfPath);
+      File.Copy(scnSlfPath, dstSlfPath, true);
 
       File.SetAttributes(dstSlfPath, File.GetAttributes(dstSlfPath) & ~FileAttributes.ReadOnly);
 

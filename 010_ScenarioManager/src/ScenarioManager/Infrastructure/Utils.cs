@@ -115,7 +115,7 @@ namespace ScenarioManager.Infrastructure.Utils
 			string sv = ele.Attribute(attrName)?.Value.ToString(CultureInfo.InvariantCulture);
 			if (sv == null)
 				return deflt;
-			return !string.Equals(sv, Utils.DoubleAsString(Globals.UnsetValue)) && double.TryParse(sv, out var v) ? v : Globals.UnsetValue;
+			return !string.Equals(sv, Utils.DoubleAsString(Globals.UnsetValue)) && double.TryParse(sv, NumberStyles.Float, CultureInfo.InvariantCulture, out var v) ? v : Globals.UnsetValue;
 		}
 		// not unit friendly!
 		public static string StringFromXEleAttr(this XElement ele, string attrName, string deflt = "")

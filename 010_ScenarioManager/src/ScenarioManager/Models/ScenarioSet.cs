@@ -225,7 +225,10 @@ namespace ScenarioManager.Models
                 scenarioNames.Add(newScenario.Name);
             }
             else
+            {
                 _Scenarios.Add(newScenario);
+                scenarioNames.Add(newScenario.Name);
+            }
         }
 
         public void RemoveScenario(IScenario scn)
@@ -245,6 +248,7 @@ namespace ScenarioManager.Models
         {
             _Scenarios.Clear();
             SpecDefs.Clear();
+            scenarioNames.Clear();
         }
 
         public SpecificationQuantity FlowType { get; set; }

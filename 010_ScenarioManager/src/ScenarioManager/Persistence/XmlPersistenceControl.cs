@@ -192,10 +192,10 @@ namespace ScenarioManager.Persistence
                         new XAttribute(tagFlowTypeAttr , scnSet.FlowType.ToString())             ));
             doc.Add(root);
             root.Add(new XElement(tagTypeList,
-                                            new XAttribute(tagScnTypeName   , scnSet?.Scenarios[0]?.GetType()?.AssemblyQualifiedName ?? "Unknown"),
+                                            new XAttribute(tagScnTypeName   , scnSet?.Scenarios.FirstOrDefault()?.GetType()?.AssemblyQualifiedName ?? "Unknown"),
                                             new XAttribute(tagScnSetTypeName, scnSet?.GetType()?.AssemblyQualifiedName ?? "Unknown"  ),
-                                            new XAttribute(tagSpcDefTypeName, scnSet?.SpecDefs[0]?.GetType()?.AssemblyQualifiedName ?? "Unknown"  ),
-                                            new XAttribute(tagSpcPrfTypeName, scnSet?.SpecDefs[0]?.Profile.GetType()?.AssemblyQualifiedName ?? "Unknown")));
+                                            new XAttribute(tagSpcDefTypeName, scnSet?.SpecDefs.FirstOrDefault()?.GetType()?.AssemblyQualifiedName ?? "Unknown"  ),
+                                            new XAttribute(tagSpcPrfTypeName, scnSet?.SpecDefs.FirstOrDefault()?.Profile.GetType()?.AssemblyQualifiedName ?? "Unknown")));
             root.Add(new XElement(tagUnit4Qtys,
                     from k in scnSet.UnitXmlForSpcQty.Keys.Cast<SpecificationQuantity>() select unit4QtyToEle(scnSet, k)));
             root.Add(new XElement(tagSpecDefs, from isd in scnSet?.SpecDefs select iSpecDefToXEle(isd)));

@@ -42,7 +42,10 @@ namespace ScenarioManager.ViewModels
                     return;
                 Results.Clear();
                 if (value == null)
+                {
+                    SetProperty(ref _ScenarioSet, value);
                     return;
+                }
                 WindowTitle = string.Format("Results of running scenario set '{0}'", value.Name);
                 foreach (var item in value.Scenarios)
                 {

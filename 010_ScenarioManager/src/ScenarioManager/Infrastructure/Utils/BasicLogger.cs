@@ -15,7 +15,7 @@ namespace ScenarioManager.Infrastructure.Utils
 	{
 		private readonly ConcurrentQueue<String> msgQueue = new ConcurrentQueue<string>();
 
-		public const int DefaultFrameNum = 2;
+		public const int DefaultFrameNum = 3;
 
 		private static string _LogFile = "";
 		public static string LogFile
