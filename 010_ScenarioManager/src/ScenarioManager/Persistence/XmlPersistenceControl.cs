@@ -419,7 +419,9 @@ namespace ScenarioManager.Persistence
             scnType = resolvePersistedType(typeStr, typeof(IScenario));
             typeStr = Utils.Utils.StringFromXEleAttr(testEle, tagScnSetTypeName, "");
             scnSetType = resolvePersistedType(typeStr, typeof(IScenarioSet));
-            if (spcPrfType == null || spcDefType == null || scnType == null || scnSetType == null)
+            // A set saved with no spec defs (or scenarios) names their types "Unknown": only the types that the file uses must be found
+            if (scnSetType == null || scnType == null && root.XPathSelectElements($"{tagScns}/{tagScn}").Any() ||
+                (spcPrfType == null || spcDefType == null) && root.XPathSelectElements($"{tagSpecDefs}/{tagSpecDef}").Any())
             {
                 if (!quiet)
                     MessageBox.Show($"This Scenario Set file names types that cannot be found.\n'{scnSetFullPath}", "Wrong file type",
