@@ -299,10 +299,10 @@ namespace ScenarioManager.Models
             var newNodeSpecs = new List<string>();
             // Units check...
             foreach (var uXml in refreshedScnSet.UnitXmlForSpcQty)
-                if (!refreshedScnSet.UnitXmlForSpcQty[uXml.Key].Equals(UnitXmlForSpcQty[uXml.Key]))
+                if (!UnitXmlForSpcQty.TryGetValue(uXml.Key, out var oldUnit) || !refreshedScnSet.UnitXmlForSpcQty[uXml.Key].Equals(oldUnit))
                 {
                     changes.Add(new Tuple<string, string, string>(uXml.Key.ToString(),
-                                                                  UnitXmlForSpcQty[uXml.Key],
+                                                                  oldUnit,
                                                                   refreshedScnSet.UnitXmlForSpcQty[uXml.Key]));
                     UnitXmlForSpcQty[uXml.Key] = refreshedScnSet.UnitXmlForSpcQty[uXml.Key];
                 }
