@@ -13,10 +13,10 @@ namespace SimpleLogger
 
         private static Queue msgQ = null;
 
-        public static void Init(string lf, bool doStimeStamp = true)
+        public static void Init(string logFile, bool addTimeStamp = true)
         {
-            SimpleLogger.logFile = lf;
-            SimpleLogger.addTimeStamp = doStimeStamp;
+            SimpleLogger.logFile = logFile;
+            SimpleLogger.addTimeStamp = addTimeStamp;
             if (SimpleLogger.msgQ != null)
                 return;
             SimpleLogger.msgQ = Queue.Synchronized(new Queue());
@@ -38,9 +38,9 @@ namespace SimpleLogger
             }
         }
 
-        public static void Log(string t)
+        public static void Log(string message)
         {
-            SimpleLogger.msgQ.Enqueue(SimpleLogger.addTimeStamp ? DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff ") + t : t);
+            SimpleLogger.msgQ.Enqueue(SimpleLogger.addTimeStamp ? DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff ") + message : message);
         }
     }
 }
