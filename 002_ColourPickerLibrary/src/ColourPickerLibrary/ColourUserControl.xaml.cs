@@ -216,7 +216,7 @@ namespace ColourPickerLibrary
             c = (byte)(255 & (inc * col));
             a = (byte)(255 & (inc * (row + col) / 2));
             b = (byte)(255 & (inc * (row)));
-            return new SolidColorBrush(Color.FromArgb((byte)255, c, a, b));
+            return new SolidColorBrush(Color.FromArgb(255, c, a, b));
         }
 
         /// <summary>
