@@ -48,7 +48,7 @@ namespace SprayDiagram
     {
         public static System.Drawing.Size Get(int resolution)
         {
-            double temp, height;
+            double height, diameter;
             int dim_1, dim_2;
             switch (XMLFile.Instance.VesselType)
             {
@@ -56,9 +56,9 @@ namespace SprayDiagram
                     return new System.Drawing.Size(2 * resolution, resolution);
 
                 case VesselTypeEnum.Type.VERTICAL_CYLINDER:
-                    temp = (XMLFile.Instance.VesselDimensions)[0];
-                    height = (XMLFile.Instance.VesselDimensions)[1];
-                    double aspect_ratio = (Math.PI * height) / temp;
+                    height = (XMLFile.Instance.VesselDimensions)[0];
+                    diameter = (XMLFile.Instance.VesselDimensions)[1];
+                    double aspect_ratio = (Math.PI * diameter) / height;
                     if(aspect_ratio > 1.0)
                     {
                         dim_1 = Convert.ToInt32(aspect_ratio * resolution);
@@ -71,9 +71,9 @@ namespace SprayDiagram
                     }
                     return new System.Drawing.Size(dim_1, dim_2);
                 case VesselTypeEnum.Type.HORIZONTAL_CYLINDER:
-                    double width = (XMLFile.Instance.VesselDimensions)[0];
-                    height = (XMLFile.Instance.VesselDimensions)[1];
-                    double HaspectRatio = (Math.PI * height) / width;
+                    double length = (XMLFile.Instance.VesselDimensions)[0];
+                    diameter = (XMLFile.Instance.VesselDimensions)[1];
+                    double HaspectRatio = (Math.PI * diameter) / length;
                     if (HaspectRatio > 1.0)
                     {
                         dim_1 = resolution;

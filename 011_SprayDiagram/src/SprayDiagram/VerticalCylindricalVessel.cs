@@ -25,7 +25,7 @@ namespace SprayDiagram
 
         protected override void SetGeometry()
         {
-            double diameter = 0.5 * dimensions[0];
+            double radius = 0.5 * dimensions[0];
             double height = dimensions[1];
 
             // This is a polar geometry, using actual angle, not cos(angle) or any other function.
@@ -38,7 +38,7 @@ namespace SprayDiagram
                 for (int j = 0; j < HDivisions; j++)
                 {
                     double theta = Math.PI * (2 * j + 1) / HDivisions;
-                    c3 pixelPosition = c3.CylindricalPolar(diameter, theta, z);
+                    c3 pixelPosition = c3.CylindricalPolar(radius, theta, z);
                     c3 outwardNormal = c3.CylindricalPolar(1, theta, 0);
                     row.Add(new CoordinatePixel(pixelPosition, outwardNormal));
                 }
