@@ -31,7 +31,7 @@ namespace SprayDiagram
 		// In other words, "make a public delegate out of the SetValue method, which expects a dependency property and a value as 
 		//					  its signature
 		// Then assign it to a variable that we can reference while the Counter property is incremented
-		private UpdateProgressBarDelegate up;
+		private UpdateProgressBarDelegate updateProgressBar;
 
 		// Stores the current user defined flow rate
 		private FlowDensity userDefinedFlowRate;
@@ -42,7 +42,7 @@ namespace SprayDiagram
 			InitializeComponent();
 
 			// Create an instance of the delegate
-			up = new UpdateProgressBarDelegate(progressBar.SetValue);
+			updateProgressBar = new UpdateProgressBarDelegate(progressBar.SetValue);
 
 			// Define the property of view for our 3D viewport
 			PoV pov = new PoV();
@@ -59,7 +59,7 @@ namespace SprayDiagram
 		Model model;
 
 		// Button click event handler to copy the spray diagram to the clipboard
-		private void Button_Click(object sender, RoutedEventArgs e)
+		private void copyToClipboardButton_Click(object sender, RoutedEventArgs e)
 		{
 			// Copy the diagram to the clipboard
 			if (diagram != null)
@@ -189,7 +189,7 @@ namespace SprayDiagram
 		void model_CalculationProgressed(object sender, CalculationEventArgs e)
 		{
 			// Update the progress bar by invoking the delegate from the main thread with argument of lower priority
-			this.Dispatcher.Invoke(up, System.Windows.Threading.DispatcherPriority.Background, new object[] { ProgressBar.ValueProperty, ++progressBar.Value });
+			this.Dispatcher.Invoke(updateProgressBar, System.Windows.Threading.DispatcherPriority.Background, new object[] { ProgressBar.ValueProperty, ++progressBar.Value });
 
 			// Check if calculation is complete 
 			if (this.progressBar.Value == this.progressBar.Maximum)
@@ -202,7 +202,7 @@ namespace SprayDiagram
 		}
 
 		// Performs the action of the save image button
-		private void Button_Click_2(object sender, RoutedEventArgs e)
+		private void saveImageButton_Click(object sender, RoutedEventArgs e)
 		{
 			// Save the diagram
 			if (diagram != null)
