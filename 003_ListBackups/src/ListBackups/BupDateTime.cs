@@ -8,10 +8,10 @@ namespace Ralroro.ManageAutoBackups
             "November", "December"
         };
 
-        public BupDateTime(string rawDate, string f)
+        public BupDateTime(string rawDate, string folder)
         {
             DispValue = $"{dayFromStr(rawDate.Substring(8, 2))} {monthFromStr(rawDate.Substring(5, 2))} {rawDate.Substring(0, 4)} {rawDate.Substring(11, 2)}:{rawDate.Substring(14, 2)}:{rawDate.Substring(17, 2)}";
-            FolderValue = f;
+            FolderValue = folder;
         }
 
         public string DispValue { get; set; }

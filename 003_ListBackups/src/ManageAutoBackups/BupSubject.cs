@@ -17,16 +17,16 @@ namespace Ralroro.ManageAutoBackups
 
         private List<BupDateTime> bupsSelected = new List<BupDateTime>();
 
-        public BupSubject(string c, string f, string p)
+        public BupSubject(string bupContainer, string orgFileName, string orgFilePath)
         {
-            OrgFileName = f;
-            OrgSdfFileName = f + ".sdf";
-            OrgSlfFileName = f + ".slf";
-            OrgFilePath = p;
+            OrgFileName = orgFileName;
+            OrgSdfFileName = orgFileName + ".sdf";
+            OrgSlfFileName = orgFileName + ".slf";
+            OrgFilePath = orgFilePath;
             OrgSdfFileFp = Path.Combine(OrgFilePath, OrgSdfFileName);
             OrgSlfFileFp = Path.Combine(OrgFilePath, OrgSlfFileName);
-            BupContainer = c;
-            PathFileFp = Path.Combine(c, PathFileName);
+            BupContainer = bupContainer;
+            PathFileFp = Path.Combine(bupContainer, PathFileName);
             IsOrphanedBackup = !File.Exists(OrgSdfFileFp);
             Titles = "Titles: (Not available)";
             if (!IsOrphanedBackup)
