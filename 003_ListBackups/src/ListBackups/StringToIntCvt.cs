@@ -7,7 +7,7 @@ namespace Ralroro.ManageAutoBackups
     {
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            var val = (int) (value ?? (object) 0);
+            var val = (int) (value ?? 0);
             return val < 0 ? "" : val.ToString();
         }
 
