@@ -60,11 +60,11 @@ public class CollectParams : System.Windows.Forms.Form
 
 		  if (!String.IsNullOrEmpty(m_opfName))
 		  {
-		    string tempPathName = Path.GetDirectoryName(m_opfName);
+		    string outputDir = Path.GetDirectoryName(m_opfName);
 
-		    okOutFileSelect = !String.IsNullOrEmpty(tempPathName)
+		    okOutFileSelect = !String.IsNullOrEmpty(outputDir)
 		                       && !Directory.Exists(m_opfName)
-		                       &&  Directory.Exists(tempPathName);
+		                       &&  Directory.Exists(outputDir);
 
 		    okExtension = Path.GetExtension(m_opfName) == ".xml";
 		  }
