@@ -12,8 +12,8 @@ namespace ReportGeneratorTemplate.PageCreators
     public class SimplePageCreatorVisitor : IVisitor
     {
 
-        private Table t = null;
-        private int i = 0, j = 0, r = 0;
+        private Table wordTable = null;
+        private int column = 0, fieldIndex = 0, row = 0;
 
         /// <summary>
         /// Fügt ein INFO-Element in eine MS Word-Template ein.
@@ -151,17 +151,17 @@ namespace ReportGeneratorTemplate.PageCreators
                 int columns = table.Fields.Count(c => c.Enable == true);
 
                 // Die erste Reihe wird erstellt.
-                t = Globals.ThisDocument.NewTable(
+                wordTable = Globals.ThisDocument.NewTable(
                             rows: rows + 1, // eine Reihe für TABLE-Element mit einem Header.
                             columns: columns
                             );
               
                 // Die Table Id  wird gesetzt.
-                table.TableId = t.ID;
+                table.TableId = wordTable.ID;
 
                 // Die Headers von Tabellen werden erzeugt
-                i = 1;
-                j = 0;  // Initial-Wert der Spalten
+                column = 1;
+                fieldIndex = 0;  // Initial-Wert der Spalten
 
                 foreach (FIELD field in table.Fields)
                 {
@@ -170,7 +170,7 @@ namespace ReportGeneratorTemplate.PageCreators
                 // ContentControls werden in den ersten Reiche erstellt lt. Schablone
 
 
-                r = 2;   // r soll mit TR-Element synkron sein.
+                row = 2;   // row soll mit TR-Element synkron sein.
 
                 foreach (TR tr in table.TRs)
                 {
@@ -226,11 +226,11 @@ namespace ReportGeneratorTemplate.PageCreators
                     // Zwei Inhaltssteuerelemente in einer Zelle
                     //siehe http://msdn.microsoft.com/en-us/library/ms445522.aspx
                     // Ein Zeilenumbruch wird mit \n eingefügt.
-                    t.Rows[1].Cells[i].Range.Text = "" +
+                    wordTable.Rows[1].Cells[column].Range.Text = "" +
                         "one\n" +
                         "two";
 
-                    int rn1Start = t.Rows[1].Cells[i].Range.Start;
+                    int rn1Start = wordTable.Rows[1].Cells[column].Range.Start;
                     int rn1End = rn1Start + 3; // Anzahl der Buchstaben von dem Namen 
                     int rn2Start = rn1End + 1;
                     int rn2End = rn2Start + 3; // Anzahl der Buchstaben von dem Unit
@@ -253,15 +253,15 @@ namespace ReportGeneratorTemplate.PageCreators
                 }
                 else
                 {
-                    Globals.ThisDocument.CreateContentControl(t.Rows[1].Cells[i].Range, aField.XPath + "/@name").Tag = aField.Guid;
+                    Globals.ThisDocument.CreateContentControl(wordTable.Rows[1].Cells[column].Range, aField.XPath + "/@name").Tag = aField.Guid;
                 }
 
-                i++;
+                column++;
 
             }
 
-            // j steht für der j-ste Feld oder für der j-ste TD des TR.
-            j++; // columns
+            // fieldIndex steht für der n-ste Feld oder für der n-ste TD des TR.
+            fieldIndex++; // columns
 
             return true;
         }
@@ -270,24 +270,24 @@ namespace ReportGeneratorTemplate.PageCreators
         {
             if (td.Field.Enable)
             {
-            Globals.ThisDocument.CreateContentControl(t.Rows[r].Cells[i].Range, td.XPath).Tag = td.Guid;
+            Globals.ThisDocument.CreateContentControl(wordTable.Rows[row].Cells[column].Range, td.XPath).Tag = td.Guid;
 
-            i++;
+            column++;
             }
             return true;
         }
 
         public bool visitTR(TR tr)
         {
-            i = 1;
-            j = 0;
+            column = 1;
+            fieldIndex = 0;
 
             foreach (TD td in tr.TDs)
             {
                 this.visitTD(td);
             }
 
-            r++; // TR should be consisstent
+            row++; // TR should be consisstent
 
             return true;
 
