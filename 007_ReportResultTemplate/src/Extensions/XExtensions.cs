@@ -36,17 +36,13 @@ namespace ReportGeneratorTemplate.Extensions
                 }
             };
 
-            element.Ancestors();
-
-            var foo = element.Ancestors()
+            var ancestorSteps = element.Ancestors()
                 .Select(e => relativeXPath(e));
                 
-            string x = string.Concat(foo
+            return string.Concat(ancestorSteps
                 .Reverse()
                 .ToArray())
                 + relativeXPath(element);
-
-            return x;
         }
         
         public static int IndexPosition(this XElement element)
