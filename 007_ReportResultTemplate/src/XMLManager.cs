@@ -147,11 +147,11 @@ namespace ReportGeneratorTemplate
             string unitValue = "";
             try
             {
-                XElement UnitResourceDeviceResource = (from a in Document.Descendants(schema_ns+"RESOURCE")
+                XElement unitsResource = (from a in Document.Descendants(schema_ns+"RESOURCE")
                                                        where (string)a.Attribute("name") == "Units"
                                                        select a).Single<XElement>();
 
-                unitValue = (from b in UnitResourceDeviceResource.Descendants(schema_ns + "INFO")
+                unitValue = (from b in unitsResource.Descendants(schema_ns + "INFO")
                              where (string)b.Attribute("name") == name
                              select b.Attribute("value").Value).Single<string>();
             }
@@ -165,11 +165,11 @@ namespace ReportGeneratorTemplate
             XAttribute unitAttribute = null;
             try
             {
-                XElement UnitResourceDeviceResource = (from a in Document.Descendants(schema_ns + "RESOURCE")
+                XElement unitsResource = (from a in Document.Descendants(schema_ns + "RESOURCE")
                                                        where (string)a.Attribute("name") == "Units"
                                                        select a).Single<XElement>();
 
-                unitAttribute = (from b in UnitResourceDeviceResource.Descendants(schema_ns + "INFO")
+                unitAttribute = (from b in unitsResource.Descendants(schema_ns + "INFO")
                                  where (string)b.Attribute("name") == name
                                  select b.Attribute("value")).Single<XAttribute>();                
             }
@@ -180,10 +180,9 @@ namespace ReportGeneratorTemplate
 
         internal static XElement SelectRootResourceByName(string resourceName)
         {
-            XElement xel = (from a in Document.Elements(schema_ns + "XDSET").Elements(schema_ns + "RESOURCE")
+            return (from a in Document.Elements(schema_ns + "XDSET").Elements(schema_ns + "RESOURCE")
                                                where (string)a.Attribute("name") == resourceName
                                                select a).Single<XElement>();
-            return xel;
         }
 
         internal static void UpdateCustomerName(string name)
