@@ -19,10 +19,10 @@ namespace ReportGeneratorTemplate
 
             this.ActionsPane.Controls.Add(new UserControl2());
 
-            ReportGeneratorTemplate.PageCreators.RootAdderVisitor rm = new ReportGeneratorTemplate.PageCreators.RootAdderVisitor();
+            ReportGeneratorTemplate.PageCreators.RootAdderVisitor rootAdder = new ReportGeneratorTemplate.PageCreators.RootAdderVisitor();
           foreach (var item in results)
           {
-              item.Accept(rm);
+              item.Accept(rootAdder);
           }                   
                       
 
@@ -495,8 +495,7 @@ namespace ReportGeneratorTemplate
         internal void SetStatusBar(String message)
         {
 
-            Microsoft.Office.Interop.Word.Application app = this.Application;
-            app.StatusBar = message;
+            this.Application.StatusBar = message;
         }
         internal String AddCustomXmlPartToDictionaryFromFile(String fileName)
         {
@@ -504,7 +503,7 @@ namespace ReportGeneratorTemplate
             if (!String.IsNullOrEmpty(fileName))
             {
                 Microsoft.Office.Core.CustomXMLPart xmlPart =
-                    this.CustomXMLParts.Add((string)null, missing);
+                    this.CustomXMLParts.Add(null, missing);
                 xmlPart.Load(fileName);
                 xmlId = xmlPart.Id;
             }
