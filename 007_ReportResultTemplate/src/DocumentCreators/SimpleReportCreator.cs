@@ -55,8 +55,8 @@ namespace ReportGeneratorTemplate.DocumentCreators
             string customPartId = Globals.ThisDocument.AddCustomXmlPartToDictionary(root);
             Globals.ThisDocument.SetCurrentXMLId(customPartId);
             XElement element = XMLManager.GetRootElement();
-            XDSET xDSET = DTOCreationFactory.CreateXdset(element, customPartId, fileName);
-            Globals.ThisDocument.results.Add(xDSET);
+            XDSET xdset = DTOCreationFactory.CreateXdset(element, customPartId, fileName);
+            Globals.ThisDocument.results.Add(xdset);
             Globals.ThisDocument.SetDefaultContentControls();
         }
 
