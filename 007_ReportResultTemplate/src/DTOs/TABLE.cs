@@ -53,12 +53,12 @@ namespace ReportGeneratorTemplate.DTOs
         {
             get
             {
-                var collectionViewSource = new CompositeCollection
+                var children = new CompositeCollection
                 {
                     new CollectionContainer {Collection = Fields},
                     new CollectionContainer {Collection = Groups}
                 };
-                return collectionViewSource;
+                return children;
 
             }
         }

@@ -56,12 +56,12 @@ namespace ReportGeneratorTemplate.DTOs
         {
             get
             {
-                CompositeCollection mColl = new CompositeCollection()
+                CompositeCollection children = new CompositeCollection()
                 {
                     new CollectionContainer() { Collection = this.Information },
                     new CollectionContainer() { Collection = this.Resources }
                 };
-                return mColl;
+                return children;
             }
         }
         #endregion
