@@ -57,13 +57,13 @@ namespace ReportGeneratorTemplate.PageCreators
                     resource.Description = descrNode.Value;
                 if (node.Attribute("name") != null)
                     resource.Name = node.Attribute("name").Value;
-                foreach (ReportGeneratorTemplate.DTOs.INFO i in resource.Informations)
+                foreach (ReportGeneratorTemplate.DTOs.INFO info in resource.Informations)
                 {
-                    visitINFO(i);
+                    visitINFO(info);
                 }
-                foreach (ReportGeneratorTemplate.DTOs.PARAM i in resource.Parameters)
+                foreach (ReportGeneratorTemplate.DTOs.PARAM param in resource.Parameters)
                 {
-                    visitPARAM(i);
+                    visitPARAM(param);
                 }
                 foreach (ReportGeneratorTemplate.DTOs.TABLE t in resource.Tables)
                 {
@@ -105,11 +105,11 @@ namespace ReportGeneratorTemplate.PageCreators
             xdset.Description =  XMLManager.SelectDescriptionFrom(XMLManager.GetRootElement());
 
             // UpDate Information
-            foreach (ReportGeneratorTemplate.DTOs.INFO o in xdset.Information)
+            foreach (ReportGeneratorTemplate.DTOs.INFO info in xdset.Information)
             {
-                if (!string.IsNullOrEmpty(o.Value))
+                if (!string.IsNullOrEmpty(info.Value))
                 {
-                    visitINFO(o);
+                    visitINFO(info);
                 }
             }
             // UpDate Ressource
