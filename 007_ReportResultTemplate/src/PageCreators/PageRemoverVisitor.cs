@@ -23,21 +23,16 @@ namespace ReportGeneratorTemplate.PageCreators
 
         public bool visitINFO(ReportGeneratorTemplate.DTOs.INFO info)
         {
-            bool deleted = false;
-            deleted = info.DeleteNodeAndControls();
-            return deleted;
+            return info.DeleteNodeAndControls();
         }
 
         public bool visitPARAM(ReportGeneratorTemplate.DTOs.PARAM parm)
         {
-            bool deleted = false;
-            deleted = parm.DeleteNodeAndControls();
-            return deleted;
+            return parm.DeleteNodeAndControls();
         }
 
         public bool visitRESOURCE(ReportGeneratorTemplate.DTOs.RESOURCE resource)
         {
-            bool deleted = false;
             foreach (INFO info in resource.Informations.Reverse())
             {
                 if (visitINFO(info))
@@ -69,13 +64,11 @@ namespace ReportGeneratorTemplate.PageCreators
                     resource.Resources.Remove(nested);
                 }
             }
-            deleted = resource.DeleteNodeAndControls();
-            return deleted;
+            return resource.DeleteNodeAndControls();
         }
 
         public bool visitXDSET(ReportGeneratorTemplate.DTOs.XDSET xdset)
         {
-            bool deleted = false;
             foreach (INFO info in xdset.Information.Reverse())
             {
                 if (visitINFO(info))
@@ -91,18 +84,16 @@ namespace ReportGeneratorTemplate.PageCreators
                     xdset.Resources.Remove(resource);
                 }
             }
-            return deleted;
+            return false;
         }
 
         public bool visitGROUP(ReportGeneratorTemplate.DTOs.GROUP group)
         { 
-            bool deleted = false;            
-            return deleted;
+            return false;
         }
 
         public bool visitTABLE(ReportGeneratorTemplate.DTOs.TABLE table)
         {
-            bool deleted = false;
             foreach (FIELD field in table.Fields.Reverse())
             {
                 if (visitFIELD(field))
@@ -118,27 +109,21 @@ namespace ReportGeneratorTemplate.PageCreators
                     table.TRs.Remove(tr);
                 }
             }
-            deleted = table.DeleteNodeAndControls();
-            return deleted;
+            return table.DeleteNodeAndControls();
         }
 
         public bool visitFIELD(ReportGeneratorTemplate.DTOs.FIELD field)
         {
-            bool deleted = false;
-            deleted = field.DeleteNodeAndControls();
-            return deleted;
+            return field.DeleteNodeAndControls();
         }
 
         public bool visitTD(ReportGeneratorTemplate.DTOs.TD td)
         {
-            bool deleted = false;
-            deleted = td.DeleteNodeAndControls();
-            return deleted;
+            return td.DeleteNodeAndControls();
         }
 
         public bool visitTR(ReportGeneratorTemplate.DTOs.TR tr)
         {
-            bool deleted = false;
             foreach (TD td in tr.TDs.Reverse())
             {
                 if (visitTD(td))
@@ -146,8 +131,7 @@ namespace ReportGeneratorTemplate.PageCreators
                     tr.TDs.Remove(td);
                 }
             }            
-            deleted = tr.DeleteNodeAndControls();
-            return deleted;
+            return tr.DeleteNodeAndControls();
         }
     }
 }
