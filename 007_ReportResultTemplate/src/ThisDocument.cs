@@ -388,17 +388,14 @@ namespace ReportGeneratorTemplate
         internal Microsoft.Office.Interop.Word.Range NewParagraphAtCursor()
         {
 
-            Microsoft.Office.Interop.Word.Range currRange =
-                    this.Application.Selection.Range;
-            return currRange;
+            return this.Application.Selection.Range;
         }
 
         internal Microsoft.Office.Interop.Word.Range NewParagraph()
         {
             this.Content.InsertParagraphAfter();
 
-            Microsoft.Office.Interop.Word.Range range = this.Paragraphs.Last.Range;
-            return range;
+            return this.Paragraphs.Last.Range;
         }
 
         internal Microsoft.Office.Interop.Word.Table NewTable(int rows, int columns)
