@@ -183,7 +183,6 @@ namespace ReportGeneratorTemplate.PageCreators
         
         private SObservableCollection<FIELD> GetFieldsFromElement(XElement parent, SObservableCollection<FIELD> fields, XDSET xdset)
         {
-            IEnumerable<XElement> elements = XMLManager.SelectAllFieldsFrom(parent);
             foreach (XElement element in XMLManager.SelectAllFieldsFrom(parent))
             {
                 int index = element.IndexPosition();
