@@ -19,10 +19,10 @@ namespace ReportGeneratorTemplate
 
             this.ActionsPane.Controls.Add(new UserControl2());
 
-            ReportGeneratorTemplate.PageCreators.RootAdderVisitor rm = new ReportGeneratorTemplate.PageCreators.RootAdderVisitor();
+            ReportGeneratorTemplate.PageCreators.RootAdderVisitor rootAdder = new ReportGeneratorTemplate.PageCreators.RootAdderVisitor();
           foreach (var item in results)
           {
-              item.Accept(rm);
+              item.Accept(rootAdder);
           }                   
                       
 
@@ -388,17 +388,14 @@ namespace ReportGeneratorTemplate
         internal Microsoft.Office.Interop.Word.Range NewParagraphAtCursor()
         {
 
-            Microsoft.Office.Interop.Word.Range currRange =
-                    this.Application.Selection.Range;
-            return currRange;
+            return this.Application.Selection.Range;
         }
 
         internal Microsoft.Office.Interop.Word.Range NewParagraph()
         {
             this.Content.InsertParagraphAfter();
 
-            Microsoft.Office.Interop.Word.Range range = this.Paragraphs.Last.Range;
-            return range;
+            return this.Paragraphs.Last.Range;
         }
 
         internal Microsoft.Office.Interop.Word.Table NewTable(int rows, int columns)
@@ -495,8 +492,7 @@ namespace ReportGeneratorTemplate
         internal void SetStatusBar(String message)
         {
 
-            Microsoft.Office.Interop.Word.Application app = this.Application;
-            app.StatusBar = message;
+            this.Application.StatusBar = message;
         }
         internal String AddCustomXmlPartToDictionaryFromFile(String fileName)
         {
@@ -504,7 +500,7 @@ namespace ReportGeneratorTemplate
             if (!String.IsNullOrEmpty(fileName))
             {
                 Microsoft.Office.Core.CustomXMLPart xmlPart =
-                    this.CustomXMLParts.Add((string)null, missing);
+                    this.CustomXMLParts.Add(null, missing);
                 xmlPart.Load(fileName);
                 xmlId = xmlPart.Id;
             }
