@@ -24,10 +24,8 @@ namespace NormeMex.Utility.InfraMath
         /// <param name="tCurv"> s_tCurniの種類(tCurni_Ln)</param>
         /// <param name="x">vDataの独立変数(P)</param>
         /// <param name="f">vDataの目的変数(A)</param>
-        internal Interpolation1D(Interpolation1DType s_tCurv, double[,] s_vData)
+        internal Interpolation1D(Interpolation1DType tCurv, double[,] vData)
         {
-            var tCurv = s_tCurv;
-            var vData = s_vData;
             nData = vData.Length / 2;
             x = new double[nData];
             f = new double[nData];
@@ -42,12 +40,8 @@ namespace NormeMex.Utility.InfraMath
             vCoef = Coef.vCoef;
         }
         //コンストラクタ(3列の補完)
-        internal Interpolation1D(Interpolation1DType s_tCurv, double[,] s_vData, FunctionType2D s_tFunc)
+        internal Interpolation1D(Interpolation1DType tCurv, double[,] vData, FunctionType2D tFunc)
         {
-            var tCurv = s_tCurv;
-            var vData = s_vData;
-            var tFunc = s_tFunc;
-
             //配列のアドレス、曲線の種類をセットd
 
             nData = vData.Length / 3;
