@@ -36,8 +36,8 @@ namespace NormeMex.Utility.InfraMath
             var nData = vData.Length / 2;
 
             //Xの上下限値の初期値
-            Xmin = 1E+80;
-            Xmax = -1E+80;
+            Xmin = Constant.Huge;
+            Xmax = -Constant.Huge;
 
             //線形纏め
             for (int i = 0; i < nData; i++)

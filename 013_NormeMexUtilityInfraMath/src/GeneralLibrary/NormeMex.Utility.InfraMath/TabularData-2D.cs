@@ -43,8 +43,8 @@ namespace NormeMex.Utility.InfraMath
             nData = vData.Length / 3;
 
             //X,Yの上下限値の初期値
-            Xmin = Ymin = 1E+80;
-            Xmax = Ymax = -1E+80;
+            Xmin = Ymin = Constant.Huge;
+            Xmax = Ymax = -Constant.Huge;
 
             //線形纏め
             for (int i = 0; i < nData; i++)
