@@ -54,13 +54,13 @@ namespace NormeMex.Utility.InfraMath
 
         internal Interpolation1DType GetTCurv(double[,] c_vData)
         {
-            var data = c_vData.Length / 2;
+            var nData = c_vData.Length / 2;
             Interpolation1DType tCurv;
-            if (data <= 2)
+            if (nData <= 2)
             {
                 tCurv = Interpolation1DType.Linear;
             }
-            else if(data == 3)
+            else if(nData == 3)
             {
                 tCurv = Interpolation1DType.Quadratic;
             }
