@@ -88,33 +88,33 @@ namespace NormeMex.Utility.InfraMath
         /// </summary>
         private void CheckCurveFunction()
         {
-            var FX = true;
-            var FY = true;
-            var FZ = true;
+            var isConstant = true;
+            var isSingleY = true;
+            var isSingleX = true;
             for (int i = 1; i < nData; i++)
             {
                 if (vData[0, 0] != vData[i, 0])
                 {
-                    FY = false;
+                    isSingleY = false;
                 }
                 if (vData[0, 1] != vData[i, 1])
                 {
-                    FZ = false;
+                    isSingleX = false;
                 }
                 if (vData[0, 2] != vData[i, 2])
                 {
-                    FX = false;
+                    isConstant = false;
                 }
             }
-            if (FX)
+            if (isConstant)
             {
                 tFunc = FunctionType2D.Constant;
             }
-            else if (FY)
+            else if (isSingleY)
             {
                 tFunc = FunctionType2D.SingleY;
             }
-            else if (FZ)
+            else if (isSingleX)
             {
                 tFunc = FunctionType2D.SingleX;
             }
