@@ -38,13 +38,13 @@ namespace NormeMex.Utility.UnitsBasic
             if (Math.Abs(value - Unset) < 1E-06)
                 return value;
 
-            Unit unitToUse2 = unitToUse ?? Unit;
+            Unit unit = unitToUse ?? Unit;
 
             double returnValue;
 
             if (toSI)
             {
-                returnValue = unitToUse2.Factor * value + unitToUse2.Offset;
+                returnValue = unit.Factor * value + unit.Offset;
 
                 if (!restriction().Invoke(returnValue))
                     returnValue = Unset;
@@ -53,7 +53,7 @@ namespace NormeMex.Utility.UnitsBasic
             {
                 if (!restriction().Invoke(value))
                     return Unset;
-                returnValue = (value - unitToUse2.Offset) / unitToUse2.Factor;
+                returnValue = (value - unit.Offset) / unit.Factor;
             }
 
             return returnValue;
