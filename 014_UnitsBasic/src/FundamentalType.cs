@@ -163,11 +163,11 @@ namespace NormeMex.Utility.UnitsBasic
 
         public static DoubleRestriction AboveTen = d => d >= 10;
 
-        public static DoubleRestriction ZeroOrPositiveOrUnset = d => d >= 0 || d == -1.7976931348623157E+308;
+        public static DoubleRestriction ZeroOrPositiveOrUnset = d => d >= 0 || d == Unset;
 
-        public static DoubleRestriction PositiveOrUnset = d => d > 0 || d == -1.7976931348623157E+308;
+        public static DoubleRestriction PositiveOrUnset = d => d > 0 || d == Unset;
 
-        public static DoubleRestriction NonZero = d => d != 0 || d == -1.7976931348623157E+308;
+        public static DoubleRestriction NonZero = d => d != 0 || d == Unset;
 
         public static DoubleRestriction OneOrAbove = d => d >= 1;
 
