@@ -69,9 +69,7 @@ namespace NormeMex.Utility.UnitsBasic
 
                     var constructor = constructors.Single();
 
-                    object[] args = null;
-
-                    var result = (IQuantityType)constructor.Invoke(args);
+                    var result = (IQuantityType)constructor.Invoke(null);
 
                     singletons[type] = result;
 

@@ -27,12 +27,12 @@ namespace NormeMex.Utility.UnitsBasic
         /// <returns>The unit</returns>
         public static Unit GetUnit(Type type)
         {
-            object instance = null;
+            Unit instance = null;
 
             if (type != null)
                 instance = getInstance(type);
 
-            return (Unit)instance;
+            return instance;
         }
 
         /// <summary>
