@@ -14,7 +14,7 @@ namespace NormeMex.Utility.UnitsBasic
         {
             FullName = "megapascals";
             ShortName = "MPa";
-            Factor = 1000000.0;
+            Factor = Mega;
         }
 
         #endregion

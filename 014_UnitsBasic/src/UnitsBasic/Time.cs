@@ -34,7 +34,7 @@ namespace NormeMex.Utility.UnitsBasic
         {
             FullName = "minute";
             ShortName = "min";
-            Factor = 60;
+            Factor = MinuteFactor;
         }
     }
 

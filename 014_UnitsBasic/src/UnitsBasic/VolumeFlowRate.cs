@@ -27,7 +27,7 @@ namespace NormeMex.Utility.UnitsBasic
         {
             FullName = "cubic metres per hour";
             ShortName = "m³/hr";
-            Factor = 1.0 / 3600;
+            Factor = 1 / HourFactor;
         }
     }
 
@@ -49,7 +49,7 @@ namespace NormeMex.Utility.UnitsBasic
         {
             FullName = "cubic feet per minute";
             ShortName = "ft³/min";
-            Factor = Math.Pow(FootFactor, 3) / 60;
+            Factor = Math.Pow(FootFactor, 3) / MinuteFactor;
         }
     }
 
