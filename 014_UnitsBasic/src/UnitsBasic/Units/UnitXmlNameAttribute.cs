@@ -18,7 +18,7 @@ namespace NormeMex.Utility.UnitsBasic
 
         public static string GetXmlName(Type xmlAttrNameCarrier)
         {
-            return (((from a in xmlAttrNameCarrier.GetCustomAttributes(true) where a.GetType() == typeof(XmlNameAttribute) select a).Select(a => a).FirstOrDefault() as XmlNameAttribute)?.XmlName) ?? "";
+            return (((from a in xmlAttrNameCarrier.GetCustomAttributes(true) where a.GetType() == typeof(XmlNameAttribute) select a).FirstOrDefault() as XmlNameAttribute)?.XmlName) ?? "";
         }
     }
 }
