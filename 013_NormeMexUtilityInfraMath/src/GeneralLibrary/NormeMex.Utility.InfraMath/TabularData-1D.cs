@@ -36,8 +36,8 @@ namespace NormeMex.Utility.InfraMath
             var nData = vData.Length / 2;
 
             //Xの上下限値の初期値
-            Xmin = 1E+80;
-            Xmax = -1E+80;
+            Xmin = Constant.Huge;
+            Xmax = -Constant.Huge;
 
             //線形纏め
             for (int i = 0; i < nData; i++)
@@ -54,13 +54,13 @@ namespace NormeMex.Utility.InfraMath
 
         internal Interpolation1DType GetTCurv(double[,] c_vData)
         {
-            var data = c_vData.Length / 2;
+            var nData = c_vData.Length / 2;
             Interpolation1DType tCurv;
-            if (data <= 2)
+            if (nData <= 2)
             {
                 tCurv = Interpolation1DType.Linear;
             }
-            else if(data == 3)
+            else if(nData == 3)
             {
                 tCurv = Interpolation1DType.Quadratic;
             }

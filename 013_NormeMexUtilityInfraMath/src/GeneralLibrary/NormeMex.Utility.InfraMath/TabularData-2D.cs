@@ -43,8 +43,8 @@ namespace NormeMex.Utility.InfraMath
             nData = vData.Length / 3;
 
             //X,Yの上下限値の初期値
-            Xmin = Ymin = 1E+80;
-            Xmax = Ymax = -1E+80;
+            Xmin = Ymin = Constant.Huge;
+            Xmax = Ymax = -Constant.Huge;
 
             //線形纏め
             for (int i = 0; i < nData; i++)
@@ -66,13 +66,13 @@ namespace NormeMex.Utility.InfraMath
 
         internal Interpolation1DType GetTCurv(double[,] c_vData)
         {
-            var data = c_vData.Length / 3;
+            var nData = c_vData.Length / 3;
             Interpolation1DType tCurv;
-            if (data <= 2)
+            if (nData <= 2)
             {
                 tCurv = Interpolation1DType.Linear;
             }
-            else if (data == 3)
+            else if (nData == 3)
             {
                 tCurv = Interpolation1DType.Quadratic;
             }
@@ -88,33 +88,33 @@ namespace NormeMex.Utility.InfraMath
         /// </summary>
         private void CheckCurveFunction()
         {
-            var FX = true;
-            var FY = true;
-            var FZ = true;
+            var isConstant = true;
+            var isSingleY = true;
+            var isSingleX = true;
             for (int i = 1; i < nData; i++)
             {
                 if (vData[0, 0] != vData[i, 0])
                 {
-                    FY = false;
+                    isSingleY = false;
                 }
                 if (vData[0, 1] != vData[i, 1])
                 {
-                    FZ = false;
+                    isSingleX = false;
                 }
                 if (vData[0, 2] != vData[i, 2])
                 {
-                    FX = false;
+                    isConstant = false;
                 }
             }
-            if (FX)
+            if (isConstant)
             {
                 tFunc = FunctionType2D.Constant;
             }
-            else if (FY)
+            else if (isSingleY)
             {
                 tFunc = FunctionType2D.SingleY;
             }
-            else if (FZ)
+            else if (isSingleX)
             {
                 tFunc = FunctionType2D.SingleX;
             }
