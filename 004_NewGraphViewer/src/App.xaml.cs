@@ -208,11 +208,11 @@ namespace NewGraphViewer
                     }
                 }
 
-                App.appLog( "####  Logging started.", 2 );
+                App.appLog( "####  Logging started.", DEF_SFN );
 
                 if ( !string.IsNullOrEmpty( badLogFile ) )
                 {
-                    App.appLogV( "!!! Using default log file '{0}', because failed to create/open log file specified: {1}", 2, logFile, badLogFile );
+                    App.appLogV( "!!! Using default log file '{0}', because failed to create/open log file specified: {1}", DEF_SFN, logFile, badLogFile );
                 }
             }
         }

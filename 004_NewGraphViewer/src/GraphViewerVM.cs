@@ -487,21 +487,21 @@ namespace NewGraphViewer
             ResultsDTO rDTOloaded = null;
             try
             {
-                App.appLog(string.Format("About to load: '{0}'.", filename), 2);
+                App.appLog(string.Format("About to load: '{0}'.", filename), App.DEF_SFN);
                 // ** THIS IS THE MAIN POINT OF LOAD
                 rDTOloaded = new ResultReader.BO.ResultReader(filename, App.appLogV).LoadResults();
-                App.appLog("About to add loaded results to tree views.", 2);
+                App.appLog("About to add loaded results to tree views.", App.DEF_SFN);
                 this.graphTree.Add(rDTOloaded);
                 this.UpdateDisplayLabels();
-                App.appLog("Results loaded to tree views.", 2);
+                App.appLog("Results loaded to tree views.", App.DEF_SFN);
                 this.UpdatePointlessText();
                 rDTOloaded.IsExpanded = true;
-                App.appLog(string.Format("File loaded successfully: '{0}'.", filename), 2);
+                App.appLog(string.Format("File loaded successfully: '{0}'.", filename), App.DEF_SFN);
                 this.OnLoadedFile(new EventArgs());   // Raise File Loaded Changed event;
             }
             catch (OutOfMemoryException)
             {
-                App.appLog(string.Format("GraphViewerVM.Load(): Out of memory loading '{0}'.", filename), 2);
+                App.appLog(string.Format("GraphViewerVM.Load(): Out of memory loading '{0}'.", filename), App.DEF_SFN);
                 MessageBox.Show(StringUtils.gls("Results_File_Too_Big"));
             }
 
