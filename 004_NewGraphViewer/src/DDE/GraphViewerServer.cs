@@ -94,13 +94,13 @@ namespace GraphViewer.DDE
 
       protected override NDde.Server.DdeServer.ExecuteResult OnExecute( DdeConversation conversation, string command )
       {
-         ExecuteResult resultResult = ExecuteResult.Processed;
+         ExecuteResult result = ExecuteResult.Processed;
          if( mExecute != null )
          {
-            resultResult = this.mExecute( conversation, command );
+            result = this.mExecute( conversation, command );
          }
 
-         return resultResult;
+         return result;
       }
 
       protected override void Dispose( bool disposing )
