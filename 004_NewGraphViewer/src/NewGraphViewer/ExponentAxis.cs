@@ -215,7 +215,7 @@ namespace GraphViewer.Graph
 
         private static double AlignToInterval(double value, double interval)
         {
-            return ValueHelper.RemoveNoiseFromDoubleMath(ValueHelper.RemoveNoiseFromDoubleMath(Math.Floor((double)(value / (double)interval))) * (double)interval);
+            return ValueHelper.RemoveNoiseFromDoubleMath(ValueHelper.RemoveNoiseFromDoubleMath(Math.Floor(value / interval)) * interval);
         }
 
         protected override UnitValue GetPlotAreaCoordinate(object value, double length)

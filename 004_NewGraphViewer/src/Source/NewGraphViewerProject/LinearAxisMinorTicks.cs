@@ -110,9 +110,8 @@ namespace GraphViewer.Axis
         /// </returns>
         private static double AlignToInterval(double value, double interval)
         {
-            double dInterval = (double)interval;
             return ValueHelper.RemoveNoiseFromDoubleMath(ValueHelper
-            .RemoveNoiseFromDoubleMath(System.Math.Floor(value / dInterval)) * dInterval);
+            .RemoveNoiseFromDoubleMath(System.Math.Floor(value / interval)) * interval);
         }
 
     }
