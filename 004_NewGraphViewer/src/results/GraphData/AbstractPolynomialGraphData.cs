@@ -34,11 +34,11 @@ namespace GraphViewer.Graph.Results
         public override double getY(double x)
         {
             double y = 0;
-            for (int aP = 0; aP < m_coeffVector.Count(); aP++)
+            for (int power = 0; power < m_coeffVector.Count(); power++)
             {
-                if (m_coeffVector[aP] != 0)
+                if (m_coeffVector[power] != 0)
                 {
-                    y += m_coeffVector[aP] * Math.Pow(x, (double)aP);
+                    y += m_coeffVector[power] * Math.Pow(x, power);
                 }
             }
 
