@@ -863,7 +863,7 @@ namespace NewGraphViewer
                                                         "All Grid Lines Off",
                                                         o =>
                                                         {
-                                                            this.allGraphLinesOffA();
+                                                            this.allGridLinesOffAction();
                                                         },
                                                         o => true);
                 }
@@ -875,7 +875,7 @@ namespace NewGraphViewer
             }
         }
 
-        public Action allGraphLinesOffA
+        public Action allGridLinesOffAction
         {
             get;
             set;
@@ -931,7 +931,7 @@ namespace NewGraphViewer
                                                         "Time Graphs",
                                                         o =>
                                                         {
-                                                            this.tgA();
+                                                            this.timeGraphsAction();
                                                         },
                                                         o => true);
                 }
@@ -943,7 +943,7 @@ namespace NewGraphViewer
             }
         }
 
-        public Action tgA
+        public Action timeGraphsAction
         {
             get;
             set;
@@ -958,7 +958,7 @@ namespace NewGraphViewer
                                                         "Distance Graphs",
                                                         o =>
                                                         {
-                                                            this.dgA();
+                                                            this.distanceGraphsAction();
                                                         },
                                                         o => true);
                 }
@@ -969,7 +969,7 @@ namespace NewGraphViewer
                 this.distanceGraphsCommand = value;
             }
         }
-        public Action dgA
+        public Action distanceGraphsAction
         {
             get;
             set;
@@ -985,7 +985,7 @@ namespace NewGraphViewer
                                                         "Pressure Graphs",
                                                         o =>
                                                         {
-                                                            this.pgA();
+                                                            this.pressureGraphsAction();
                                                         },
                                                         o => true);
                 }
@@ -997,7 +997,7 @@ namespace NewGraphViewer
             }
         }
 
-        public Action pgA
+        public Action pressureGraphsAction
         {
             get;
             set;

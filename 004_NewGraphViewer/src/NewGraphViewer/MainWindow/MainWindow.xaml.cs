@@ -38,10 +38,10 @@ namespace NewGraphViewer
             mController = new GraphController(this);
 
             GraphViewerVM.openCSVAction = exportCsv;
-            GraphViewerVM.allGraphLinesOffA = () => GraphControl.ShowGridLines(false);
-            GraphViewerVM.tgA = () => Trees.SelectedIndex = 0;
-            GraphViewerVM.dgA = () => Trees.SelectedIndex = 1;
-            GraphViewerVM.pgA = () => Trees.SelectedIndex = 2;
+            GraphViewerVM.allGridLinesOffAction = () => GraphControl.ShowGridLines(false);
+            GraphViewerVM.timeGraphsAction = () => Trees.SelectedIndex = 0;
+            GraphViewerVM.distanceGraphsAction = () => Trees.SelectedIndex = 1;
+            GraphViewerVM.pressureGraphsAction = () => Trees.SelectedIndex = 2;
             GraphViewerVM.RemoveDataSets += (s, e) => GraphControl.Remove(e.RemovedGuids.ToArray());
             GraphViewerVM.ChangeGraphUIAdapter += (s, e) => GraphControl.SetSeriesTitle(e.Guid, e.LineSeriesTitle);
             GraphViewerVM.Changed += (s, e) => Trees.SelectedIndex = Trees.SelectedIndex < 0 ? 0 : Trees.SelectedIndex;
