@@ -43,18 +43,18 @@ namespace GraphViewer.Graph
         private void Adjust(Tuple<int, int> top)
         {
             End = InitialEnd;
-            var interval = InitialStart;
+            var position = InitialStart;
             int i = 0;
             for (; i < top.Item1; i++)
             {
-                interval += Interval;
+                position += Interval;
             }
-            Start = interval;
+            Start = position;
             for (; i < top.Item2; i++)
             {
-                interval += Interval;
+                position += Interval;
             }
-            End = interval;
+            End = position;
             End += End / 1000.0;
         }
         Stack<Tuple<int, int>> mZoomStack = new Stack<Tuple<int, int>>();
@@ -466,7 +466,7 @@ namespace GraphViewer.Graph
                         percentDiff = (dSE * 100) / Math.Abs(max);
                     }
 
-                    int twoTens = 0;
+                    int tickPlaces = 0;
 
                     if (percentDiff > threshold)
                     {
@@ -495,8 +495,8 @@ namespace GraphViewer.Graph
 
                     decimal tickInterval = interval / MinorTickFrequency;
 
-                    twoTens = roundingNum((double)tickInterval);
-                    interval = Math.Round(tickInterval, twoTens, MidpointRounding.AwayFromZero) * MinorTickFrequency;
+                    tickPlaces = roundingNum((double)tickInterval);
+                    interval = Math.Round(tickInterval, tickPlaces, MidpointRounding.AwayFromZero) * MinorTickFrequency;
 
 
                     bottomStart = Math.Floor(bottomStart / interval) * interval;
