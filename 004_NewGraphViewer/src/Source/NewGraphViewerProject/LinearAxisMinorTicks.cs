@@ -81,10 +81,10 @@ namespace GraphViewer.Axis
             double alignedMin = AlignToInterval(actualRange.Minimum, ActualInterval);
             double minorInterval = interval / MinorTickFrequency;
 
-            double i = alignedMin;
+            double majorValue = alignedMin;
             double value = alignedMin;
 
-            for (int iMajor = 1; i <= actualRange.Maximum; iMajor++)
+            for (int iMajor = 1; majorValue <= actualRange.Maximum; iMajor++)
             {
                 for (int iMinor = 1; iMinor < MinorTickFrequency; iMinor++)
                 {
@@ -92,10 +92,10 @@ namespace GraphViewer.Axis
                     {
                         yield return value + minorInterval;
                     }
-                    value = i + iMinor * minorInterval;
+                    value = majorValue + iMinor * minorInterval;
                 }
-                i = alignedMin + iMajor * ActualInterval;
-                value = i;
+                majorValue = alignedMin + iMajor * ActualInterval;
+                value = majorValue;
             }
         }
 
