@@ -233,10 +233,10 @@ namespace GraphViewer.Graph
 
             lAxis.Orientation = AxisOrientation.Y;
 
-            var mLeftYAxesCount = mYAxisDictionary.Values.Count(a => a.Item1.Location == AxisLocation.Left && a.Item2.ShareYAxis == shareYAxes);
-            var mRightYAxesCount = mYAxisDictionary.Values.Count(a => a.Item1.Location == AxisLocation.Right && a.Item2.ShareYAxis == shareYAxes);
+            var leftYAxesCount = mYAxisDictionary.Values.Count(a => a.Item1.Location == AxisLocation.Left && a.Item2.ShareYAxis == shareYAxes);
+            var rightYAxesCount = mYAxisDictionary.Values.Count(a => a.Item1.Location == AxisLocation.Right && a.Item2.ShareYAxis == shareYAxes);
 
-            if (mLeftYAxesCount <= mRightYAxesCount)
+            if (leftYAxesCount <= rightYAxesCount)
             {
                 lAxis.Location = AxisLocation.Left;
             }
