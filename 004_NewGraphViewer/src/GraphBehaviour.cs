@@ -24,7 +24,7 @@ namespace NewGraphViewer.Graph.Annotation
         private States state = States.Stop;
         private IGraphFigure rmbFoundFig;
         private Point initialPosition;
-        private GraphPoint OutP;
+        private GraphPoint trackedPoint;
 
         public GraphBehaviour()
         {
@@ -328,7 +328,7 @@ namespace NewGraphViewer.Graph.Annotation
                 // Move the point into drawing space.
                 p.MoveTo(initialPosition);
                 state = States.Stop;
-                OutP = p;
+                trackedPoint = p;
             }
             else if (e.ChangedButton == MouseButton.Right && e.ClickCount == 1)
             {
@@ -398,9 +398,9 @@ namespace NewGraphViewer.Graph.Annotation
         // Grace margin when mouse is out of canvas.
         private bool mouseOutOfBounds(Point position)
         {
-            if (OutP != null)
+            if (trackedPoint != null)
             {
-                Point diff = new Point(position.X - OutP.X, position.Y - OutP.Y);
+                Point diff = new Point(position.X - trackedPoint.X, position.Y - trackedPoint.Y);
 
                 // Grace margin - allow 8 pixels before discontinuing draw.
                 double grace = 8.0;
@@ -408,10 +408,10 @@ namespace NewGraphViewer.Graph.Annotation
                 double maxHeight = Parent.ActualHeight - grace;
 
                 // Point within the margin of an edge and moving further towards it.
-                if ((OutP.X <= grace && diff.X < 0) ||
-                    (OutP.X >= maxWidth && diff.X > 0) ||
-                    (OutP.Y <= grace && diff.Y < 0) ||
-                    (OutP.Y >= maxHeight && diff.Y > 0))
+                if ((trackedPoint.X <= grace && diff.X < 0) ||
+                    (trackedPoint.X >= maxWidth && diff.X > 0) ||
+                    (trackedPoint.Y <= grace && diff.Y < 0) ||
+                    (trackedPoint.Y >= maxHeight && diff.Y > 0))
                 {
                     return true;
                 }
@@ -433,7 +433,7 @@ namespace NewGraphViewer.Graph.Annotation
                     // Instantiate 2 GraphPoint instances to create an arrow.
                     var start = new GraphPoint();
                     var end = new GraphPoint();
-                    OutP = end;
+                    trackedPoint = end;
 
                     // Sets dependencies of control points, forming the arrow.
                     List<IGraphFigure> dependencies = new List<IGraphFigure>();
@@ -455,7 +455,7 @@ namespace NewGraphViewer.Graph.Annotation
                 else
                 {
                     // Move end of arrow to cursor position.
-                    OutP.MoveTo(position);
+                    trackedPoint.MoveTo(position);
                 }
             }
             else if (state == States.Moving)
@@ -471,7 +471,7 @@ namespace NewGraphViewer.Graph.Annotation
                     initialPosition = position;
                     moving.ForEach(m => m.MoveTo(m.Coordinates.Plus(offset)));
 
-                    OutP = (GraphPoint)moving.FirstOrDefault();
+                    trackedPoint = (GraphPoint)moving.FirstOrDefault();
                 }
             }
             e.Handled = true;
