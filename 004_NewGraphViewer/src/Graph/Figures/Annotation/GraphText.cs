@@ -44,10 +44,10 @@ namespace GraphViewer.Graph.Annotation
             }
 
             tb.DataContext = this;
-            var Binding = new Binding();
-            Binding.Path = new PropertyPath("Text");
-            Binding.UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged;
-            tb.SetBinding(TextBox.TextProperty, Binding);
+            var binding = new Binding();
+            binding.Path = new PropertyPath("Text");
+            binding.UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged;
+            tb.SetBinding(TextBox.TextProperty, binding);
             tb.GotFocus += tb_GotFocus;
             return tb;
         }
