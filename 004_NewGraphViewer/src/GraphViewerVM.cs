@@ -788,7 +788,7 @@ namespace NewGraphViewer
                 this.RaisePropertyChanged("DisplayedTitles");
             }
         }
-        public void testDisplayedTitles()
+        public void UpdateDisplayedTitles()
         {
             // Causes TitlesDTOItemCheckState to fire and IsDrawn property to change opposite way
             this.DisplayedTitles 
@@ -1026,7 +1026,7 @@ namespace NewGraphViewer
             this.UpdatePointlessText();
             this.UpdateDisplayLabels();
 
-            this.testDisplayedTitles();
+            this.UpdateDisplayedTitles();
 
             if (SelectedGraph == null || SelectedGraph.FilePath == this.SelectedResults.FilePath)
             {

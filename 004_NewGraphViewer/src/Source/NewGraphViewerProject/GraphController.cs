@@ -340,7 +340,7 @@ namespace GraphViewer.Controllers
                     }
 
                     var lVM = this.mWindow.DataContext as GraphViewerVM;
-                    lVM.testDisplayedTitles();
+                    lVM.UpdateDisplayedTitles();
 
                     // If the currently selected graph in the ViewModel is the graph for the item just altered, make sure the buttons are correctly set.
 
