@@ -23,11 +23,11 @@ namespace GraphViewer.Controllers
 {
     public class GraphController
     {
-        private MovieTitlesDTO lMovieTitlesDTO;
+        private MovieTitlesDTO mMovieTitlesDTO;
         private MainWindow mWindow;
         private BackgroundWorker mWorker = new BackgroundWorker();
         private Stopwatch stopWatch = new Stopwatch();
-        private SimpleGraphData sgd;
+        private SimpleGraphData mMovieGraphData;
         public GraphController(MainWindow window)
         {
             mWindow = window;
@@ -40,12 +40,12 @@ namespace GraphViewer.Controllers
         }
         private void mWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            lMovieTitlesDTO.Progress = e.ProgressPercentage;
+            mMovieTitlesDTO.Progress = e.ProgressPercentage;
             var lPoints = e.UserState as ObservableCollection<XYDto>;
 
             stopWatch.Restart();
             var lList = GetPoints(lPoints);
-            sgd.ReplacePoints(lList);
+            mMovieGraphData.ReplacePoints(lList);
             stopWatch.Stop();
         }
 
@@ -73,16 +73,16 @@ namespace GraphViewer.Controllers
 
         private void mWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Cancelled && lMovieTitlesDTO.IsDrawn)
+            if (e.Cancelled && mMovieTitlesDTO.IsDrawn)
             {
-                mWorker.RunWorkerAsync(lMovieTitlesDTO);
+                mWorker.RunWorkerAsync(mMovieTitlesDTO);
                 return;
             }
             mWindow.GraphViewerVM.DistanceGraphVM.ShowingMovie = false;
             mWindow.GraphViewerVM.DistanceGraphVM.CanShowGraph = true;
-            lMovieTitlesDTO.IsDrawn = false;
+            mMovieTitlesDTO.IsDrawn = false;
 
-            mWindow.GraphControl.Remove(new[] { lMovieTitlesDTO.Guid });
+            mWindow.GraphControl.Remove(new[] { mMovieTitlesDTO.Guid });
 
             CommandManager.InvalidateRequerySuggested();
         }
@@ -206,7 +206,7 @@ namespace GraphViewer.Controllers
             lDefaults.ShowYGrid = lDef.ShowYGrid;
             lDefaults.XGridLineThickness = lDef.XGridLineThickness;
             lDefaults.YGridLineThickness = lDef.YGridLineThickness;
-            mWindow.GraphControl.AddGraphSeries(lLineGraphSeries, lDefaults, lMovieTitlesDTO.Guid);
+            mWindow.GraphControl.AddGraphSeries(lLineGraphSeries, lDefaults, mMovieTitlesDTO.Guid);
 
             mWindow.GraphControl.LineColour = Color.FromRgb(00, 73, 158);
             return lSimpleGraphData;
@@ -219,8 +219,8 @@ namespace GraphViewer.Controllers
                 var lDto = sender as MovieTitlesDTO;
                 if (lDto.IsDrawn)
                 {
-                    lMovieTitlesDTO = lDto;
-                    foreach (var lTDTO in lMovieTitlesDTO.DistanceGraphDTOs)
+                    mMovieTitlesDTO = lDto;
+                    foreach (var lTDTO in mMovieTitlesDTO.DistanceGraphDTOs)
                     {
                         if (lTDTO.XYData == null)
                         {
@@ -229,10 +229,10 @@ namespace GraphViewer.Controllers
                         }
                     }
 
-                    sgd = ShowMovieGraph(lMovieTitlesDTO);
+                    mMovieGraphData = ShowMovieGraph(mMovieTitlesDTO);
                     if (!mWorker.IsBusy)
                     {
-                        mWorker.RunWorkerAsync(lMovieTitlesDTO);
+                        mWorker.RunWorkerAsync(mMovieTitlesDTO);
                     }
                 }
                 else
