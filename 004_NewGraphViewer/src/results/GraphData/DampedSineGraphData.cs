@@ -55,10 +55,10 @@ namespace GraphViewer.Graph.Results
 
         public override double getY(double x)
         {
-            double lB = this.Frequency * (x + this.ConstantPhaseShift);
-            double lTemp = 2.0 * MoreMath.PI * lB;
+            double lCycles = this.Frequency * (x + this.ConstantPhaseShift);
+            double lAngle = 2.0 * MoreMath.PI * lCycles;
 
-            return this.AdditiveConstant + this.Applitude * Math.Exp(this.DecayConstant * x) * Math.Sin(lTemp);
+            return this.AdditiveConstant + this.Applitude * Math.Exp(this.DecayConstant * x) * Math.Sin(lAngle);
         }
 
         public override double YStart
