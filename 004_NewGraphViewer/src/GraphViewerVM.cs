@@ -487,21 +487,21 @@ namespace NewGraphViewer
             ResultsDTO rDTOloaded = null;
             try
             {
-                App.appLog(string.Format("About to load: '{0}'.", filename), 2);
+                App.appLog(string.Format("About to load: '{0}'.", filename), App.DEF_SFN);
                 // ** THIS IS THE MAIN POINT OF LOAD
                 rDTOloaded = new ResultReader.BO.ResultReader(filename, App.appLogV).LoadResults();
-                App.appLog("About to add loaded results to tree views.", 2);
+                App.appLog("About to add loaded results to tree views.", App.DEF_SFN);
                 this.graphTree.Add(rDTOloaded);
                 this.UpdateDisplayLabels();
-                App.appLog("Results loaded to tree views.", 2);
+                App.appLog("Results loaded to tree views.", App.DEF_SFN);
                 this.UpdatePointlessText();
                 rDTOloaded.IsExpanded = true;
-                App.appLog(string.Format("File loaded successfully: '{0}'.", filename), 2);
+                App.appLog(string.Format("File loaded successfully: '{0}'.", filename), App.DEF_SFN);
                 this.OnLoadedFile(new EventArgs());   // Raise File Loaded Changed event;
             }
             catch (OutOfMemoryException)
             {
-                App.appLog(string.Format("GraphViewerVM.Load(): Out of memory loading '{0}'.", filename), 2);
+                App.appLog(string.Format("GraphViewerVM.Load(): Out of memory loading '{0}'.", filename), App.DEF_SFN);
                 MessageBox.Show(StringUtils.gls("Results_File_Too_Big"));
             }
 
@@ -788,7 +788,7 @@ namespace NewGraphViewer
                 this.RaisePropertyChanged("DisplayedTitles");
             }
         }
-        public void testDisplayedTitles()
+        public void UpdateDisplayedTitles()
         {
             // Causes TitlesDTOItemCheckState to fire and IsDrawn property to change opposite way
             this.DisplayedTitles 
@@ -863,7 +863,7 @@ namespace NewGraphViewer
                                                         "All Grid Lines Off",
                                                         o =>
                                                         {
-                                                            this.allGraphLinesOffA();
+                                                            this.allGridLinesOffAction();
                                                         },
                                                         o => true);
                 }
@@ -875,7 +875,7 @@ namespace NewGraphViewer
             }
         }
 
-        public Action allGraphLinesOffA
+        public Action allGridLinesOffAction
         {
             get;
             set;
@@ -931,7 +931,7 @@ namespace NewGraphViewer
                                                         "Time Graphs",
                                                         o =>
                                                         {
-                                                            this.tgA();
+                                                            this.timeGraphsAction();
                                                         },
                                                         o => true);
                 }
@@ -943,7 +943,7 @@ namespace NewGraphViewer
             }
         }
 
-        public Action tgA
+        public Action timeGraphsAction
         {
             get;
             set;
@@ -958,7 +958,7 @@ namespace NewGraphViewer
                                                         "Distance Graphs",
                                                         o =>
                                                         {
-                                                            this.dgA();
+                                                            this.distanceGraphsAction();
                                                         },
                                                         o => true);
                 }
@@ -969,7 +969,7 @@ namespace NewGraphViewer
                 this.distanceGraphsCommand = value;
             }
         }
-        public Action dgA
+        public Action distanceGraphsAction
         {
             get;
             set;
@@ -985,7 +985,7 @@ namespace NewGraphViewer
                                                         "Pressure Graphs",
                                                         o =>
                                                         {
-                                                            this.pgA();
+                                                            this.pressureGraphsAction();
                                                         },
                                                         o => true);
                 }
@@ -997,7 +997,7 @@ namespace NewGraphViewer
             }
         }
 
-        public Action pgA
+        public Action pressureGraphsAction
         {
             get;
             set;
@@ -1026,7 +1026,7 @@ namespace NewGraphViewer
             this.UpdatePointlessText();
             this.UpdateDisplayLabels();
 
-            this.testDisplayedTitles();
+            this.UpdateDisplayedTitles();
 
             if (SelectedGraph == null || SelectedGraph.FilePath == this.SelectedResults.FilePath)
             {
