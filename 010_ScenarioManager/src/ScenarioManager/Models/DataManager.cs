@@ -79,15 +79,15 @@ namespace ScenarioManager.Models
       // Target SLF path is sdfFolder\stemName.slf
 
       // Firstly we need to check whether the scenario SDF has been genreated
-      string masterMdlSDF = scn.ScenarioModelFullPath;
-      if (!File.Exists(masterMdlSDF))
+      string scnMdlSdf = scn.ScenarioModelFullPath;
+      if (!File.Exists(scnMdlSdf))
       { // Message
         MessageBox.Show(string.Format("Cannot find the scenario model file '{0}'\nHave you Generated the scenario model files?", 
-                                       masterMdlSDF), "SDF file not found", MessageBoxButton.OK, MessageBoxImage.Hand);
+                                       scnMdlSdf), "SDF file not found", MessageBoxButton.OK, MessageBoxImage.Hand);
         return;
       } // Message
 
-      var sdfXml = XDocument.Load(masterMdlSDF);
+      var sdfXml = XDocument.Load(scnMdlSdf);
       var usrLibEles = sdfXml.Root?.Descendants("User-lib").ToList();
       if (usrLibEles == null || !usrLibEles.Any())
       { // Message
@@ -113,31 +113,31 @@ namespace ScenarioManager.Models
     { // ScenarioSetFactory
       PipenetModule mt = GetModuleTypeFromModelFile(masterModelPath);
       if (mt == PipenetModule.Unknown) return null;
-      IScenarioSet sSt = ScenarioSetFactory(mt);
-      if (sSt == null) return null;
-      sSt.MasterModelPath = masterModelPath;
-      return sSt;
+      IScenarioSet scnSet = ScenarioSetFactory(mt);
+      if (scnSet == null) return null;
+      scnSet.MasterModelPath = masterModelPath;
+      return scnSet;
     } // ScenarioSetFactory
 
     public static IScenarioSet ScenarioSetFactory(PipenetModule mt)
     { // ScenarioSetFactory
-      ScenarioSet rSt = null;
+      ScenarioSet scnSet = null;
       switch (mt)
       {
         case PipenetModule.Spray:
-          rSt = new ScenarioSetSteadyState { ModelType = mt };
+          scnSet = new ScenarioSetSteadyState { ModelType = mt };
           break;
         case PipenetModule.Standard:
-          rSt = new ScenarioSetSteadyState { ModelType = mt };
+          scnSet = new ScenarioSetSteadyState { ModelType = mt };
           break;
         case PipenetModule.TransientSpray:
-          rSt = new ScenarioSetTransient { ModelType = mt };
+          scnSet = new ScenarioSetTransient { ModelType = mt };
           break;
         case PipenetModule.TransientStandard:
-          rSt = new ScenarioSetTransient { ModelType = mt };
+          scnSet = new ScenarioSetTransient { ModelType = mt };
           break;
       }
-      return rSt;
+      return scnSet;
     } // ScenarioSetFactory
   }
 }
