@@ -397,10 +397,10 @@ namespace ScenarioManager.Persistence
                 return null;
             }
 
-            var tag_identity = root.XPathSelectElement($"{tagIdentity}");
-            if (tag_identity == null) return null;
+            var identityEle = root.XPathSelectElement($"{tagIdentity}");
+            if (identityEle == null) return null;
 
-            var modelType = Enum.TryParse(XmlConvert.DecodeName(Utils.Utils.StringFromXEleAttr(tag_identity, tagModelTypeAttr, "")), out PipenetModule xMt)
+            var modelType = Enum.TryParse(XmlConvert.DecodeName(Utils.Utils.StringFromXEleAttr(identityEle, tagModelTypeAttr, "")), out PipenetModule xMt)
                 ? xMt
                 : PipenetModule.Unknown;
             if (modelType == PipenetModule.Unknown)
@@ -409,15 +409,15 @@ namespace ScenarioManager.Persistence
                 return null;
             }
 
-            var testEle = root.XPathSelectElement(tagTypeList);
+            var typeListEle = root.XPathSelectElement(tagTypeList);
 
-            var typeStr = Utils.Utils.StringFromXEleAttr(testEle, tagSpcPrfTypeName, "");
+            var typeStr = Utils.Utils.StringFromXEleAttr(typeListEle, tagSpcPrfTypeName, "");
             spcPrfType = resolvePersistedType(typeStr, typeof(ISpecProfile));
-            typeStr = Utils.Utils.StringFromXEleAttr(testEle, tagSpcDefTypeName, "");
+            typeStr = Utils.Utils.StringFromXEleAttr(typeListEle, tagSpcDefTypeName, "");
             spcDefType = resolvePersistedType(typeStr, typeof(ISpecDef));
-            typeStr = Utils.Utils.StringFromXEleAttr(testEle, tagScnTypeName, "");
+            typeStr = Utils.Utils.StringFromXEleAttr(typeListEle, tagScnTypeName, "");
             scnType = resolvePersistedType(typeStr, typeof(IScenario));
-            typeStr = Utils.Utils.StringFromXEleAttr(testEle, tagScnSetTypeName, "");
+            typeStr = Utils.Utils.StringFromXEleAttr(typeListEle, tagScnSetTypeName, "");
             scnSetType = resolvePersistedType(typeStr, typeof(IScenarioSet));
             // A set saved with no spec defs (or scenarios) names their types "Unknown": only the types that the file uses must be found
             if (scnSetType == null || scnType == null && root.XPathSelectElements($"{tagScns}/{tagScn}").Any() ||
@@ -431,10 +431,10 @@ namespace ScenarioManager.Persistence
 
             var result        = (IScenarioSet) Activator.CreateInstance(scnSetType);
             result.ModelType  = modelType;
-            result.FlowType   = Utils.Utils.EnumValFromXEleAttr(tag_identity, tagFlowTypeAttr, result.FlowType);
-            result.Name       = XmlConvert.DecodeName(Utils.Utils.StringFromXEleAttr(tag_identity, tagName, "Name not known"));
-            result.Description= XmlConvert.DecodeName(Utils.Utils.StringFromXEleAttr(tag_identity, tagDesc, "Not described"));
-            result.MasterModelPath = Utils.Utils.StringFromXEleAttr(tag_identity, tagMasterFile, "Master file not known");
+            result.FlowType   = Utils.Utils.EnumValFromXEleAttr(identityEle, tagFlowTypeAttr, result.FlowType);
+            result.Name       = XmlConvert.DecodeName(Utils.Utils.StringFromXEleAttr(identityEle, tagName, "Name not known"));
+            result.Description= XmlConvert.DecodeName(Utils.Utils.StringFromXEleAttr(identityEle, tagDesc, "Not described"));
+            result.MasterModelPath = Utils.Utils.StringFromXEleAttr(identityEle, tagMasterFile, "Master file not known");
             result.ScnSetFileFullPath = scnSetFullPath;
 
             if (!File.Exists(result.MasterModelPath))
@@ -463,11 +463,11 @@ namespace ScenarioManager.Persistence
 
             foreach (var u in unit4Qtys.ToArray())
             {
-                var s = u.Attribute(tagSpcQty)?.Value;
-                var x = u.Attribute(tagUnitXmlName)?.Value ?? "";
-                if (!Enum.TryParse(s, out SpecificationQuantity qty)) qty = SpecificationQuantity.Unknown;
-                result.UnitXmlForSpcQty[qty] = x;
-                UnitConversionFactory.SetConversionUnit(qty,x);
+                var qtyName = u.Attribute(tagSpcQty)?.Value;
+                var unitXmlName = u.Attribute(tagUnitXmlName)?.Value ?? "";
+                if (!Enum.TryParse(qtyName, out SpecificationQuantity qty)) qty = SpecificationQuantity.Unknown;
+                result.UnitXmlForSpcQty[qty] = unitXmlName;
+                UnitConversionFactory.SetConversionUnit(qty,unitXmlName);
             }     
             // Spec Defs
             var specDefEles = from ele in root.XPathSelectElements($"{tagSpecDefs}/{tagSpecDef}") select ele;
