@@ -310,16 +310,16 @@ namespace ScenarioManager.Models
             // Check for changed etc...
             for (int i = 0; i < SpecDefs.Count; i++)
             {
-                var rsd = SpecDefs[i];
-                var refreshedSD = refreshedScnSet.SpecDefs.Find(s => rsd.NodeName == s.NodeName);
+                var openedSD = SpecDefs[i];
+                var refreshedSD = refreshedScnSet.SpecDefs.Find(s => openedSD.NodeName == s.NodeName);
                 if (refreshedSD == null)
                     notFoundIndices.Add(i);
                 else
                 {
-                    if (rsd.ProfileTimeFunction != refreshedSD.ProfileTimeFunction
-                        || rsd.SpecificationQuantity != refreshedSD.SpecificationQuantity
-                        || rsd.NodeType != refreshedSD.NodeType
-                        || rsd.Profile.IsPointsProfileSpec != refreshedSD.Profile.IsPointsProfileSpec)
+                    if (openedSD.ProfileTimeFunction != refreshedSD.ProfileTimeFunction
+                        || openedSD.SpecificationQuantity != refreshedSD.SpecificationQuantity
+                        || openedSD.NodeType != refreshedSD.NodeType
+                        || openedSD.Profile.IsPointsProfileSpec != refreshedSD.Profile.IsPointsProfileSpec)
                     {
                         changedFundamentally.Add(new Tuple<int, ISpecDef>(i, refreshedSD));
                         continue;
@@ -329,29 +329,29 @@ namespace ScenarioManager.Models
                     var changed = false;
                     foreach (var pi in specDefPropsForComparison)
                     {
-                        var originalSpecVal = pi.GetValue(rsd);
+                        var originalSpecVal = pi.GetValue(openedSD);
                         var nowSpecVal = pi.GetValue(refreshedSD);
                         if (!originalSpecVal.Equals(nowSpecVal))
                         {
-                            pi.SetValue(rsd, nowSpecVal);
+                            pi.SetValue(openedSD, nowSpecVal);
                             changed = true;
                         }
                     }
 
                     foreach (var pi in specPrfPropsForComparison)
                     {
-                        var originalSpecVal = pi.GetValue(rsd.Profile);
+                        var originalSpecVal = pi.GetValue(openedSD.Profile);
                         var nowSpecVal = pi.GetValue(refreshedSD.Profile);
                         if (!originalSpecVal.Equals(nowSpecVal))
                         {
-                            pi.SetValue(rsd.Profile, nowSpecVal);
+                            pi.SetValue(openedSD.Profile, nowSpecVal);
                             pi.SetValue(Scenarios[0].SpecProfiles[i], nowSpecVal);
                             changed = true;
                         }
                     }
 
                     if (changed)
-                        detailsChanged.Add(rsd);
+                        detailsChanged.Add(openedSD);
                 }
             }
 
