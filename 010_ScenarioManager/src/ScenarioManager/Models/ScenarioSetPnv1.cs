@@ -42,13 +42,12 @@ namespace ScenarioManager.Models
 
       foreach (var unit in units)
       {
-        XName xnNm = unit.Name;
         if (this.spcQtyForModelXmlName.ContainsKey(unit.Name.LocalName))
         {
           string unitTxt = unit.Attribute("unit")?.Value;
           if (unitTxt != null)
           {
-            SpecificationQuantity quant = this.spcQtyForModelXmlName[xnNm.LocalName];
+            SpecificationQuantity quant = this.spcQtyForModelXmlName[unit.Name.LocalName];
             this.unitXmlForSpcQty[quant] = unitTxt;
           }
         }
@@ -316,13 +315,13 @@ namespace ScenarioManager.Models
         // Each specification could aplly to Flow or Information nodes
         // each information node's speicifcation (should) be a child ot the spec element.
 
-        var nodeSpceEles = nodeSpcEle.XPathSelectElement("Specification") ?? new XElement("Specification");
+        var specEle = nodeSpcEle.XPathSelectElement("Specification") ?? new XElement("Specification");
         // Then each spec can have a child element which has an attribute of "type" whose value
         // denotes whether it's a defined pressure or flow profile
         SpecificationQuantity spcQty = SpecificationQuantity.Information;
         if (nodeType == NodeType.Flow)
         {
-          string spcType = nodeSpceEles.Attribute("type")?.Value ?? "pressure";
+          string spcType = specEle.Attribute("type")?.Value ?? "pressure";
           spcQty = (spcType == "pressure") ? SpecificationQuantity.Pressure : SpecificationQuantity.FlowRate;
         }
 
@@ -333,7 +332,7 @@ namespace ScenarioManager.Models
           SpecificationQuantity = spcQty
         };
 
-      DataMgrTransSpec.GetTransProfileFromSpecEle(spcDef, nodeSpceEles);
+      DataMgrTransSpec.GetTransProfileFromSpecEle(spcDef, specEle);
 
       SpecDefs.Add(spcDef);
       }
