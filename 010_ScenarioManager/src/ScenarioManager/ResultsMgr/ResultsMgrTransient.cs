@@ -46,9 +46,8 @@ namespace ScenarioManager.ResultsMgr
         MessageBox.Show(string.Format("Graph viewer could not be found at '{0}'", exe));
         return false;
       }
-      int len0 = "".Length;
       string args = this.ResFiles.Aggregate("", (cum, next) => cum += string.Format(" -g \"{0}\"", next));
-      if (len0 == args.Trim().Length)
+      if (args.Trim().Length == 0)
       {
         MessageBox.Show("No .res files found for the scenarios, so cannot compare them in the graph viewer.\nEither edit "+
                         "the original model file to select some results to graph, then regenerate/run; or examine the individual output report files.");
