@@ -200,22 +200,22 @@ namespace ScenarioManager.ViewModels
         {
             if (theDataGrid == null)
                 return;
-            var actionCol = new DataGridTemplateColumn { Header = "Action", CellTemplateSelector = new ActionTemplateSelector(), Width = DataGridLength.SizeToHeader } as DataGridColumn;
+            var actionCol = new DataGridTemplateColumn { Header = "Action", CellTemplateSelector = new ActionTemplateSelector(), Width = DataGridLength.SizeToHeader };
             theDataGrid.Columns.Add(actionCol);
-            var snameCol = new DataGridTemplateColumn { Header = "Scenario name", CellTemplate = theDataGrid?.FindResource("ScenarioNameDtRsc") as DataTemplate } as DataGridColumn;
+            var snameCol = new DataGridTemplateColumn { Header = "Scenario name", CellTemplate = theDataGrid?.FindResource("ScenarioNameDtRsc") as DataTemplate };
             theDataGrid.Columns.Add(snameCol);
 
-            ISpcPrfTemplateSelector dt = dataMgr.DataTemplateSelector;
+            ISpcPrfTemplateSelector templateSelector = dataMgr.DataTemplateSelector;
             for (int j = 0; j < scenSet.SpecDefs.Count; j++)
             {
-                var item = scenSet.SpecDefs[j] as ISpecDef;
-                DataTemplate dtp = dt?.SelectTemplate(item, j);
+                var item = scenSet.SpecDefs[j];
+                DataTemplate cellTemplate = templateSelector?.SelectTemplate(item, j);
 
                 var colTemplate = new DataGridTemplateColumn
                 {
                     Header = item.NodeName,
                     Width = DataGridLength.SizeToCells,
-                    CellTemplate = dtp
+                    CellTemplate = cellTemplate
                 };
                 theDataGrid.Columns.Add(colTemplate);
             }
@@ -248,9 +248,9 @@ namespace ScenarioManager.ViewModels
                 return;
             if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift) ||
                 Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl))
-                sv.ScrollToHorizontalOffset(sv.HorizontalOffset - (double)e.Delta);
+                sv.ScrollToHorizontalOffset(sv.HorizontalOffset - e.Delta);
             else
-                sv.ScrollToVerticalOffset(sv.VerticalOffset - (double)e.Delta);
+                sv.ScrollToVerticalOffset(sv.VerticalOffset - e.Delta);
         }
 
         #endregion Mouse events
