@@ -49,16 +49,16 @@ namespace ScenarioManager.Models {
 
         public bool CopyAndEditModel(IScenario scn, string scnName, string scnSdf, string mstSdf) {
             XDocument scnXml = XDocument.Load(mstSdf);
-            string thisModelType = scn.ScenarioSet.ModelType == Infrastructure.PipenetModule.Spray ? "Network-spray" : "Network-standard";
+            string networkEleName = scn.ScenarioSet.ModelType == Infrastructure.PipenetModule.Spray ? "Network-spray" : "Network-standard";
             // Point the user network to the scenario user library
-            scnXml.Root.SetEleAttributeSafe($"{thisModelType}/Libraries/User-lib", "file", scnName + ".slf", null, null);
+            scnXml.Root.SetEleAttributeSafe($"{networkEleName}/Libraries/User-lib", "file", scnName + ".slf", null, null);
             string errors = "";
-            XElement networkElem = scnXml.Root?.XPathSelectElement($"{thisModelType}/Nodes");
+            XElement nodesEle = scnXml.Root?.XPathSelectElement($"{networkEleName}/Nodes");
             for(int i = 0; i < scn.SpecProfiles.Count; i++) {
                 var profileForNode = scn.SpecProfiles[i];
                 var specInfo = scn.ScenarioSet.SpecDefs[i];
                 var nodeLbl = specInfo.NodeName;
-                XElement nodeEle = networkElem?.XPathSelectElement($"Node[@label = '{nodeLbl}']");
+                XElement nodeEle = nodesEle?.XPathSelectElement($"Node[@label = '{nodeLbl}']");
                 if (nodeEle == null) {
                     errors += $"Node \"{nodeLbl}\" could not be found";
                 }
@@ -113,8 +113,7 @@ namespace ScenarioManager.Models {
         }
 
         public IReadOnlyDictionary<string, System.Reflection.PropertyInfo> GetPropertiesForSpec(ISpecDef spcDef) {
-            NodeType typ = spcDef.NodeType;
-            return propertyDispNameToInfo[typ];
+            return propertyDispNameToInfo[spcDef.NodeType];
         }
 
         public DataMgrSteadyStateSpec(IUnityContainer c, IDialogService ds) {

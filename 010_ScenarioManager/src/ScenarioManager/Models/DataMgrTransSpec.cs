@@ -140,7 +140,7 @@ namespace ScenarioManager.Models
             // Now go through all nodes in the scenario, find their corresponding spec definition element
             // (based on node name) in the scenario model, and set it properly to what's found in the scenario's
             // spec definition.
-            var rootEle = xmlDoc.Root?.XPathSelectElement("Network-transient/Nodes");
+            var nodesEle = xmlDoc.Root?.XPathSelectElement("Network-transient/Nodes");
 
             foreach (var sp in scn.SpecProfiles)
             {
@@ -149,7 +149,7 @@ namespace ScenarioManager.Models
                         ? "Node"
                         : "Information-node";
 
-                var specEle = rootEle?.Elements(elementName)
+                var specEle = nodesEle?.Elements(elementName)
                     .Where(e => (string)e.Attribute("label") == sp.NodeName)
                     .Elements("Specification")
                     .FirstOrDefault();
@@ -325,9 +325,9 @@ namespace ScenarioManager.Models
                 case "Profile":
                     prof.Repeat = specChildEle.BoolLiberalFromXEleAttr("repeat", false);
 
-                    var styp = specChildEle.StringFromXEleAttr("type", "");
+                    var profileType = specChildEle.StringFromXEleAttr("type", "");
 
-                    switch (styp)
+                    switch (profileType)
                     {
                         case "step":
                             spcDef.ProfileTimeFunction = SpecProfileTimeFunction.StepX;
