@@ -27,8 +27,7 @@ namespace ScenarioManager.Infrastructure.Utils
 
 		static Globals()
 		{
-			var baseDir =  Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Path.Combine("Contoso Software", "Scenario Manager"));
-			ScnMgrApplicationDataCommon = baseDir;
+			ScnMgrApplicationDataCommon = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Path.Combine("Contoso Software", "Scenario Manager"));
 			ScnMgrApplicationDataUser = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Path.Combine("Contoso Software", "Scenario Manager"));
 			var scenDir = AppDomain.CurrentDomain.BaseDirectory;
 			if (scenDir.EndsWith(Path.DirectorySeparatorChar.ToString()))

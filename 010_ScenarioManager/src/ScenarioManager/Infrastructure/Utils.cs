@@ -42,8 +42,8 @@ namespace ScenarioManager.Infrastructure.Utils
 		{
 			if (assembly == null)
 				return ScenarioManager.Properties.Resources.ResourceManager.GetString(resourceName) ?? string.Empty;
-			var a = assembly?.GetTypes().FirstOrDefault()?.Namespace ?? "";
-			var rm = new ResourceManager($"{a}.Properties.Resources", assembly);
+			var ns = assembly?.GetTypes().FirstOrDefault()?.Namespace ?? "";
+			var rm = new ResourceManager($"{ns}.Properties.Resources", assembly);
 			return rm.GetString(resourceName) ?? "";
 		}
 
