@@ -278,13 +278,13 @@ namespace ScenarioManager.Engine
       logger.Log($"Exec cmd = {exeCmd} {args}", Category.Debug, Priority.Low);
       nfo.Start();
       activeProcesses[nfo] = 1;
-      var ind = activeProcesses.Count;
-      eventAggregator.GetEvent<ExecutingCountChange>().Publish(new ExecutingCountChangeArgs() { OldCount = ind-1, NewCount = ind});
+      var activeCount = activeProcesses.Count;
+      eventAggregator.GetEvent<ExecutingCountChange>().Publish(new ExecutingCountChangeArgs() { OldCount = activeCount-1, NewCount = activeCount});
       var exited = nfo.WaitForExit(CalcProcessTimeout);
       if (State != EngineState.Cancelled && activeProcesses.TryRemove(nfo, out _))
       {
-        ind = activeProcesses.Count;
-        eventAggregator.GetEvent<ExecutingCountChange>().Publish(new ExecutingCountChangeArgs() { OldCount = ind+1, NewCount = ind});
+        activeCount = activeProcesses.Count;
+        eventAggregator.GetEvent<ExecutingCountChange>().Publish(new ExecutingCountChangeArgs() { OldCount = activeCount+1, NewCount = activeCount});
       }
       if (exited)
       {

@@ -94,8 +94,8 @@ namespace ScenarioManager.ViewModels
                 return -1;
 
             ListViewItem item = fEle as ListViewItem;
-            ListView iCntrl = (ListView)ItemsControl.ItemsControlFromItemContainer(item);
-            return iCntrl.ItemContainerGenerator.IndexFromContainer(item);
+            ListView listView = (ListView)ItemsControl.ItemsControlFromItemContainer(item);
+            return listView.ItemContainerGenerator.IndexFromContainer(item);
         }
         #endregion MANAGE POINT COMMANDS
 
