@@ -32,12 +32,12 @@ namespace ScenarioManager.DialogService
     /// was not registered.</returns>
     public Window GetViewForViewModel(IDialogViewModel vm)
     {
-      var viewType = vm.GetType();
+      var viewModelType = vm.GetType();
 
-      if (!registry.ContainsKey(viewType))
+      if (!registry.ContainsKey(viewModelType))
         return null;
 
-      var view = (Window)Activator.CreateInstance(registry[viewType]);
+      var view = (Window)Activator.CreateInstance(registry[viewModelType]);
       view.DataContext = vm;
       return view;
     }
@@ -49,12 +49,12 @@ namespace ScenarioManager.DialogService
     // Raises the event of showing a dialog for a given ViewModel.
     public bool? Raise(IDialogViewModel viewModel)
     {
-      var viewType = viewModel.GetType();
+      var viewModelType = viewModel.GetType();
 
-      if (!registry.ContainsKey(viewType))
+      if (!registry.ContainsKey(viewModelType))
         return null;
 
-      var view = (Window)Activator.CreateInstance(registry[viewType]);
+      var view = (Window)Activator.CreateInstance(registry[viewModelType]);
       view.DataContext = viewModel;
       view.Owner = Application.Current.MainWindow;
       view.ShowDialog();
