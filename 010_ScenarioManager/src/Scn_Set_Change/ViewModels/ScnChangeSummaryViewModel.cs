@@ -93,7 +93,7 @@ namespace ScenarioManager.ViewModels
                     }
                     if(needsPointChange)
                     {
-                        SpecChangeSummary sp = new SpecChangeSummary()
+                        SpecChangeSummary summary = new SpecChangeSummary()
                         {
                             SpecName = spc.NodeName,
                             SpecQty = spc.ProfileQuantity,
@@ -103,7 +103,7 @@ namespace ScenarioManager.ViewModels
                             ScenarioValue = "Profile modified",
                             UnitName = ""
                         };
-                        Changes.Add(sp);
+                        Changes.Add(summary);
                     }
                 }
                 else
@@ -122,7 +122,7 @@ namespace ScenarioManager.ViewModels
                             var spcUnitName = spc.IsAbsQtyProp(pi, thisIsTrans) ? UnitConversionFactory.GetEquivAbsUnitShortName(specUnitQty) : UnitConversionFactory.GetSpcQtyUnitShortName(specUnitQty);
                             mstrVal = UnitConversionFactory.ConvertFromSI(specUnitQty, mstrVal);
                             spcVal = UnitConversionFactory.ConvertFromSI(specUnitQty, spcVal);
-                            SpecChangeSummary sp = new SpecChangeSummary()
+                            SpecChangeSummary summary = new SpecChangeSummary()
                             {
                                 SpecName = spc.NodeName,
                                 SpecQty = spc.ProfileQuantity,
@@ -132,7 +132,7 @@ namespace ScenarioManager.ViewModels
                                 ScenarioValue = Utils.DoubleAsString(spcVal),
                                 UnitName = spcUnitName
                             };
-                            Changes.Add(sp);
+                            Changes.Add(summary);
                         }
                     }
                 }
