@@ -226,9 +226,9 @@ namespace ScenarioManager.Engine
         return;
       }
 
-      foreach (var tAP in activeProcesses)
+      foreach (var activeProcess in activeProcesses)
       {
-        try { tAP.Key.Kill(); }
+        try { activeProcess.Key.Kill(); }
         catch (Exception ex)
         {
           // ignored
