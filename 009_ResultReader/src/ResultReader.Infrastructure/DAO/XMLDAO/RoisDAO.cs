@@ -26,10 +26,10 @@ namespace ResultReader.DAO.XMLDAO
         public RoisDAOX(XmlReader reader, LoggingVDelegate lgr = null) : base(reader) { loggerV = lgr; }
 
         internal void SelectAll(ResultsDTO rDto,
-                                out ObservableCollection<RoisDTO> distanceRes, 
+                                out ObservableCollection<RoisDTO> timeRes, 
                                 out ObservableCollection<MovieRoisDTO> movieRes)
         {
-            distanceRes = new ObservableCollection<RoisDTO>();
+            timeRes = new ObservableCollection<RoisDTO>();
             movieRes = new ObservableCollection<MovieRoisDTO>();
 
             while (reader.Read())
@@ -43,7 +43,7 @@ namespace ResultReader.DAO.XMLDAO
                             break;
 
                         case "Variable against time":
-                            readRois(rDto, distanceRes);
+                            readRois(rDto, timeRes);
                             break;
 
                         case "Variable against distance":
@@ -88,7 +88,7 @@ namespace ResultReader.DAO.XMLDAO
                     movieRes.Add(mr);
 
                     var titlers = new ObservableCollection<MovieTitlesDTO>();
-                    var lastyu = "";
+                    var lastYUnitKey = "";
                     var yUnitString = "";
                     var mtDto = new MovieTitlesDTO();
 
@@ -100,33 +100,33 @@ namespace ResultReader.DAO.XMLDAO
                             var xUnitKey = reader.GetAttribute("x_unit");
                             var yUnitKey = reader.GetAttribute("y_unit");
 
-                            if (yUnitKey != lastyu) 
+                            if (yUnitKey != lastYUnitKey) 
                             {
                                 mtDto = new MovieTitlesDTO();
                                 yUnitString = rDto.UnitDic.Where(e => e.Key == yUnitKey).FirstOrDefault().Value;
                                 mtDto.Title = string.Format("{0} / {1}", yUnitKey, yUnitString);
                                 logThis("    Constructing MovieTitlesDTO {0}.", mtDto.Title);
                                 titlers.Add(mtDto);
-                                lastyu = yUnitKey;
+                                lastYUnitKey = yUnitKey;
                             }
 
-                            var b = new TitlesDTO();
-                            b.Title = string.Format("{0}", RESULTname);
-                            b.DisplayTitle = string.Format("{0} for {1}", RESULTname, mr.Title);
-                            logThis("      Constructing TitlesDTO {0}.", b.Title);
-                            b.ParentName = COMPONENTname;
-                            b.ParentLabel = COMPONENTlabel;
-                            b.XGraphLimits = mr;
-                            b.IsMovie = true;
+                            var tDto = new TitlesDTO();
+                            tDto.Title = string.Format("{0}", RESULTname);
+                            tDto.DisplayTitle = string.Format("{0} for {1}", RESULTname, mr.Title);
+                            logThis("      Constructing TitlesDTO {0}.", tDto.Title);
+                            tDto.ParentName = COMPONENTname;
+                            tDto.ParentLabel = COMPONENTlabel;
+                            tDto.XGraphLimits = mr;
+                            tDto.IsMovie = true;
                             var dataXUnit = rDto.UnitDic.Where(e => e.Key == xUnitKey).FirstOrDefault().Value;
-                            b.XUnitStr = "Distance along pipe / " + dataXUnit;
-                            b.XData = DataDtoFactory.GetXDataDto(b.XUnitStr);
-                            b.YUnitStr = string.Format("{0}/{1}", yUnitKey, yUnitString);
-                            b.YData = DataDtoFactory.GetYDataDto(b.YUnitStr);
+                            tDto.XUnitStr = "Distance along pipe / " + dataXUnit;
+                            tDto.XData = DataDtoFactory.GetXDataDto(tDto.XUnitStr);
+                            tDto.YUnitStr = string.Format("{0}/{1}", yUnitKey, yUnitString);
+                            tDto.YData = DataDtoFactory.GetYDataDto(tDto.YUnitStr);
 
-                            b.FilePath = rDto.FilePath;
+                            tDto.FilePath = rDto.FilePath;
 
-                            mtDto.DistanceGraphDTOs.Add(b);
+                            mtDto.DistanceGraphDTOs.Add(tDto);
                             reader.ReadSubtree().Close();
                         }
                         else if (reader.NodeType == XmlNodeType.EndElement && reader.Name == "COMPONENT")
@@ -151,22 +151,22 @@ namespace ResultReader.DAO.XMLDAO
                 if (reader.NodeType == XmlNodeType.Element && reader.Name == "COMPONENT")
                 {
                     //<COMPONENT name="TP3" label="North"       length="100000" divisions="101">
-                    var r1 = new RoisDTO();
-                    r1.PK = roiPk;
+                    var roi = new RoisDTO();
+                    roi.PK = roiPk;
                     roiPk++;
                     var COMPONENTname = reader.GetAttribute("name");
                     var COMPONENTlabel = reader.GetAttribute("label");
                     var COMPONENTvalue = reader.GetAttribute("value");
-                    r1.Title = string.Format("{0} variables of {1} {2}", COMPONENTvalue, COMPONENTname, COMPONENTlabel);
-                    logThis("  Constructing RoiDTO {0}.", r1.Title);
-                    r1.Results = rDto;
-                    rois.Add(r1);
+                    roi.Title = string.Format("{0} variables of {1} {2}", COMPONENTvalue, COMPONENTname, COMPONENTlabel);
+                    logThis("  Constructing RoiDTO {0}.", roi.Title);
+                    roi.Results = rDto;
+                    rois.Add(roi);
                     //<COMPONENT name="TP3" label="North" value="10" actions="0,0,0,0,0" limits="800,1000,1000,1000,1000" tstart="9.0" tend="30.0" tinterval="21.0">
 
                     var tstart = reader.GetAttribute("tstart");
                     if (!string.IsNullOrEmpty(tstart))
                     {
-                        r1.setGraphLimits(
+                        roi.setGraphLimits(
                             double.Parse(tstart, CultureInfo.InvariantCulture),
                             double.Parse(reader.GetAttribute("tend"), CultureInfo.InvariantCulture),
                             double.Parse(reader.GetAttribute("tinterval"), CultureInfo.InvariantCulture)
@@ -182,20 +182,20 @@ namespace ResultReader.DAO.XMLDAO
                             var RESULTname = reader.GetAttribute("name");
                             var xUnitKey = reader.GetAttribute("x_unit");
                             var yUnitKey = reader.GetAttribute("y_unit");
-                            var b = new TitlesDTO();
-                            b.Title = string.Format("{0} for {1} {2}", RESULTname, COMPONENTname, COMPONENTlabel);
-                            b.DisplayTitle = b.Title;
-                            logThis("    Constructing TitlesDTO {0}.", b.Title);
-                            b.XGraphLimits = r1;
+                            var tDto = new TitlesDTO();
+                            tDto.Title = string.Format("{0} for {1} {2}", RESULTname, COMPONENTname, COMPONENTlabel);
+                            tDto.DisplayTitle = tDto.Title;
+                            logThis("    Constructing TitlesDTO {0}.", tDto.Title);
+                            tDto.XGraphLimits = roi;
 
                             var dataXUnit = rDto.UnitDic.Where(e => e.Key == xUnitKey).FirstOrDefault().Value;
-                            b.XUnitStr = string.Format("{0}/{1}", xUnitKey, dataXUnit);
+                            tDto.XUnitStr = string.Format("{0}/{1}", xUnitKey, dataXUnit);
                             var dataYUnit = rDto.UnitDic.Where(e => e.Key == yUnitKey).FirstOrDefault().Value;
-                            b.YUnitStr = string.Format("{0}/{1}", yUnitKey, dataYUnit);
-                            b.PK = pk++;
-                            b.RoisKey = r1.PK;
-                            b.RoisDTO = r1;
-                            titlers.Add(b);
+                            tDto.YUnitStr = string.Format("{0}/{1}", yUnitKey, dataYUnit);
+                            tDto.PK = pk++;
+                            tDto.RoisKey = roi.PK;
+                            tDto.RoisDTO = roi;
+                            titlers.Add(tDto);
                             reader.ReadSubtree().Close(); //<POINT x="560.00" y="820.83"/>
                         }
                         else if (reader.NodeType == XmlNodeType.EndElement && reader.Name == "COMPONENT")
@@ -203,7 +203,7 @@ namespace ResultReader.DAO.XMLDAO
                             break;
                         }
                     }
-                    r1.Titles = titlers;
+                    roi.Titles = titlers;
                 }
                 else if (reader.NodeType == XmlNodeType.EndElement && reader.Name == "TABLE")
                 {
