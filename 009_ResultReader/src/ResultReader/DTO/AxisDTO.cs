@@ -24,11 +24,11 @@ namespace ResultReader.DTO
 
         private static object startCoerceCallback(DependencyObject obj, object o)
         {
-            AxisDTO aXvalues = obj as AxisDTO;
+            AxisDTO axis = obj as AxisDTO;
             var startValue = (double)o;
-            if (startValue >= aXvalues.End)
+            if (startValue >= axis.End)
             {
-                aXvalues.End = startValue + 0.01;
+                axis.End = startValue + 0.01;
             }
             return startValue;
 
@@ -36,11 +36,11 @@ namespace ResultReader.DTO
 
         private static object endCoerceCallback(DependencyObject obj, object o)
         {
-            AxisDTO aXvalues = obj as AxisDTO;
+            AxisDTO axis = obj as AxisDTO;
             double endValue = (double)o;
-            if (endValue <= aXvalues.Start)
+            if (endValue <= axis.Start)
             {
-                aXvalues.Start = endValue - 0.01;
+                axis.Start = endValue - 0.01;
             }
             return endValue;
 
@@ -159,12 +159,12 @@ namespace ResultReader.DTO
 
             double interval = 0;
 
-            double localStart = max - min;
+            double range = max - min;
             double end = 0;
             double start = 0;
-            if (localStart != 0)
+            if (range != 0)
             {
-                double extra = localStart * 0.05;
+                double extra = range * 0.05;
 
                 end = max + extra;
                 start = min - extra;
