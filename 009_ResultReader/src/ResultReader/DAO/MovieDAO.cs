@@ -47,7 +47,7 @@ namespace ResultReader.DAO
                 lfXDataDTO.NumberOfDataItemsInSet = int.Parse(matches[0].Value, CultureInfo.InvariantCulture);
                 lfXDataDTO.PipeLength = double.Parse(matches[1].Value, CultureInfo.InvariantCulture);
 
-                lfXDataDTO.InterDataDistance = lfXDataDTO.NumberOfDataItemsInSet > 0 ? lfXDataDTO.PipeLength / (double)lfXDataDTO.NumberOfDataItemsInSet : 0;
+                lfXDataDTO.InterDataDistance = lfXDataDTO.NumberOfDataItemsInSet > 0 ? lfXDataDTO.PipeLength / lfXDataDTO.NumberOfDataItemsInSet : 0;
 
                 lfCollection.Add(lfXDataDTO);
 

@@ -30,11 +30,11 @@ namespace ResultReader.DAO
             var xLines = Lines(mStreamManager.Reader).TakeWhile(a => !a.Contains("#") && !a.Contains("@")).Select(line1 => line1);
 
             int num = 1;
-            foreach (var str1 in xLines)
+            foreach (var title in xLines)
             {
                 TitlesDTO lfDto = new TitlesDTO();
-                lfDto.Title = str1;
-                lfDto.DisplayTitle = str1;
+                lfDto.Title = title;
+                lfDto.DisplayTitle = title;
                 lfDto.PK = num++;
                 lfDto.RoisKey = aRois.PK;
                 lfDto.RoisDTO = aRois;

@@ -25,15 +25,15 @@ namespace ResultReader.DAO
             // from the current position to find the @X-DATA
             var xLines = Lines(mStreamManager.Reader).SkipWhile(a => string.Compare("@X-DATA:", a, true) != 0).Select(line1 => line1);
             int num = 0;
-            foreach (var str2 in xLines)
+            foreach (var line in xLines)
             {
                 if (num == 1)
                 {
-                    lfX = GetXDataDto(str2);
+                    lfX = GetXDataDto(line);
                 }
                 else if (num == 2)
                 {
-                    MatchCollection matches = Regex.Matches(str2, @"[-+]?([0-9]*\.[0-9]+|[0-9]+)");
+                    MatchCollection matches = Regex.Matches(line, @"[-+]?([0-9]*\.[0-9]+|[0-9]+)");
 
                     lfX.Start = double.Parse(matches[0].Value, CultureInfo.InvariantCulture);
                     lfX.End = double.Parse(matches[1].Value, CultureInfo.InvariantCulture);
@@ -56,21 +56,21 @@ namespace ResultReader.DAO
                 .SkipWhile(a => string.Compare(string.Format("#{0}", aDto.RoisDTO.PK), a, true) != 0).Select(line => line);
 
             int num = 0;
-            foreach (var str2 in xLines)
+            foreach (var line in xLines)
             {
                 if (num == 1)
                 {
-                    lfX = GetXDataDto(str2);
+                    lfX = GetXDataDto(line);
                 }
                 else if (num > 0)
                 {
-                    if (str2.Contains("#"))
+                    if (line.Contains("#"))
                         break;
 
-                    if (str2.Contains("@"))
+                    if (line.Contains("@"))
                         break;
 
-                    MatchCollection collection = Regex.Matches(str2, @"[-+]?([0-9]*\.[0-9]+|[0-9]+)");
+                    MatchCollection collection = Regex.Matches(line, @"[-+]?([0-9]*\.[0-9]+|[0-9]+)");
                     foreach (Match ymatch in collection)
                     {
                         var dto = new XYDto

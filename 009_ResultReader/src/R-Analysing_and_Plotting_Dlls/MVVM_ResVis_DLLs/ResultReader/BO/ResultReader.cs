@@ -263,11 +263,11 @@ namespace ResultReader.BO
         	int numInSet = lDto.MovieRois.XData[0].NumberOfDataItemsInSet;
         	double pipeLength = lDto.MovieRois.XData[0].PipeLength;
         	List<double> xData = new List<double>();
-        	double X = pipeLength / (numInSet-1);
+        	double xStep = pipeLength / (numInSet-1);
         	xData.Add(0);
         	for (int index=1;index<numInSet;index++)
         	{
-        		xData.Add(xData[index-1]+X);
+        		xData.Add(xData[index-1]+xStep);
         	}
         	
         	StreamManger sm;
