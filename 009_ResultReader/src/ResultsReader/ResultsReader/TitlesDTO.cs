@@ -331,28 +331,28 @@ namespace ResultReader.DTO
 
         internal void CreateHighData()
         {
-            XYDto XYPoint = new XYDto();
-            XYDto XYPoint2 = new XYDto();
-            XYPoint.X = mMinX;
-            XYPoint2.X = mMaxX;
-            XYPoint.Y = HighValue;
-            XYPoint2.Y = HighValue;
+            XYDto start = new XYDto();
+            XYDto end = new XYDto();
+            start.X = mMinX;
+            end.X = mMaxX;
+            start.Y = HighValue;
+            end.Y = HighValue;
             mXYHighData.Clear();
-            mXYHighData.Add(XYPoint);
-            mXYHighData.Add(XYPoint2);
+            mXYHighData.Add(start);
+            mXYHighData.Add(end);
         }
 
         internal void CreateLowData()
         {
-            XYDto XYPoint = new XYDto();
-            XYDto XYPoint2 = new XYDto();
-            XYPoint.X = mMinX;
-            XYPoint2.X = mMaxX;
-            XYPoint.Y = LowValue;
-            XYPoint2.Y = LowValue;
+            XYDto start = new XYDto();
+            XYDto end = new XYDto();
+            start.X = mMinX;
+            end.X = mMaxX;
+            start.Y = LowValue;
+            end.Y = LowValue;
             mXYLowData.Clear();
-            mXYLowData.Add(XYPoint);
-            mXYLowData.Add(XYPoint2);
+            mXYLowData.Add(start);
+            mXYLowData.Add(end);
         }
 
         /**
