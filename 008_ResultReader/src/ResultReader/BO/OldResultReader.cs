@@ -69,21 +69,21 @@ namespace ResultReader.BO
                 lmrDtoList = lmrDao.SelectAllMovieRois();
                 if (lmrDtoList.Count > 0)
                 {
-                    ObservableCollection<MovieTitlesDTO> lmovteList = lmrDao.SelectAllMovieTitles();
+                    ObservableCollection<MovieTitlesDTO> movieTitlesList = lmrDao.SelectAllMovieTitles();
                     MovieTimeDTO movieTime = lmrDao.SelectMovieTime();
-                    ObservableCollection<MovieXDataDTO> lxDataDTo = lmrDao.SelectAllMovieXData();
+                    ObservableCollection<MovieXDataDTO> movieXDataList = lmrDao.SelectAllMovieXData();
 
                     //link titles with objects in lmrDtoLists
                     foreach (var lmrDto in lmrDtoList)
                     {
-                        setTitles(lmovteList, lmrDto);
-                        setXData(lxDataDTo, lmrDto);
+                        setTitles(movieTitlesList, lmrDto);
+                        setXData(movieXDataList, lmrDto);
                         lmrDto.Time = movieTime;
                     }
 
                     double timeInterval = movieTime.Interval;
  
-                    foreach (var mTitle in lmovteList)
+                    foreach (var mTitle in movieTitlesList)
                     {
            
                         double time = movieTime.Start;
@@ -111,15 +111,15 @@ namespace ResultReader.BO
             
         }
 
-        private static void setXData(ObservableCollection<MovieXDataDTO> l3, MovieRoisDTO lmrDto)
+        private static void setXData(ObservableCollection<MovieXDataDTO> movieXDataList, MovieRoisDTO lmrDto)
         {
-            var xDataListFromMovieXDataList = new ObservableCollection<MovieXDataDTO>(l3.Where(x => x.MovieRoisPk == lmrDto.PK));
+            var xDataListFromMovieXDataList = new ObservableCollection<MovieXDataDTO>(movieXDataList.Where(x => x.MovieRoisPk == lmrDto.PK));
             lmrDto.XData = xDataListFromMovieXDataList;
         }
 
-        private static void setTitles(ObservableCollection<MovieTitlesDTO> l2, MovieRoisDTO lmrDto)
+        private static void setTitles(ObservableCollection<MovieTitlesDTO> movieTitlesList, MovieRoisDTO lmrDto)
         {
-            var titlesListFromMovieTitlesList = new ObservableCollection<MovieTitlesDTO>(l2.Where(x => x.MovieRoisPk == lmrDto.PK));
+            var titlesListFromMovieTitlesList = new ObservableCollection<MovieTitlesDTO>(movieTitlesList.Where(x => x.MovieRoisPk == lmrDto.PK));
             lmrDto.Titles = titlesListFromMovieTitlesList;
             foreach (var mTitle in titlesListFromMovieTitlesList)
             {

@@ -15,15 +15,15 @@ namespace ResultReader.BO
             mFilePath = aFilePath;
         }
 
-        private static void setXData(ObservableCollection<MovieXDataDTO> l3, MovieRoisDTO lmrDto)
+        private static void setXData(ObservableCollection<MovieXDataDTO> movieXDataList, MovieRoisDTO lmrDto)
         {
-            var xDataListFromMovieXDataList = new ObservableCollection<MovieXDataDTO>(l3.Where(x => x.MovieRoisPk == lmrDto.PK));
+            var xDataListFromMovieXDataList = new ObservableCollection<MovieXDataDTO>(movieXDataList.Where(x => x.MovieRoisPk == lmrDto.PK));
             lmrDto.XData = xDataListFromMovieXDataList;
         }
 
-        private static void setTitles(ObservableCollection<MovieTitlesDTO> l2, MovieRoisDTO lmrDto)
+        private static void setTitles(ObservableCollection<MovieTitlesDTO> movieTitlesList, MovieRoisDTO lmrDto)
         {
-            var titlesListFromMovieTitlesList = new ObservableCollection<MovieTitlesDTO>(l2.Where(x => x.MovieRoisPk == lmrDto.PK));
+            var titlesListFromMovieTitlesList = new ObservableCollection<MovieTitlesDTO>(movieTitlesList.Where(x => x.MovieRoisPk == lmrDto.PK));
             lmrDto.Titles = titlesListFromMovieTitlesList;
             foreach (var mTitle in titlesListFromMovieTitlesList)
             {
