@@ -129,9 +129,8 @@ namespace ResultReader.DTO
         {
             if (e.PropertyName == "AllSelected") //if property changed was "AllSelected"
             {
-                MovieTitlesDTO movieRois = new MovieTitlesDTO(); //Create new MovieTitlesDTO called movieRois 
-                movieRois = sender as MovieTitlesDTO; //converts the sender to type MovieTitlesDTO
-                if (movieRois.AllSelected == null) //if the title is partly selected
+                MovieTitlesDTO movieTitle = sender as MovieTitlesDTO; //converts the sender to type MovieTitlesDTO
+                if (movieTitle.AllSelected == null) //if the title is partly selected
                 {
                     if (numberSelected == 0)
                     {
@@ -142,11 +141,11 @@ namespace ResultReader.DTO
                         numberSelected--;
                     }
                 } //end if the title is partly selected
-                else if (movieRois.AllSelected == true && numberSelected != (mTitles.Count)) //if the title is selected and number selected does not equal the number of titles in the collection
+                else if (movieTitle.AllSelected == true && numberSelected != (mTitles.Count)) //if the title is selected and number selected does not equal the number of titles in the collection
                 {
                     numberSelected++;
                 } //end if the title is selected and number selected does not equal the number of titles in the collection
-                else if (movieRois.AllSelected == false && numberSelected != 0) //if the title is NOT selected and number selected is not empty
+                else if (movieTitle.AllSelected == false && numberSelected != 0) //if the title is NOT selected and number selected is not empty
                 {
                     numberSelected--;
                 } //end if the title is NOT selected and number selected is not empty

@@ -43,7 +43,7 @@ namespace ResultReader.DTO
         public void Add(TitlesDTO title)
         {
             mDistanceGraphDTO.Add(title);
-            title.PropertyChanged += e_PropertyChanged; //detects if its properties change
+            title.PropertyChanged += title_PropertyChanged; //detects if its properties change
             if (title.IsDrawn)
             {
                 numberSelected++;
@@ -61,17 +61,16 @@ namespace ResultReader.DTO
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void e_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void title_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "IsDrawn")
             {
-                TitlesDTO time = new TitlesDTO();
-                time = sender as TitlesDTO;
-                if (time.IsDrawn == true && numberSelected != DistanceGraphDTOs.Count)
+                TitlesDTO title = sender as TitlesDTO;
+                if (title.IsDrawn == true && numberSelected != DistanceGraphDTOs.Count)
                 {
                     numberSelected++;
                 }
-                else if (time.IsDrawn == false && numberSelected != 0)
+                else if (title.IsDrawn == false && numberSelected != 0)
                 {
                     numberSelected--;
                 }

@@ -59,8 +59,7 @@ namespace ResultReader.DTO
         {
             if (e.PropertyName == "AllSelected") //if property changed was "AllSelected"
             {
-                RoisDTO pipeRois = new RoisDTO(); //Create new RoisDTO called pipeRois 
-                pipeRois = sender as RoisDTO; //converts the sender to type RoisDTO
+                RoisDTO pipeRois = sender as RoisDTO; //converts the sender to type RoisDTO
                 if (pipeRois.AllSelected == null) //if the ROI is partly selected
                 {
                     if (numberSelected == 0)
@@ -164,8 +163,7 @@ namespace ResultReader.DTO
         {
             if (e.PropertyName == "AllSelected") //if property changed was "AllSelected"
             {
-                MovieRoisDTO pipeRois = new MovieRoisDTO(); //Create new MovieRoisDTO called pipeRois 
-                pipeRois = sender as MovieRoisDTO; //converts the sender to type MovieRoisDTO
+                MovieRoisDTO pipeRois = sender as MovieRoisDTO; //converts the sender to type MovieRoisDTO
                 if (pipeRois.AllSelected == null) //if the ROI is partly selected
                 {
                     if (numberMSelected == 0)

@@ -119,22 +119,21 @@ namespace ResultReader.DTO
                 numberSelected = mTitles.Count; //default to all are ROIS are selected.
                 foreach (TitlesDTO title in mTitles) //aggregated selection of ROIs to determine how things should be displayed on the tree.
                 {
-                    title.PropertyChanged += e_PropertyChanged; //detects if any property has been changed, then they will be decided upon in the Title_PropertyChanged function
+                    title.PropertyChanged += title_PropertyChanged; //detects if any property has been changed, then they will be decided upon in the Title_PropertyChanged function
                 }                
                 this.OnPropertyChanged(new PropertyChangedEventArgs("Titles"));
             }
         }
-        private void e_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void title_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "IsDrawn") //if the drawn state of a title has changed, update the number selected.
             {
-                TitlesDTO time = new TitlesDTO();
-                time = sender as TitlesDTO;
-                if (time.IsDrawn == true && numberSelected != mTitles.Count)
+                TitlesDTO title = sender as TitlesDTO;
+                if (title.IsDrawn == true && numberSelected != mTitles.Count)
                 {
                     numberSelected++;
                 }
-                else if (time.IsDrawn == false && numberSelected != 0)
+                else if (title.IsDrawn == false && numberSelected != 0)
                 {
                     numberSelected--;
                 }
