@@ -16,10 +16,10 @@ namespace ResultReader.DAO
         {
             ObservableCollection<RoisDTO> rois = new ObservableCollection<RoisDTO>();
             ResetStream();
-            var restOfLines1 = from line1 in mStreamManager.Reader.Lines()
+            var headerLines = from line1 in mStreamManager.Reader.Lines()
                                    .TakeWhile(a => String.Compare("@ROIS:", a, true) != 0)
                                select line1;
-            if (Int32.Parse(restOfLines1.ToList()[0]) == -995)
+            if (Int32.Parse(headerLines.ToList()[0]) == -995)
             {
                 var restOfLines = from line in mStreamManager.Reader.Lines()
                                       .TakeWhile(a => !a.Contains("@"))

@@ -21,15 +21,15 @@ namespace ResultReader.DAO
 
             ObservableCollection<XYDto> xyDataPoints = new ObservableCollection<XYDto>();
 
-            double xData = aDto.XData.Start;
+            double xValue = aDto.XData.Start;
             ResetStream();
             String pattern = String.Format("#{0}, {1}", aDto.RoisKey, aDto.PK);
-            var restOfLines1 = from line in mStreamManager.Reader.Lines()
+            var restOfLines = from line in mStreamManager.Reader.Lines()
                                    .SkipWhile(a => String.Compare(a, pattern, true) != 0)
                               select line;
 
             int count = 0;
-            foreach (String s in restOfLines1)
+            foreach (String s in restOfLines)
             {
                 if (count == 1)
                 {
@@ -49,8 +49,8 @@ namespace ResultReader.DAO
                     MatchCollection matches = Regex.Matches(s, @"[-+]?([0-9]*\.[0-9]+|[0-9]+)");
                     foreach (Match match in matches)
                     {
-                        xyDataPoints.Add(new XYDto() {X = xData,Y = Double.Parse(match.Value, CultureInfo.InvariantCulture)});
-                        xData += aDto.XData.Interval;
+                        xyDataPoints.Add(new XYDto() {X = xValue,Y = Double.Parse(match.Value, CultureInfo.InvariantCulture)});
+                        xValue += aDto.XData.Interval;
                     }
                 }
                 count++;
