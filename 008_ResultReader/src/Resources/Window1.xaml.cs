@@ -156,17 +156,17 @@ namespace ExcelResultsReaderStandalone{
             theTimeTree.ItemsSource = null;
             theDistanceTree.ItemsSource = null;
            
-            ResultReader.BO.ResultReader rb = null;
+            ResultReader.BO.ResultReader reader = null;
            
             if (fileType == ResFileType.OldRes){
-                rb = new OldResultReader(filename);
+                reader = new OldResultReader(filename);
             }                
             else if (fileType == ResFileType.SmartXml){
-                rb = new SmartResultReader(filename);
+                reader = new SmartResultReader(filename);
             }
            
             fileName = filename;
-            ResultsDTO results = rb.LoadResults();          
+            ResultsDTO results = reader.LoadResults();          
             resultsCollection.Add(results);
             movieResultsCollection.Add(results);
             foreach (ResultsDTO x in resultsCollection){  
@@ -326,17 +326,17 @@ namespace ExcelResultsReaderStandalone{
 
 
         private void GenerateTimeCSV(string filename){           
-            ResultReader.BO.ResultReader rb = null;
+            ResultReader.BO.ResultReader reader = null;
             if (fileType == ResFileType.OldRes){
-                rb = new OldResultReader(fileName);
+                reader = new OldResultReader(fileName);
             }else if(fileType == ResFileType.SmartXml){
-                rb = new SmartResultReader(fileName);
+                reader = new SmartResultReader(fileName);
             }
             foreach (ResultsDTO results in resultsCollection){
                 foreach (RoisDTO roi in results.RoisCollection){
                     foreach (TitlesDTO title in roi.Titles){
                         if (title.IsDrawn && !selectedTitles.Contains(title)){
-                            selectedTitles.Add(rb.GetPointsForTitle(title));
+                            selectedTitles.Add(reader.GetPointsForTitle(title));
                         }else if (!title.IsDrawn && selectedTitles.Contains(title)){
                             selectedTitles.Remove(title);
                         }
@@ -348,11 +348,11 @@ namespace ExcelResultsReaderStandalone{
 
 
         private int GenerateDistanceCSVs(){            
-            ResultReader.BO.ResultReader rb = null;
+            ResultReader.BO.ResultReader reader = null;
             if (fileType == Window1.ResFileType.OldRes){
-                rb = new OldResultReader(fileName);
+                reader = new OldResultReader(fileName);
             }else if (fileType == Window1.ResFileType.SmartXml){
-                rb = new SmartResultReader(fileName);
+                reader = new SmartResultReader(fileName);
             }
            
             int filesCreated = 0;            
@@ -464,17 +464,17 @@ namespace ExcelResultsReaderStandalone{
             //rows of data
             for (int i = 0; i < xValueArray.Count(); i++){                                
                 var csvLine = getNumberAsXlSafeString(xValueArray[i]);
-                int jj = 0;
+                int titleIndex = 0;
                 foreach (TitlesDTO title in selectedTitles){
                     csvLine += ",";                    
-                    for (int j = index[jj]; j < title.XYData.Count; j++){
+                    for (int j = index[titleIndex]; j < title.XYData.Count; j++){
                         if (title.XYData[j].X == xValueArray[i]){
                             csvLine += getNumberAsXlSafeString(title.XYData[j].Y);
-                            index[jj] = j++;
+                            index[titleIndex] = j++;
                             break;
                         }
                     }
-                    jj++;
+                    titleIndex++;
                 }
                 //Need this for the excel writing part below                
                 f.WriteLine(csvLine);              
@@ -483,7 +483,7 @@ namespace ExcelResultsReaderStandalone{
             f.Close();
             }
             //This message lets user know csv file has been created.
-            var mbResult = MessageBox.Show("CSV file generation complete: '" + filename + "'", "CSV file generation complete", MessageBoxButton.OK, MessageBoxImage.Information);
+            MessageBox.Show("CSV file generation complete: '" + filename + "'", "CSV file generation complete", MessageBoxButton.OK, MessageBoxImage.Information);
 
             using (ExcelPackage p = new ExcelPackage()){
                 //Set the name of the first worksheet                  
